@@ -106,7 +106,7 @@ namespace TORRIVAN
                 // MustChangePassword is the one login error that does not show an error box. The
                 // user is prompted for a new password instead, and that form is expected to start
                 // its own session.
-                if (lex != null && lex.ErrorCode == ErrorCode.MustChangePassword)
+                if (lex != null && lex.ErrorCode == ErrorCode.LoginMustChangePassword)
                 {
                     // Prompt and set new password
                     SetPasswordForm form = new SetPasswordForm(login, password);
@@ -293,27 +293,27 @@ namespace TORRIVAN
             string message = "Your login attempt was not successful. Please try again.";
             switch (code)
             {
-                case ErrorCode.UserIsDisabled:
+                case ErrorCode.LoginAccountDisabled:
                     title = "Your TelneTia Account Has Been Disabled";
                     message = "Your TelneTia account has been disabled so you are not able to logon. Please contact your system administrator to re-enable your account.";
                     break;
-                case ErrorCode.UserHasExpired:
+                case ErrorCode.LoginAccountExpired:
                     title = "Your TelneTia Account Has Expired";
                     message = "Your TelneTia account has expired so you are not able to logon. Please contact your system administrator to re-enable your account.";
                     break;
-                case ErrorCode.PasswordHasExpired:
+                case ErrorCode.LoginPasswordExpired:
                     title = "Your Password Has Expired";
                     message = "Your password has expired so you are not able to logon. Please contact your system administrator to set a new password.";
                     break;
-                case ErrorCode.UserHasNoGroups:
+                case ErrorCode.LoginNoGroupsAssigned:
                     title = "Your TelneTia Account Has No Groups Assigned";
                     message = "Your TelneTia account hasn't been assigned to any TelneTia group so you are not able to logon. Please contact your system administrator to assign you to a TelneTia group.";
                     break;
-                case ErrorCode.LicensedUserMaximumReached:
+                case ErrorCode.LoginNoFreeLicenses:
                     title = "Warning: Maximum User Sessions Have been reached";
                     message = "The maximum number of licensed user sessions has been reached for this TelneTia server. Please try logging on later.";
                     break;
-                case ErrorCode.MaximumUserLoginAttemptsReached:
+                case ErrorCode.LoginInvalidAttemptsLimit:
                     title = "You Have Exceeded Allowed Logon Attempts";
                     message = "The maximum number of allowed logon attempts has been exceeded for your account and it has been disabled. Please contact your system administrator to re-enable your account.";
                     break;
@@ -639,7 +639,7 @@ namespace TORRIVAN
                 LoginException lex = ex as LoginException;
                 // MustChangePassword still proves the server was reached and the credentials were
                 // accepted, so it counts as success.
-                if(lex != null && lex.ErrorCode == ErrorCode.MustChangePassword)
+                if(lex != null && lex.ErrorCode == ErrorCode.LoginMustChangePassword)
                 {
                     // This is fine, we just needed to know the connection works so we can show the
                     // appropriate message
