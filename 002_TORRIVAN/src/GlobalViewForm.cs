@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Common = DorvoFen.Common;
 using TORRIVAN.UserPreferencesService;
 
 namespace TORRIVAN {

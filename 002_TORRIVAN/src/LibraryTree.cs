@@ -11,8 +11,6 @@ using TORRIVAN.DocumentFinderService;
 using TORRIVAN.VirtualFolderManagerService;
 using TORRIVAN.UserPreferencesService;
 
-using Common=DorvoFen.TORRIVAN.Common;
-
 namespace TORRIVAN
 {
 public class LibraryTree : UserControl

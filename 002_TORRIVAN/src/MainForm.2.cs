@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Web;
 using System.Windows.Forms;
-using DorvoFen.ApplicationTray;
-using DorvoFen.Controls;
 
 namespace TORRIVAN
 {

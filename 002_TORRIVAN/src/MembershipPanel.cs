@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using DorvoFen.Common;
-using DorvoFen.Common.Controls;
-using DorvoFen.Common.Controls.Navigation;
 
 namespace TORRIVAN
 {
