@@ -235,7 +235,7 @@ namespace TORRIVAN {
 
                 // The reference DCC row only appears for users allowed to copy files. It is
                 // limited to 12 characters and is never required.
-                if (Connection.CheckAccess(Common.Operations.CopyFiles)) {
+                if (Connection.CheckAccess(Common.Operations.copy_documents)) {
                     FieldDefinition oldDCCField = new FieldDefinition();
                     oldDCCField.AllowEdit = true;
                     oldDCCField.DisplayFormat = new DisplayFormat();

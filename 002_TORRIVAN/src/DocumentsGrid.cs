@@ -2533,15 +2533,15 @@ namespace TORRIVAN
         /// </summary>
         public void UpdatePermissions()
         {
-            itemBatchEdit.Visible = Connection.CheckAccessAny(Common.Operations.DocumentModifyMetadata, Common.Operations.DocumentMetadataOverride);
+            itemBatchEdit.Visible = Connection.CheckAccessAny(Common.Operations.edit_metadata_of_document_is_document_version_owner_electronic_document, Common.Operations.edit_metadata_of_document_is_document_version_owner_offline_document, Common.Operations.edit_metadata_of_document_is_not_document_version_owner_electronic_document, Common.Operations.edit_metadata_of_document_is_not_document_version_owner_offline_document);
             itemBatchSeparator.Visible = itemBatchEdit.Visible;
-            itemBatchGetCopy.Visible = Connection.CheckAccess(Common.Operations.DocumentDownload);
-            itemBatchCheckOut.Visible = Connection.CheckAccess(Common.Operations.DocumentCheckOut);
-            itemBatchDelete.Visible = Connection.CheckAccessAny(Common.Operations.DocumentDelete, Common.Operations.DocumentRemove);
-            itemBatchLink.Visible = Connection.CheckAccess(Common.Operations.DocumentLink);
-            itemBatchTransfer.Visible = Connection.CheckAccess(Common.Operations.DocumentMove) && Connection.CheckAccess(Common.Operations.DocumentDownload);
-            itemBatchAddToTray.Visible = Connection.CheckAccess(Common.Operations.TrayAdd);
-            itemBatchAddToVirtual.Visible = Connection.CheckAccess(Common.Operations.VirtualFoldersAdd);
+            itemBatchGetCopy.Visible = Connection.CheckAccessAny(Common.Operations.download_document_electronic_document, Common.Operations.download_document_electronic_record);
+            itemBatchCheckOut.Visible = Connection.CheckAccessAny(Common.Operations.check_out_in_a_document_version_electronic_document, Common.Operations.check_out_in_a_document_version_offline_document);
+            itemBatchDelete.Visible = Connection.CheckAccessAny(Common.Operations.delete_document_version_is_document_version_owner_electronic_document, Common.Operations.delete_document_version_is_document_version_owner_offline_document, Common.Operations.delete_document_version_is_not_document_version_owner_electronic_document, Common.Operations.delete_document_version_is_not_document_version_owner_offline_document);
+            itemBatchLink.Visible = Connection.CheckAccessAny(Common.Operations.link_to_document_electronic_document, Common.Operations.link_to_document_electronic_record, Common.Operations.link_to_document_offline_document);
+            itemBatchTransfer.Visible = Connection.CheckAccess(Common.Operations.move_documents) && Connection.CheckAccessAny(Common.Operations.download_document_electronic_document, Common.Operations.download_document_electronic_record);
+            itemBatchAddToTray.Visible = Connection.CheckAccess(Common.Operations.use_tray);
+            itemBatchAddToVirtual.Visible = Connection.CheckAccess(Common.Operations.use_virtual_folders);
         }
 
         #region Component Designer generated code

@@ -102,7 +102,7 @@ namespace TORRIVAN
 			{
 				if (Connection.IsConnected)
 				{
-					if (Connection.CheckAccess(Common.Operations.CreateDocument))
+					if (Connection.CheckAccessAny(Common.Operations.create_document_electronic_document, Common.Operations.create_document_electronic_record))
 					{
 						AddDocumentForm addDocument = new AddDocumentForm(filePath, tempPath, appName);
 						// The form is published through the static field before ShowDialog blocks,
@@ -148,7 +148,7 @@ namespace TORRIVAN
 			{
 				if (Connection.IsConnected)
 				{
-					if (Connection.CheckAccess(Common.Operations.CheckInDocument))
+					if (Connection.CheckAccessAny(Common.Operations.check_out_in_a_document_version_electronic_document, Common.Operations.check_out_in_a_document_version_offline_document))
 					{
 						CheckInDocumentForm checkInDocument = new CheckInDocumentForm(filePath, tempPath, appName);
 						dialogForm = checkInDocument;
@@ -190,7 +190,7 @@ namespace TORRIVAN
 			{
 				if (Connection.IsConnected)
 				{
-					if (Connection.CheckAccess(Common.Operations.DownloadDocument))
+					if (Connection.CheckAccessAny(Common.Operations.download_document_electronic_document, Common.Operations.download_document_electronic_record))
 					{
 						GetDocumentForm getDocument = new GetDocumentForm(appName);
 						dialogForm = getDocument;
@@ -270,9 +270,9 @@ namespace TORRIVAN
 			// Every action is reported as unavailable while a dialog is open, because the service
 			// would ignore the request anyway. The flag is read without the lock, so the answer
 			// can be stale by the time the caller acts on it.
-			bool downloadDocument = !this.dialogOpen && Connection.CheckAccess(Common.Operations.DownloadDocument);
-			bool createDocument = !this.dialogOpen && Connection.CheckAccess(Common.Operations.CreateDocument);
-			bool checkinDocument = !this.dialogOpen && Connection.CheckAccess(Common.Operations.CheckInDocument);
+			bool downloadDocument = !this.dialogOpen && Connection.CheckAccessAny(Common.Operations.download_document_electronic_document, Common.Operations.download_document_electronic_record);
+			bool createDocument = !this.dialogOpen && Connection.CheckAccessAny(Common.Operations.create_document_electronic_document, Common.Operations.create_document_electronic_record);
+			bool checkinDocument = !this.dialogOpen && Connection.CheckAccessAny(Common.Operations.check_out_in_a_document_version_electronic_document, Common.Operations.check_out_in_a_document_version_offline_document);
 
 			// The order is fixed: download, create, check in. Callers index the array by position,
 			// so the order must not change.

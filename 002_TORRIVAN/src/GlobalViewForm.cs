@@ -440,19 +440,19 @@ namespace TORRIVAN {
           List<ViewItem> viewItems = new List<ViewItem>();
           viewItems.Add(new ViewItem("FLD", "Folder List"));
           viewItems.Add(new ViewItem("SRT", "Search Results"));
-          if(Connection.CheckAccess(Common.Operations.FolderView)) {
+          if(Connection.CheckAccess(Common.Operations.use_virtual_folders)) {
             viewItems.Add(new ViewItem("VRT", "Virtual Folder"));
           }
           viewItems.Add(new ViewItem("LNK", "Linked Document List"));
           viewItems.Add(new ViewItem("DTR", "Document Tray"));
           viewItems.Add(new ViewItem("FAV", "My Favourites"));
-          if(Connection.CheckAccess(Common.Operations.CheckedOutView)) {
+          if(Connection.CheckAccessAny(Common.Operations.check_out_in_a_document_version_electronic_document, Common.Operations.check_out_in_a_document_version_offline_document)) {
             viewItems.Add(new ViewItem("CHO", "Checked Out Documents"));
           }
           viewItems.Add(new ViewItem("ALR", "Document Alerts"));
           viewItems.Add(new ViewItem("RMD", "Document Reminders"));
           viewItems.Add(new ViewItem("RAC", "Recently Accessed"));
-          if(Connection.CheckAccess(Common.Operations.RecentlyAddedView)) {
+          if(Connection.CheckAccessAny(Common.Operations.create_document_electronic_document, Common.Operations.create_document_electronic_record)) {
             viewItems.Add(new ViewItem("RAD", "Recently Added"));
           }
           // The placeholder is inserted after sorting so it stays first and is the initial

@@ -154,19 +154,19 @@ public class LibraryTree : UserControl
 	{
 		tree.Nodes.Clear();
 
-		if (Connection.CheckAccess(Common.Operations.SendToLibrary))
+		if (Connection.CheckAccessAny(Common.Operations.create_document_electronic_document, Common.Operations.create_document_electronic_record))
 		{
 			PopulateDesktopNodes();
 		}
 
 		PopulateMyTelneTia();
 
-		if (Connection.CheckAccess(Common.Operations.AccessLibrary_Search))
+		if (Connection.CheckAccess(Common.Operations.search))
 		{
 			PopulateSmartFolders();
 		}
 
-		if (Connection.CheckAccess(Common.Operations.ManageVirtualFolders))
+		if (Connection.CheckAccess(Common.Operations.use_virtual_folders))
 		{
 			PopulateVirtualFolders();
 		}
@@ -403,7 +403,7 @@ public class LibraryTree : UserControl
 
 		// Items[0] is itemPreferencesView by the designer's AddRange order. Reordering that menu
 		// changes which item is hidden. This class never sets it visible again.
-		if (!Connection.CheckAccess(Common.Operations.BrowseBySearch))
+		if (!Connection.CheckAccess(Common.Operations.set_custom_view))
 		{
 			menuMyTelneTia.Items[0].Visible = false;
 		}
@@ -418,7 +418,7 @@ public class LibraryTree : UserControl
 		subNode.Tag = new NodeTag(NodeType.Favourites);
 		treeNode.Nodes.Add(subNode);
 
-		if (Connection.CheckAccess(Common.Operations.CheckOutCheckIn))
+		if (Connection.CheckAccessAny(Common.Operations.check_out_in_a_document_version_electronic_document, Common.Operations.check_out_in_a_document_version_offline_document))
 		{
 			subNode = new TreeNode("Checked Out Documents");
 			subNode.ImageKey = subNode.SelectedImageKey = "my_folder";
@@ -439,7 +439,7 @@ public class LibraryTree : UserControl
 		subNode.Tag = new NodeTag(NodeType.RecentlyAccessed);
 		treeNode.Nodes.Add(subNode);
 
-		if (Connection.CheckAccess(Common.Operations.SendToLibrary))
+		if (Connection.CheckAccessAny(Common.Operations.create_document_electronic_document, Common.Operations.create_document_electronic_record))
 		{
 			subNode = new TreeNode("Recently Added");
 			subNode.ImageKey = subNode.SelectedImageKey = "my_folder";
@@ -456,7 +456,7 @@ public class LibraryTree : UserControl
 
 		tree.Nodes.Add(treeNode);
 
-		if (Connection.CheckAccess(Common.Operations.BrowseBySearch_SaveSearch))
+		if (Connection.CheckAccess(Common.Operations.save_searches))
 		{
 			FillSmartFolders(treeNode);
 		}
@@ -2129,12 +2129,12 @@ public class LibraryTree : UserControl
 		itemCabinetClone.Visible = nodeTag.ShowClone;
 		itemCabinetClone.Enabled = nodeTag.CanClone;
 
-		itemCabinetSearch.Visible = Connection.CheckAccess(Common.Operations.AccessLibrary_Search);
+		itemCabinetSearch.Visible = Connection.CheckAccess(Common.Operations.search);
 	}
 
 	private void menuVirtualFolder_Opening(object sender, System.ComponentModel.CancelEventArgs e)
 	{
-		itemVirtualFolderLoad.Visible = Connection.CheckAccess(Common.Operations.LoadDocumentTray);
+		itemVirtualFolderLoad.Visible = Connection.CheckAccess(Common.Operations.use_tray);
 	}
 
 	private void menuDrawer_Opening(object sender, System.ComponentModel.CancelEventArgs e)
@@ -2159,7 +2159,7 @@ public class LibraryTree : UserControl
 		itemDrawerClone.Visible = nodeTag.ShowClone;
 		itemDrawerClone.Enabled = nodeTag.CanClone;
 
-		itemDrawerSearch.Visible = Connection.CheckAccess(Common.Operations.AccessLibrary_Search);
+		itemDrawerSearch.Visible = Connection.CheckAccess(Common.Operations.search);
 	}
 
 	private void menuCategory_Opening(object sender, System.ComponentModel.CancelEventArgs e)
@@ -2184,7 +2184,7 @@ public class LibraryTree : UserControl
 		itemCategoryClone.Visible = nodeTag.ShowClone;
 		itemCategoryClone.Enabled = nodeTag.CanClone;
 
-		itemCategorySearch.Visible = Connection.CheckAccess(Common.Operations.AccessLibrary_Search);
+		itemCategorySearch.Visible = Connection.CheckAccess(Common.Operations.search);
 	}
 
 	/// <summary>
@@ -2213,7 +2213,7 @@ public class LibraryTree : UserControl
 			itemFolderAlert.Text = "Alert Me of Changes";
 		}
 
-		itemFolderSearch.Visible = Connection.CheckAccess(Common.Operations.AccessLibrary_Search);
+		itemFolderSearch.Visible = Connection.CheckAccess(Common.Operations.search);
 	}
 
 	public class SearchCommandEventArgs : EventArgs
@@ -2595,7 +2595,7 @@ public class LibraryTree : UserControl
 			{
 				// Local files need the SendToLibrary right. They go, always as a copy, to a folder
 				// that allows adding documents or to the Outbox.
-				if (Connection.CheckAccess(Common.Operations.SendToLibrary))
+				if (Connection.CheckAccessAny(Common.Operations.create_document_electronic_document, Common.Operations.create_document_electronic_record))
 				{
 					if ((nodeType == NodeType.Folder && tag.CanAddEditDocument) || nodeType == NodeType.Outbox)
 					{
@@ -2766,8 +2766,8 @@ public class LibraryTree : UserControl
 	{
 		NodeTag nodeTag = (NodeTag)menuNode.Tag;
 
-		itemLibraryAddCabinet.Visible = Connection.CheckAccess(Common.Operations.AccessLibrary_ManageCabinets_CreateCabinet);
-		itemLibrarySearch.Visible = Connection.CheckAccess(Common.Operations.AccessLibrary_Search);
+		itemLibraryAddCabinet.Visible = Connection.CheckAccess(Common.Operations.add_cabinet);
+		itemLibrarySearch.Visible = Connection.CheckAccess(Common.Operations.search);
 	}
 
 	private void itemSearchOpen_Click(object sender, EventArgs e)

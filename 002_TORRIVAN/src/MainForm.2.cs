@@ -22,12 +22,12 @@ namespace TORRIVAN
       searchBar.Visible = withSearchBar;
 
       // Hide search unless enabled
-      bool viewSearch = (withQuickSearch && Connection.CheckAccess(Common.Operations.Search));
+      bool viewSearch = (withQuickSearch && Connection.CheckAccess(Common.Operations.search));
       // The search box and its button are shown only when quick search is requested and the user
       // has search access. The advanced button also needs advanced-search access.
       toolSearchBox.Visible = viewSearch;
       toolSearch.Visible = viewSearch;
-      toolAdvanced.Visible = viewSearch && Connection.CheckAccess(Common.Operations.AdvancedSearch);
+      toolAdvanced.Visible = viewSearch && Connection.CheckAccess(Common.Operations.advanced_search_options);
 
       // Hide relevant toolbar menus
       toolStripLibrary.Visible = true;
@@ -36,7 +36,7 @@ namespace TORRIVAN
       panelFolder.Visible = true;
       
       // Basic view
-      toolCheckOut.Visible = Connection.CheckAccess(Common.Operations.CheckOut);
+      toolCheckOut.Visible = Connection.CheckAccessAny(Common.Operations.check_out_in_a_document_version_electronic_document, Common.Operations.check_out_in_a_document_version_offline_document);
       documentsGrid.DragEnabled = false;
       labelIcon.Image = LargeImages.folder_32;
       labelIcon.Visible = true;
@@ -51,7 +51,7 @@ namespace TORRIVAN
       buttonAction3.Enabled = true;
 
       // Open/close regions
-      if (splitDocumentTray.Panel2Collapsed && Connection.CheckAccess(Common.Operations.DocumentTray))
+      if (splitDocumentTray.Panel2Collapsed && Connection.CheckAccess(Common.Operations.use_tray))
       {
         // The open-tray strip is shown only while the tray itself is collapsed and the user has
         // tray access. Otherwise both states are left unchanged.
@@ -1209,7 +1209,7 @@ namespace TORRIVAN
         labelIcon.Image = LargeImages.smart_folder_32;
         labelHeader.Text = folderName + " Smart Folder";
       }
-      if (Connection.CheckAccess(Common.Operations.SaveSearches))
+      if (Connection.CheckAccess(Common.Operations.save_searches))
       {
         buttonAction1.Text = "Save as Smart Folder";
         buttonAction1.Width = 140;

@@ -478,8 +478,8 @@ namespace TORRIVAN {
          // Menu and toolbar items are shown per server permission. When disconnected, only the add
          // items are hidden; the toolbar buttons keep their last state.
          if (connected) {
-            bool addDocs = Connection.CheckAccess(Operations.Document_AddDocument);
-            bool addBatch = Connection.CheckAccess(Operations.Document_AddBatch);
+            bool addDocs = Connection.CheckAccessAny(Operations.create_document_electronic_document, Operations.create_document_electronic_record);
+            bool addBatch = Connection.CheckAccess(Operations.create_document_offline_document);
             itemAddFile.Visible = addDocs;
             itemAddFolder.Visible = addDocs;
             itemAddOffline.Visible = addBatch;
@@ -487,17 +487,17 @@ namespace TORRIVAN {
             itemWatchedFolder.Visible = addDocs;
             separatorWatched.Visible = addDocs;
 
-            toolGetCopy.Visible = Connection.CheckAccess(Operations.Document_GetDocument);
-            toolCheckOut.Visible = Connection.CheckAccess(Operations.Document_CheckOut);
-            toolEdit.Visible = Connection.CheckAccessAny(new[] { Operations.Document_ChangeMetadata, Operations.Document_ChangeDocument });
-            toolDelete.Visible = Connection.CheckAccessAny(new[] { Operations.Document_DeleteSoftly, Operations.Document_DeletePermanently });
-            toolLink.Visible = Connection.CheckAccess(Operations.Document_LinkDocuments);
+            toolGetCopy.Visible = Connection.CheckAccessAny(Operations.download_document_electronic_document, Operations.download_document_electronic_record);
+            toolCheckOut.Visible = Connection.CheckAccessAny(Operations.check_out_in_a_document_version_electronic_document, Operations.check_out_in_a_document_version_offline_document);
+            toolEdit.Visible = Connection.CheckAccessAny(new[] { Operations.edit_metadata_of_document_is_document_version_owner_electronic_document, Operations.edit_metadata_of_document_is_document_version_owner_offline_document, Operations.edit_metadata_of_document_is_not_document_version_owner_electronic_document, Operations.edit_metadata_of_document_is_not_document_version_owner_offline_document });
+            toolDelete.Visible = Connection.CheckAccessAny(new[] { Operations.delete_document_version_is_document_version_owner_electronic_document, Operations.delete_document_version_is_document_version_owner_offline_document, Operations.delete_document_version_is_not_document_version_owner_electronic_document, Operations.delete_document_version_is_not_document_version_owner_offline_document });
+            toolLink.Visible = Connection.CheckAccessAny(Operations.link_to_document_electronic_document, Operations.link_to_document_electronic_record, Operations.link_to_document_offline_document);
             // Transfer is shown only when both the transfer and the get-document permissions are
             // granted.
-            toolTransfer.Visible = Connection.CheckAccess(Operations.Document_TransferCabinet) && Connection.CheckAccess(Operations.Document_GetDocument);
-            toolAddToTray.Visible = Connection.CheckAccess(Operations.DocumentTray_Add);
-            toolAddToVirtual.Visible = Connection.CheckAccess(Operations.VirtualFolder_Add);
-            itemViewTray.Visible = Connection.CheckAccess(Operations.DocumentTray_Add);
+            toolTransfer.Visible = Connection.CheckAccess(Operations.move_documents) && Connection.CheckAccessAny(Operations.download_document_electronic_document, Operations.download_document_electronic_record);
+            toolAddToTray.Visible = Connection.CheckAccess(Operations.use_tray);
+            toolAddToVirtual.Visible = Connection.CheckAccess(Operations.use_virtual_folders);
+            itemViewTray.Visible = Connection.CheckAccess(Operations.use_tray);
 
             documentsGrid.UpdatePermissions();
             linkedDocumentsGrid.UpdatePermissions();
@@ -639,7 +639,7 @@ namespace TORRIVAN {
          SetupDefaultView(false, true);
          labelHeader.Text = name + " Folder";
 
-         if (Connection.CheckAccess(Operations.Document_AddDocument)) {
+         if (Connection.CheckAccessAny(Operations.create_document_electronic_document, Operations.create_document_electronic_record)) {
             buttonAction1.Text = "Add File";
             buttonAction1.Width = 90;
             buttonAction1.Visible = true;
@@ -706,14 +706,14 @@ namespace TORRIVAN {
          buttonAction1.Tag = Action.BackToFolder;
          buttonAction1.Visible = true;
 
-         if (Connection.CheckAccess(Operations.Report_AuditTrailList)) {
+         if (Connection.CheckAccess(Operations.view_metadata_history_for_a_document)) {
             buttonAction2.Text = "Edits to Metadata";
             buttonAction2.Width = 120;
             buttonAction2.Tag = Action.ChangesToMetadata;
             buttonAction2.Visible = true;
          }
 
-         if (Connection.CheckAccess(Operations.Report_FileUsageList)) {
+         if (Connection.CheckAccess(Operations.view_document_usage_log)) {
             buttonAction3.Text = "Usage of File";
             buttonAction3.Width = 90;
             buttonAction3.Tag = Action.UsageOfFile;
@@ -739,7 +739,7 @@ namespace TORRIVAN {
          checkBox.Visible = false;
          buttonAction2.Visible = false;
          buttonAction3.Visible = false;
-         if (Connection.CheckAccess(Operations.Document_AddDocument)) {
+         if (Connection.CheckAccessAny(Operations.create_document_electronic_document, Operations.create_document_electronic_record)) {
             buttonAction1.Text = "Add File";
             buttonAction1.Width = 90;
             buttonAction1.Visible = true;
@@ -753,7 +753,7 @@ namespace TORRIVAN {
 
          // The "open tray" link is shown only when the tray panel is collapsed and the user may
          // add to the tray.
-         if (splitDocumentTray.Panel2Collapsed && Connection.CheckAccess(Operations.DocumentTray_Add)) {
+         if (splitDocumentTray.Panel2Collapsed && Connection.CheckAccess(Operations.use_tray)) {
             splitOpenTray.Panel1Collapsed = false;
          }
          splitLinkedDocuments.Panel2Collapsed = true;
@@ -795,7 +795,7 @@ namespace TORRIVAN {
          buttonAction3.Visible = false;
          documentsGrid.DragEnabled = false;
 
-         if (splitDocumentTray.Panel2Collapsed && Connection.CheckAccess(Operations.DocumentTray_Add)) {
+         if (splitDocumentTray.Panel2Collapsed && Connection.CheckAccess(Operations.use_tray)) {
             splitOpenTray.Panel1Collapsed = false;
          }
          splitLinkedDocuments.Panel2Collapsed = true;

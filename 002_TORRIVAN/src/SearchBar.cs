@@ -2251,8 +2251,8 @@ namespace TORRIVAN
             {
                 panelSimple.Visible = true;
                 // The Advanced link appears only when Connection.CheckAccess passes for
-                // Common.Operations.TelneTia.
-                linkAdvanced.Visible = Connection.CheckAccess(Common.Operations.TelneTia);
+                // Common.Operations.advanced_search_options.
+                linkAdvanced.Visible = Connection.CheckAccess(Common.Operations.advanced_search_options);
                 linkHideAdvanced.Visible = false;
                 labelRestrict.Visible = false;
                 panelCriteria.Visible = false;

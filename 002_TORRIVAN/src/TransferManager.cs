@@ -888,9 +888,9 @@ namespace TORRIVAN
                 
                 columnList.Add(dateColumn);
 
-                // The DCC column is shown only with DCC permission, is optional in this schema and
+                // The DCC column is shown only with copy permission, is optional in this schema and
                 // takes at most 12 characters.
-                if (Connection.CheckAccess(Common.Operations.DCC_File))
+                if (Connection.CheckAccess(Common.Operations.copy_documents))
                 {
                     TORRIVAN.DocumentFinderService.FieldDefinition dccColumn = new TORRIVAN.DocumentFinderService.FieldDefinition();
                     dccColumn.AllowEdit = true;
