@@ -75,7 +75,9 @@ namespace TORRIVAN
 					{
 						//LinkCell
 						if (field.SystemFieldId == (int)SystemFieldType.OriginalLocation ||
-							field.SystemFieldId == (int)SystemFieldType.PdfLocation)
+							field.SystemFieldId == (int)SystemFieldType.PdfLocation ||
+							field.SystemFieldId == (int)SystemFieldType.GoingTo ||
+							field.SystemFieldId == (int)SystemFieldType.Metadata)
 						{
 							return new LinkCell() { FieldDefinition = field };
 						}
@@ -88,10 +90,12 @@ namespace TORRIVAN
 					//ImageCell
 					if (field.IsSystem)
 					{
-						if (field.SystemFieldId == (int)SystemFieldType.Image ||
+						if (field.SystemFieldId == (int)SystemFieldType.DocumentIcon ||
 							field.SystemFieldId == (int)SystemFieldType.ExecStatus ||
 							field.SystemFieldId == (int)SystemFieldType.RebuildReindexStatus ||
-							field.SystemFieldId == (int)SystemFieldType.OriginalOrCopy)
+							field.SystemFieldId == (int)SystemFieldType.ParentChild ||
+							field.SystemFieldId == (int)SystemFieldType.Starred ||
+							field.SystemFieldId == (int)SystemFieldType.Linked)
 						{
 							return new ImageCell() { FieldDefinition = field };
 						}

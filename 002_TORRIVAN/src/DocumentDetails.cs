@@ -240,12 +240,12 @@ namespace TORRIVAN {
                     oldDCCField.AllowEdit = true;
                     oldDCCField.DisplayFormat = new DisplayFormat();
                     oldDCCField.MaxCharCount = 12;
-                    oldDCCField.HeaderText = SystemFieldsInfo.GetHeaderName((int)SystemFieldType.ReferenceDCC);
+                    oldDCCField.HeaderText = SystemFieldsInfo.GetHeaderName((int)SystemFieldType.OLDDCC);
                     oldDCCField.InitialValue = string.Empty;
                     oldDCCField.IsSystem = true;
                     oldDCCField.NotRequiredInSchemas = new int[] { schemaTemplate };
                     oldDCCField.RequiredInSchemas = new int[] { };
-                    oldDCCField.SystemFieldId = (int)SystemFieldType.ReferenceDCC;
+                    oldDCCField.SystemFieldId = (int)SystemFieldType.OLDDCC;
                     oldDCCField.Type = FieldTypes.Text;
                     fieldDefs2.Add(oldDCCField);
                 }
@@ -694,7 +694,7 @@ namespace TORRIVAN {
             }
             info.DocumentTitle = (string)ExtractSystemField(SystemFieldType.DocumentTitle);
             info.DocumentDate = (DateTime)ExtractSystemField(SystemFieldType.DocumentDate);
-            info.OldDCC = (string)ExtractSystemField(SystemFieldType.ReferenceDCC);
+            info.OldDCC = (string)ExtractSystemField(SystemFieldType.OLDDCC);
             info.HasMetadata = true;
             return true;
         }
@@ -714,7 +714,7 @@ namespace TORRIVAN {
                 info.DCC = dcc;
                 info.DocumentTitle = (string)ExtractSystemField(SystemFieldType.DocumentTitle);
                 info.DocumentDate = (DateTime)ExtractSystemField(SystemFieldType.DocumentDate);
-                info.OldDCC = (string)ExtractSystemField(SystemFieldType.ReferenceDCC);
+                info.OldDCC = (string)ExtractSystemField(SystemFieldType.OLDDCC);
                 info.HasMetadata = true;
             }
             return true;

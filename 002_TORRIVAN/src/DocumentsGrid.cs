@@ -108,7 +108,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.Name,
+                    Id = (int)SystemFieldType.DocumentName,
                     IsSystem = true,
                     IsAsc = true
                 }
@@ -179,7 +179,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.Name,
+                    Id = (int)SystemFieldType.DocumentName,
                     IsSystem = true,
                     IsAsc = true
                 }
@@ -280,7 +280,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.Name,
+                    Id = (int)SystemFieldType.DocumentName,
                     IsSystem = true,
                     IsAsc = true
                 }
@@ -319,7 +319,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.Name,
+                    Id = (int)SystemFieldType.DocumentName,
                     IsSystem = true,
                     IsAsc = true
                 }
@@ -348,7 +348,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.Date,
+                    Id = (int)SystemFieldType.LastModifiedDate,
                     IsSystem = true,
                     IsAsc = false
                 }
@@ -379,7 +379,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.Name,
+                    Id = (int)SystemFieldType.DocumentName,
                     IsSystem = true,
                     IsAsc = true
                 }
@@ -413,7 +413,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.Name,
+                    Id = (int)SystemFieldType.DocumentName,
                     IsSystem = true,
                     IsAsc = true
                 }
@@ -447,7 +447,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.LoggedBy,
+                    Id = (int)SystemFieldType.LogActionDate,
                     IsSystem = true,
                     IsAsc = false
                 }
@@ -500,7 +500,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.LoggedBy,
+                    Id = (int)SystemFieldType.LogActionDate,
                     IsSystem = true,
                     IsAsc = false
                 }
@@ -550,7 +550,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.LoggedBy,
+                    Id = (int)SystemFieldType.AlertDate,
                     IsSystem = true,
                     IsAsc = false
                 }
@@ -594,7 +594,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.LoggedBy,
+                    Id = (int)SystemFieldType.ReminderDate,
                     IsSystem = true,
                     IsAsc = false
                 }
@@ -691,7 +691,7 @@ namespace TORRIVAN
                 }
                 if (field.IsSystem)
                 {
-                    if (field.SystemFieldId == (int)SystemFieldType.Name)
+                    if (field.SystemFieldId == (int)SystemFieldType.DocumentName)
                     {
                         grid.DragColumn = field.ColumnIndex;
                     }
@@ -786,8 +786,8 @@ namespace TORRIVAN
         {
             if (field.IsSystem)
             {
-                if (field.SystemFieldId == (int)SystemFieldType.LocalPath ||
-                    field.SystemFieldId == (int)SystemFieldType.AddToFolders)
+                if (field.SystemFieldId == (int)SystemFieldType.ComingFrom ||
+                    field.SystemFieldId == (int)SystemFieldType.GoingTo)
                 {
                     return true;
                 }
@@ -806,7 +806,7 @@ namespace TORRIVAN
             // Image columns are centred, except IconFlagged.
             if (result.CellTemplate is ImageCell)
             {
-                if (field.SystemFieldId != (int)SystemFieldType.IconFlagged)
+                if (field.SystemFieldId != (int)SystemFieldType.Linked)
                 {
                     DataGridViewCellStyle cellStyle = new DataGridViewCellStyle(result.DefaultCellStyle);
                     cellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
@@ -819,7 +819,7 @@ namespace TORRIVAN
                 // right-aligned, except the four system fields listed, which keep the default
                 // alignment.
                 if (field.IsSystem &&
-                    (field.SystemFieldId == (int)SystemFieldType.Size ||
+                    (field.SystemFieldId == (int)SystemFieldType.FileSize ||
                     field.SystemFieldId == (int)SystemFieldType.Version))
                 {
                     DataGridViewCellStyle cellStyle = new DataGridViewCellStyle(result.DefaultCellStyle);
@@ -828,7 +828,7 @@ namespace TORRIVAN
                 }
                 else if (!field.IsSystem ||
                     (field.SystemFieldId != (int)SystemFieldType.ArchiveAfter &&
-                    field.SystemFieldId != (int)SystemFieldType.ModificationDate &&
+                    field.SystemFieldId != (int)SystemFieldType.LastModifiedDate &&
                     field.SystemFieldId != (int)SystemFieldType.ActionDate &&
                     field.SystemFieldId != (int)SystemFieldType.ReminderDate))
                 {
@@ -842,7 +842,7 @@ namespace TORRIVAN
             // order, so none of their columns sort.
             if (sortOrder != null && !String.IsNullOrEmpty(field.HeaderText))
             {
-                if (!field.IsSystem || field.SystemFieldId != (int)SystemFieldType.Path)
+                if (!field.IsSystem || field.SystemFieldId != (int)SystemFieldType.Location)
                 {
                     result.SortMode = DataGridViewColumnSortMode.Programmatic;
                 }
@@ -1017,7 +1017,7 @@ namespace TORRIVAN
         /// </summary>
         public string ExtractDocumentName(DocumentFinderService.DocumentData data)
         {
-            object result = ExtractSystemField(data, SystemFieldType.Name);
+            object result = ExtractSystemField(data, SystemFieldType.DocumentName);
             if (result == null)
             {
                 return "<unknown name>";
@@ -1414,7 +1414,7 @@ namespace TORRIVAN
                             // EventHandler. From here they carry a CommandEventArgs with the row,
                             // but from the outbox menu they carry EventArgs.Empty, so handlers
                             // must check the type.
-                            case SystemFieldType.AddToFolders:
+                            case SystemFieldType.GoingTo:
                                 OnSetDestinationCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[e.RowIndex]));
                                 break;
                             case SystemFieldType.Metadata:
@@ -1426,7 +1426,7 @@ namespace TORRIVAN
                 else if (cell is ImageCell)
                 {
                     DocumentFinderService.FieldDefinition field = ((IFieldCell)cell).FieldDefinition;
-                    if (field.IsSystem && field.SystemFieldId == (int)SystemFieldType.IconSelected)
+                    if (field.IsSystem && field.SystemFieldId == (int)SystemFieldType.Starred)
                     {
                         DocumentManagerService.DocumentManager service = new DocumentManagerService.DocumentManager();
                         Connection.AuthenticateService(service);
@@ -1435,12 +1435,12 @@ namespace TORRIVAN
                         // 0 or 1. The service gets true when the cell held 1. 1 - oldValue then
                         // flips the cell locally (1 becomes 0, 0 becomes 1) without fetching the
                         // row again.
-                        int oldValue = (int)ExtractSystemField(row, SystemFieldType.IconSelected);
+                        int oldValue = (int)ExtractSystemField(row, SystemFieldType.Starred);
                         service.AddRemoveFavourites(row.DocumentId, oldValue == 1);
-                        SetSystemField(row, SystemFieldType.IconSelected, 1 - oldValue);
+                        SetSystemField(row, SystemFieldType.Starred, 1 - oldValue);
                         grid.InvalidateRow(e.RowIndex);
                     }
-                    else if (field.IsSystem && field.SystemFieldId == (int)SystemFieldType.IconFlagged)
+                    else if (field.IsSystem && field.SystemFieldId == (int)SystemFieldType.Linked)
                     {
                         OnViewLinkedCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[e.RowIndex]));
                         grid.Cursor = Cursors.Default;
@@ -1680,7 +1680,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.LoggedOnDate,
+                    Id = (int)SystemFieldType.ActionDate,
                     IsSystem = true,
                     IsAsc = false
                 }
@@ -1773,30 +1773,30 @@ namespace TORRIVAN
                     {
                         switch ((SystemFieldType)fields[j].SystemFieldId)
                         {
-                            case SystemFieldType.UsageLogDate:
+                            case SystemFieldType.LogActionDate:
                                 d.DataColumns[j] = logs[i].ActionDate;
                                 break;
-                            case SystemFieldType.UsageLogPerformer:
+                            case SystemFieldType.LogActionPerformer:
                                 d.DataColumns[j] = logs[i].PerformedBy;
                                 break;
-                            case SystemFieldType.UsageLogType:
+                            case SystemFieldType.LogActionType:
                                 d.DataColumns[j] = logs[i].Type;
                                 break;
-                            case SystemFieldType.UsageLogVersion:
+                            case SystemFieldType.Version:
                                 d.DataColumns[j] = logs[i].Version;
                                 break;
                             case SystemFieldType.UsageLogLinkedVersions:
                                 d.DataColumns[j] = logs[i].LinkedVersions;
                                 break;
-                            case SystemFieldType.UsageLogSchema:
+                            case SystemFieldType.Type:
                                 d.DataColumns[j] = logs[i].Schema;
                                 break;
-                            case SystemFieldType.UsageLogDocumentId:
+                            case SystemFieldType.DocumentId:
                                 break;
-                            case SystemFieldType.UsageLogDocumentName:
+                            case SystemFieldType.DocumentName:
                                 d.DataColumns[j] = logs[i].DocumentName;
                                 break;
-                            case SystemFieldType.UsageLogIcon:
+                            case SystemFieldType.DocumentIcon:
                                 d.DataColumns[j] = logs[i].DocumentIcon;
                                 break;
                         }

@@ -55,7 +55,7 @@ namespace TORRIVAN
             get
             {
                 // Assumes fieldDefinition has been set; a null definition would throw here.
-                if (fieldDefinition.SystemFieldId == (int)SystemFieldType.DestinationFolder)
+                if (fieldDefinition.SystemFieldId == (int)SystemFieldType.GoingTo)
                 {
                     object value = this.Value;
                     // The cast assumes the destination folder value is always a string.
@@ -81,7 +81,7 @@ namespace TORRIVAN
                 // is shown to click.
                 switch ((SystemFieldType)fieldDefinition.SystemFieldId)
                 {
-                    case SystemFieldType.DestinationFolder:
+                    case SystemFieldType.GoingTo:
                         return "Set Destination";
 
                     case SystemFieldType.Metadata:

@@ -98,7 +98,7 @@ namespace TORRIVAN
 		private bool IsHighlightDarkRed(int rowIndex)
 		{
 			//checked out
-			if (fieldDefinition.SystemFieldId == (int)SystemFieldType.CheckoutStatus &&
+			if (fieldDefinition.SystemFieldId == (int)SystemFieldType.Status &&
 				(int)GetValue(rowIndex) != 0)
 			{
 				return true;
@@ -109,7 +109,7 @@ namespace TORRIVAN
 		private bool IsPathEllipsis(int rowIndex)
 		{
 			//original location full path
-			if (fieldDefinition.SystemFieldId == (int)SystemFieldType.OriginalLocationFullPath)
+			if (fieldDefinition.SystemFieldId == (int)SystemFieldType.ComingFrom)
 			{
 				var cellValue = GetValue(rowIndex);
 				// Ellipsis is used only when the value contains a backslash, so a bare file name
@@ -185,7 +185,7 @@ namespace TORRIVAN
 							{
 								switch ((SystemFieldType)fieldDefinition.SystemFieldId)
 								{
-									case SystemFieldType.CheckoutStatus:
+									case SystemFieldType.Status:
 										if (intValue != 0)
 										{
 											formatted = "Checked Out";
@@ -195,7 +195,7 @@ namespace TORRIVAN
 											formatted = "Checked In";
 										}
 										break;
-									case SystemFieldType.OriginalOrCopy:
+									case SystemFieldType.ParentChild:
 										if (intValue == 0)
 										{
 											formatted = "Parent";
@@ -207,7 +207,7 @@ namespace TORRIVAN
 											break;
 										}
 										break;
-									case SystemFieldType.ActionType:
+									case SystemFieldType.LogActionType:
 										switch (intValue)
 										{
 											case 0:
@@ -296,7 +296,7 @@ namespace TORRIVAN
 						}
 						else if (value is long)
 						{
-							if (fieldDefinition.IsSystem && fieldDefinition.SystemFieldId == (int)SystemFieldType.SizeInBytes)
+							if (fieldDefinition.IsSystem && fieldDefinition.SystemFieldId == (int)SystemFieldType.FileSize)
 							{
 								// Sizes under 1 MB are shown in whole KB, for example 524288 bytes
 								// shows as "512 KB". Larger sizes are shown in MB with one

@@ -759,22 +759,22 @@ namespace TORRIVAN
                     {
                         switch ((SyvaZo.TelneTia.DataObjects.SystemFieldType)column.SystemFieldId)
                         {
-                            case SystemFieldType.OUTBOX_Server_Location_ID:
+                            case SystemFieldType.GoingTo:
                                 o = info.ServerLocation;
                                 break;
 
-                            case SystemFieldType.OUTBOX_Location_ID:
+                            case SystemFieldType.ComingFrom:
                                 if (info.LocalPath == null)
                                     o = "Offline Document";
                                 else
                                     o = Path.GetDirectoryName(info.LocalPath);
                                 break;
 
-                            case SystemFieldType.OUTBOX_Type_ID:
+                            case SystemFieldType.Type:
                                 o = info.TypeName;
                                 break;
 
-                            case SystemFieldType.OUTBOX_Extension_ID:
+                            case SystemFieldType.FileType:
                                 // Path.GetExtension returns null for a null path and an empty
                                 // string for a name without an extension; both show 'unknown'.
                                 string extension = Path.GetExtension(info.LocalPath);
@@ -784,17 +784,17 @@ namespace TORRIVAN
                                     o = extension.TrimStart('.');
                                 break;
 
-                            case SystemFieldType.OUTBOX_Filename_ID:
+                            case SystemFieldType.DocumentName:
                                 o = info.DocumentName;
                                 break;
 
-                            case SystemFieldType.OUTBOX_Status_ID:
-                                // A failed entry shows the failed status. Any other shows 1 only
-                                // when both metadata and a location are set, otherwise 0.
+                            case SystemFieldType.TransferStatus:
+                                // A failed entry shows the failed status. Any other is ready to
+                                // send only when both metadata and a location are set.
                                 if (info.Failed)
                                     o = (int)(TransferStatus.Failed);
                                 else
-                                    o = (info.HasMetadata && info.HasLocation) ? 1 : 0;
+                                    o = (int)((info.HasMetadata && info.HasLocation) ? TransferStatus.ReadyToSend : TransferStatus.InformationRequired);
                                 break;
                             default:
                                 break;
@@ -866,11 +866,11 @@ namespace TORRIVAN
                 TORRIVAN.DocumentFinderService.FieldDefinition titleColumn = new TORRIVAN.DocumentFinderService.FieldDefinition();
                 titleColumn.AllowEdit = true;
                 titleColumn.DisplayFormat = new TORRIVAN.DocumentFinderService.DisplayFormat();
-                titleColumn.HeaderText = SystemFieldsInfo.GetHeaderName((int)SystemFieldType.PROP_DisplayTitle_ID);
+                titleColumn.HeaderText = SystemFieldsInfo.GetHeaderName((int)SystemFieldType.DocumentTitle);
                 titleColumn.IsSystem = true;
                 titleColumn.NotRequiredInSchemas = new int[0];
                 titleColumn.RequiredInSchemas = new int[] { documentSchemaId };
-                titleColumn.SystemFieldId = (int)SystemFieldType.PROP_DisplayTitle_ID;
+                titleColumn.SystemFieldId = (int)SystemFieldType.DocumentTitle;
                 titleColumn.Type = FieldTypes.Text;
 
                 columnList.Add(titleColumn);
@@ -879,11 +879,11 @@ namespace TORRIVAN
                 dateColumn.AllowEdit = true;
                 dateColumn.DisplayFormat = new TORRIVAN.DocumentFinderService.DisplayFormat();
                 dateColumn.DisplayFormat.DateOrNegativeFormat = "MM/dd/yyyy";
-                dateColumn.HeaderText = SystemFieldsInfo.GetHeaderName((int)SystemFieldType.PROP_DocDate_ID);
+                dateColumn.HeaderText = SystemFieldsInfo.GetHeaderName((int)SystemFieldType.DocumentDate);
                 dateColumn.IsSystem = true;
                 dateColumn.NotRequiredInSchemas = new int[0];
                 dateColumn.RequiredInSchemas = new int[] { documentSchemaId };
-                dateColumn.SystemFieldId = (int)SystemFieldType.PROP_DocDate_ID;
+                dateColumn.SystemFieldId = (int)SystemFieldType.DocumentDate;
                 dateColumn.Type = FieldTypes.Date;
                 
                 columnList.Add(dateColumn);
@@ -896,11 +896,11 @@ namespace TORRIVAN
                     dccColumn.AllowEdit = true;
                     dccColumn.DisplayFormat = new TORRIVAN.DocumentFinderService.DisplayFormat();
                     dccColumn.MaxCharCount = 12;
-                    dccColumn.HeaderText = SystemFieldsInfo.GetHeaderName((int)SystemFieldType.PROP_DCC_ID);
+                    dccColumn.HeaderText = SystemFieldsInfo.GetHeaderName((int)SystemFieldType.OLDDCC);
                     dccColumn.IsSystem = true;
                     dccColumn.NotRequiredInSchemas = new int[] { documentSchemaId };
                     dccColumn.RequiredInSchemas = new int[0];
-                    dccColumn.SystemFieldId = (int)SystemFieldType.PROP_DCC_ID;
+                    dccColumn.SystemFieldId = (int)SystemFieldType.OLDDCC;
                     dccColumn.Type = FieldTypes.Text;
 
                     columnList.Add(dccColumn);
@@ -949,27 +949,27 @@ namespace TORRIVAN
             
             TORRIVAN.DocumentFinderService.FieldDefinition c;
 
-            c = Array.Find(columns.Columns, f => f.IsSystem && f.SystemFieldId == (int)SystemFieldType.PROP_Title_ID);
+            c = Array.Find(columns.Columns, f => f.IsSystem && f.SystemFieldId == (int)SystemFieldType.DocumentName);
             if (c != null)
             {
                 columns.DocumentValues[0].DataColumns[c.ColumnIndex] = info.DocumentName;
             }
 
 
-            c = Array.Find(columns.Columns, f => f.IsSystem && f.SystemFieldId == (int)SystemFieldType.PROP_DisplayTitle_ID);
+            c = Array.Find(columns.Columns, f => f.IsSystem && f.SystemFieldId == (int)SystemFieldType.DocumentTitle);
             if (c != null)
             {
                 columns.DocumentValues[0].DataColumns[c.ColumnIndex] = info.DocumentTitle;
             }
 
-            c = Array.Find(columns.Columns, f => f.IsSystem && f.SystemFieldId == (int)SystemFieldType.PROP_DocDate_ID);
+            c = Array.Find(columns.Columns, f => f.IsSystem && f.SystemFieldId == (int)SystemFieldType.DocumentDate);
             // DateTime.MinValue marks an unset date, so the cell stays empty.
             if (c != null && info.DocumentDate != DateTime.MinValue)
             {
                 columns.DocumentValues[0].DataColumns[c.ColumnIndex] = info.DocumentDate;
             }
 
-            c = Array.Find(columns.Columns, f => f.IsSystem && f.SystemFieldId == (int)SystemFieldType.PROP_DCC_ID);
+            c = Array.Find(columns.Columns, f => f.IsSystem && f.SystemFieldId == (int)SystemFieldType.OLDDCC);
             if (c != null)
             {
                 columns.DocumentValues[0].DataColumns[c.ColumnIndex] = info.OldDCC;
@@ -1458,17 +1458,17 @@ namespace TORRIVAN
                     {
                         switch ((SyvaZo.TelneTia.DataObjects.SystemFieldType)column.SystemFieldId)
                         {
-                            case SystemFieldType.OUTBOX_Status_ID:
+                            case SystemFieldType.TransferStatus:
                                 o = (int)status;
                                 break;
 
-                            case SystemFieldType.TransferedDocuments_Transfer_Speed_Id:
+                            case SystemFieldType.Progress:
                                 // The speed cell packs five numbers: total size, bytes done, bytes
                                 // per second, status, and CompletedDate in ToBinary form.
                                 o = new long[] { file.TotalSize, file.TransferedSize, file.BytesPerSecond, (int)status, file.CompletedDate.ToBinary() };
                                 break;
 
-                            case SystemFieldType.OUTBOX_Server_Location_ID:
+                            case SystemFieldType.GoingTo:
                                 // For downloads the two location columns swap contents: this one
                                 // shows the local folder and the next one the server location.
                                 if (file.Sending)
@@ -1482,7 +1482,7 @@ namespace TORRIVAN
                                 }
                                 break;
 
-                            case SystemFieldType.OUTBOX_Location_ID:
+                            case SystemFieldType.ComingFrom:
                                 if (file.Sending)
                                 {
                                     if (info.LocalPath == null)
@@ -1496,11 +1496,11 @@ namespace TORRIVAN
                                 }
                                 break;
 
-                            case SystemFieldType.OUTBOX_Type_ID:
+                            case SystemFieldType.Type:
                                 o = info.TypeName;
                                 break;
 
-                            case SystemFieldType.OUTBOX_Extension_ID:
+                            case SystemFieldType.FileType:
                                 string extension = Path.GetExtension(info.LocalPath);
                                 if (string.IsNullOrEmpty(extension))
                                     o = "unknown";
@@ -1508,11 +1508,11 @@ namespace TORRIVAN
                                     o = extension.TrimStart('.');
                                 break;
 
-                            case SystemFieldType.OUTBOX_Filename_ID:
+                            case SystemFieldType.DocumentName:
                                 o = info.DocumentName;
                                 break;
 
-                            case SystemFieldType.OUTBOX_Application_ID:
+                            case SystemFieldType.Application:
                                 o = info.Application;
                                 break;
 
@@ -1688,7 +1688,7 @@ namespace TORRIVAN
 
             ColumnSelector[] cs = new ColumnSelector[1];
             cs[0] = new ColumnSelector();
-            cs[0].Id = (int)SystemFieldType.PROP_Title_ID;
+            cs[0].Id = (int)SystemFieldType.DocumentName;
             cs[0].IsAsc = true;
             cs[0].IsSystem = true;
 
@@ -1718,13 +1718,13 @@ namespace TORRIVAN
                     {
                         switch ((SyvaZo.TelneTia.DataObjects.SystemFieldType)c.SystemFieldId)
                         {
-                            case SystemFieldType.OUTBOX_Type_ID:
+                            case SystemFieldType.Type:
                                 info.TypeName = (string)o;
                                 break;
-                            case SystemFieldType.OUTBOX_Location_ID:
+                            case SystemFieldType.ComingFrom:
                                 info.ServerLocation = (string)o;
                                 break;
-                            case SystemFieldType.OUTBOX_Filename_ID:
+                            case SystemFieldType.DocumentName:
                                 info.DocumentName = (string)o;
                                 break;
                         }
@@ -2016,7 +2016,7 @@ namespace TORRIVAN
         /// </summary>
         public void FillCheckedOutLocations(TORRIVAN.DocumentFinderService.FieldDefinition[] columns, TORRIVAN.DocumentFinderService.DocumentData[] documents)
         {
-            TORRIVAN.DocumentFinderService.FieldDefinition column = Array.Find(columns, f => f.IsSystem && f.SystemFieldId == (int)SystemFieldType.PROP_DocLocation_ID);
+            TORRIVAN.DocumentFinderService.FieldDefinition column = Array.Find(columns, f => f.IsSystem && f.SystemFieldId == (int)SystemFieldType.CheckedOutTo);
 
             if (column != null)
             {

@@ -1,8 +1,8 @@
 namespace SyvaZo.TelneTia.DataObjects
 {
 	/// <summary>
-	/// All values are negative and run without gaps from -1 to -53. They can never equal any
-	/// non-negative integer held in the same int column. A new member should take -54, and existing
+	/// All values are negative and run without gaps from -1 to -60. They can never equal any
+	/// non-negative integer held in the same int column. A new member should take -61, and existing
 	/// numbers must not be reassigned.
 	/// </summary>
 	public enum SystemFieldType
@@ -63,5 +63,12 @@ namespace SyvaZo.TelneTia.DataObjects
 		DocumentTitle = -51,
 		DocumentDate = -52,
 		IsElectronic = -53,
+		Metadata = -54,
+		OriginalLocation = -55,
+		PdfLocation = -56,
+		ArchiveAfter = -57,
+		ExecStatus = -58,
+		RebuildReindexStatus = -59,
+		UsageLogLinkedVersions = -60,
 	}
 }
