@@ -8,6 +8,7 @@ using DocumentManager = TORRIVAN.DocumentManagerService.DocumentManager;
 using FieldWithValue = TORRIVAN.DocumentManagerService.FieldWithValue;
 using DocumentSchemaManager = TORRIVAN.DocumentSchemaManagerService.DocumentSchemaManager;
 using SyvaZo.TelneTia.DataObjects;
+using FieldTypes = TORRIVAN.DocumentFinderService.FieldTypes;
 
 namespace TORRIVAN {
     public partial class DocumentDetails : UserControl {

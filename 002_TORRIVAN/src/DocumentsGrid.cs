@@ -9,6 +9,8 @@ using System.Windows.Forms;
 using TORRIVAN.DocumentManagerService;
 using TORRIVAN.DocumentFinderService;
 using SyvaZo.TelneTia.DataObjects;
+using FieldTypes = TORRIVAN.DocumentFinderService.FieldTypes;
+using ActionType = TORRIVAN.DocumentFinderService.ActionType;
 
 namespace TORRIVAN
 {

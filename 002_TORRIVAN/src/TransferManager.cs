@@ -9,6 +9,7 @@ using System.Runtime.InteropServices;
 using TORRIVAN.DocumentFinderService;
 using System.Diagnostics;
 using SyvaZo.TelneTia.DataObjects;
+using FieldTypes = TORRIVAN.DocumentFinderService.FieldTypes;
 using TORRIVAN.DocumentSchemaManagerService;
 
 namespace TORRIVAN
