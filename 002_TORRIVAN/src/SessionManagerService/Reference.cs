@@ -516,4 +516,140 @@ namespace TORRIVAN.SessionManagerService {
             }
         }
     }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.42")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Web.Services.WebServiceBindingAttribute(Name="SessionManagerSoap", Namespace="http://tempuri.org/")]
+    public partial class SessionManager : System.Web.Services.Protocols.SoapHttpClientProtocol {
+        
+        public SessionManager() {
+            this.Url = "http://localhost/CH/TelneTia-Dratelio/WebServices/SessionManager.asmx";
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/StartSession", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string StartSession(string login, string password, bool desktopClient) {
+            object[] results = this.Invoke("StartSession", new object[] {
+                        login,
+                        password,
+                        desktopClient});
+            return ((string)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/StartSessionAndChangePassword", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string StartSessionAndChangePassword(string login, string oldPassword, string newPassword, bool desktopClient) {
+            object[] results = this.Invoke("StartSessionAndChangePassword", new object[] {
+                        login,
+                        oldPassword,
+                        newPassword,
+                        desktopClient});
+            return ((string)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/StartSessionForDomainUser", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string StartSessionForDomainUser(string login, string password, System.Guid domainId, bool desktopClient) {
+            object[] results = this.Invoke("StartSessionForDomainUser", new object[] {
+                        login,
+                        password,
+                        domainId,
+                        desktopClient});
+            return ((string)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/EndSession", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public void EndSession(string sessionId) {
+            this.Invoke("EndSession", new object[] {
+                        sessionId});
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/IsCurrentLicenseActive", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool IsCurrentLicenseActive() {
+            object[] results = this.Invoke("IsCurrentLicenseActive", new object[0]);
+            return ((bool)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetSessionInfo", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public SessionInfo GetSessionInfo(string sessionId) {
+            object[] results = this.Invoke("GetSessionInfo", new object[] {
+                        sessionId});
+            return ((SessionInfo)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/IsSessionValid", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool IsSessionValid(string sessionId, bool keepAlive) {
+            object[] results = this.Invoke("IsSessionValid", new object[] {
+                        sessionId,
+                        keepAlive});
+            return ((bool)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetStoredDomains", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public DomainInfo[] GetStoredDomains() {
+            object[] results = this.Invoke("GetStoredDomains", new object[0]);
+            return ((DomainInfo[])(results[0]));
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.42")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    public partial class SessionInfo {
+        
+        private string sessionIdField;
+        
+        private string userNameField;
+        
+        private System.Guid userGuidField;
+        
+        private bool isDomainUserField;
+        
+        private int[] allowedOperationsField;
+        
+        public string SessionId {
+            get {
+                return this.sessionIdField;
+            }
+            set {
+                this.sessionIdField = value;
+            }
+        }
+        
+        public string UserName {
+            get {
+                return this.userNameField;
+            }
+            set {
+                this.userNameField = value;
+            }
+        }
+        
+        public System.Guid UserGuid {
+            get {
+                return this.userGuidField;
+            }
+            set {
+                this.userGuidField = value;
+            }
+        }
+        
+        public bool IsDomainUser {
+            get {
+                return this.isDomainUserField;
+            }
+            set {
+                this.isDomainUserField = value;
+            }
+        }
+        
+        public int[] AllowedOperations {
+            get {
+                return this.allowedOperationsField;
+            }
+            set {
+                this.allowedOperationsField = value;
+            }
+        }
+    }
 }
