@@ -1864,6 +1864,111 @@ namespace TORRIVAN.UserGroupManagerService {
             }
         }
     }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.42")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Web.Services.WebServiceBindingAttribute(Name="UserGroupManagerSoap", Namespace="http://tempuri.org/")]
+    public partial class UserGroupManager : System.Web.Services.Protocols.SoapHttpClientProtocol {
+        
+        public UserGroupManager() {
+            this.Url = "http://localhost/CH/TelneTia-Dratelio/WebServices/UserGroupManager.asmx";
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetADAMObjectsFromIds", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public ADAMObject[] GetADAMObjectsFromIds(System.Guid[] ids) {
+            object[] results = this.Invoke("GetADAMObjectsFromIds", new object[] {
+                        ids});
+            return ((ADAMObject[])(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetTelnetiaGroups", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public ADAMObject[] GetTelnetiaGroups() {
+            object[] results = this.Invoke("GetTelnetiaGroups", new object[0]);
+            return ((ADAMObject[])(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetAvailableUserPropertyValues", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string[] GetAvailableUserPropertyValues(UserProperty property) {
+            object[] results = this.Invoke("GetAvailableUserPropertyValues", new object[] {
+                        property});
+            return ((string[])(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetMemberUsersOfTelnetiaGroups", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public ADAMObject[] GetMemberUsersOfTelnetiaGroups(System.Guid[] groupIds) {
+            object[] results = this.Invoke("GetMemberUsersOfTelnetiaGroups", new object[] {
+                        groupIds});
+            return ((ADAMObject[])(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetUsersWithSpecifiedProperties", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public ADAMObject[] GetUsersWithSpecifiedProperties(UserProperty property, string[] values) {
+            object[] results = this.Invoke("GetUsersWithSpecifiedProperties", new object[] {
+                        property,
+                        values});
+            return ((ADAMObject[])(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ExpandAllToMembers", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public ADAMObject[] ExpandAllToMembers(System.Guid[] groupIds) {
+            object[] results = this.Invoke("ExpandAllToMembers", new object[] {
+                        groupIds});
+            return ((ADAMObject[])(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetUserObjects", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public ADAMObject[] GetUserObjects(string firstName, string lastName, string userName) {
+            object[] results = this.Invoke("GetUserObjects", new object[] {
+                        firstName,
+                        lastName,
+                        userName});
+            return ((ADAMObject[])(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetDomainUserDetails", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public DomainUserDetails GetDomainUserDetails(System.Guid userId) {
+            object[] results = this.Invoke("GetDomainUserDetails", new object[] {
+                        userId});
+            return ((DomainUserDetails)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetLocalUserDetails", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public LocalUserDetails GetLocalUserDetails(System.Guid userId) {
+            object[] results = this.Invoke("GetLocalUserDetails", new object[] {
+                        userId});
+            return ((LocalUserDetails)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SetLocalUserDetails", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public void SetLocalUserDetails(System.Guid userId, LocalUserDetails details) {
+            this.Invoke("SetLocalUserDetails", new object[] {
+                        userId,
+                        details});
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.42")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    public enum ADAMObjectType {
+        
+        TelnetiaGroup,
+        
+        DomainGroup,
+        
+        User,
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.42")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    public enum UserProperty {
+        
+        Department,
+        
+        Company,
+    }
 }
 
 #pragma warning restore 1591
