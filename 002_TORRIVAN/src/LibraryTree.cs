@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using TORRIVAN.Report;
 using TORRIVAN.DocumentManagerService;
 using TORRIVAN.LibraryStructureManagerService;
 using TORRIVAN.DocumentFinderService;

@@ -7,11 +7,6 @@ using System.Web.Services.Protocols;
 using System.Windows.Forms;
 using Common;
 using TORRIVAN.DocumentFinderService;
-using TORRIVAN.FolderBrowserService;
-using TORRIVAN.ItemMetadataService;
-using TORRIVAN.PreferenceService;
-using TORRIVAN.RewriteService;
-using TORRIVAN.UserService;
 
 namespace TORRIVAN {
    public partial class MainForm : Form {
