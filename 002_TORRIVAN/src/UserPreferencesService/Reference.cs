@@ -138,12 +138,6 @@ namespace TORRIVAN.UserPreferencesService {
         
         private bool documentMetadataUpdatedField;
         
-        private bool addedToFolderField;
-        
-        private bool transferedToFolderField;
-        
-        private bool deletedFromFolderField;
-        
         public bool DocumentIsCheckedIn {
             get {
                 return this.documentIsCheckedInField;
@@ -159,33 +153,6 @@ namespace TORRIVAN.UserPreferencesService {
             }
             set {
                 this.documentMetadataUpdatedField = value;
-            }
-        }
-        
-        public bool AddedToFolder {
-            get {
-                return this.addedToFolderField;
-            }
-            set {
-                this.addedToFolderField = value;
-            }
-        }
-        
-        public bool TransferedToFolder {
-            get {
-                return this.transferedToFolderField;
-            }
-            set {
-                this.transferedToFolderField = value;
-            }
-        }
-        
-        public bool DeletedFromFolder {
-            get {
-                return this.deletedFromFolderField;
-            }
-            set {
-                this.deletedFromFolderField = value;
             }
         }
     }
