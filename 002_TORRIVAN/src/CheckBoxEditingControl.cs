@@ -1,0 +1,100 @@
+using System;
+using System.Windows.Forms;
+
+namespace TORRIVAN
+{
+    /// <summary>
+    /// Editing control of CheckBoxCell. The formatted value is "True", "False" or empty for no
+    /// value, shown as checked, unchecked and indeterminate.
+    /// </summary>
+    internal class CheckBoxEditingControl : CheckBox, IDataGridViewEditingControl
+    {
+        protected int rowIndex;
+        protected DataGridView dataGridView;
+        protected bool valueChanged;
+
+        public CheckBoxEditingControl()
+        {
+            this.ThreeState = true;
+        }
+
+        protected override void OnCheckStateChanged(EventArgs e)
+        {
+            base.OnCheckStateChanged(e);
+            this.Text = (string)GetEditingControlFormattedValue(DataGridViewDataErrorContexts.Display);
+            this.valueChanged = true;
+            if (this.dataGridView != null)
+            {
+                this.dataGridView.NotifyCurrentCellDirty(true);
+            }
+        }
+
+        public object EditingControlFormattedValue
+        {
+            get { return GetEditingControlFormattedValue(DataGridViewDataErrorContexts.Display); }
+            set
+            {
+                string text = value as string;
+                this.CheckState = text == "True" ? CheckState.Checked : text == "False" ? CheckState.Unchecked : CheckState.Indeterminate;
+                this.Text = text;
+            }
+        }
+
+        public object GetEditingControlFormattedValue(DataGridViewDataErrorContexts context)
+        {
+            switch (this.CheckState)
+            {
+                case CheckState.Checked:
+                    return "True";
+                case CheckState.Unchecked:
+                    return "False";
+                default:
+                    return string.Empty;
+            }
+        }
+
+        public void ApplyCellStyleToEditingControl(DataGridViewCellStyle dataGridViewCellStyle)
+        {
+            this.Font = dataGridViewCellStyle.Font;
+            this.ForeColor = dataGridViewCellStyle.ForeColor;
+            this.BackColor = dataGridViewCellStyle.BackColor;
+        }
+
+        public bool EditingControlWantsInputKey(Keys keyData, bool dataGridViewWantsInputKey)
+        {
+            return !dataGridViewWantsInputKey;
+        }
+
+        public void PrepareEditingControlForEdit(bool selectAll)
+        {
+        }
+
+        public DataGridView EditingControlDataGridView
+        {
+            get { return this.dataGridView; }
+            set { this.dataGridView = value; }
+        }
+
+        public int EditingControlRowIndex
+        {
+            get { return this.rowIndex; }
+            set { this.rowIndex = value; }
+        }
+
+        public bool EditingControlValueChanged
+        {
+            get { return this.valueChanged; }
+            set { this.valueChanged = value; }
+        }
+
+        public bool RepositionEditingControlOnValueChange
+        {
+            get { return false; }
+        }
+
+        public Cursor EditingPanelCursor
+        {
+            get { return Cursors.Default; }
+        }
+    }
+}
