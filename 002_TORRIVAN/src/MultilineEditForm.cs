@@ -1,0 +1,85 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace TORRIVAN
+{
+    /// <summary>
+    /// MultilineEditForm is the pop-up editor for text fields shown on more than one row. The
+    /// caller places it under the cell and shows it modeless; it closes when it loses focus and
+    /// then raises EndEdit so the caller can take the Value.
+    /// </summary>
+    public class MultilineEditForm : Form
+    {
+        /// <summary>
+        /// Raised once the form closes, with the form as sender.
+        /// </summary>
+        public event EventHandler EndEdit;
+
+        public MultilineEditForm()
+        {
+            InitializeComponent();
+        }
+
+        public int MaxLength
+        {
+            set { textValue.MaxLength = value; }
+        }
+
+        public string Value
+        {
+            get { return textValue.Text; }
+            set { textValue.Text = value; }
+        }
+
+        private void MultilineEditForm_Deactivate(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        private void MultilineEditForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            if (EndEdit != null)
+                EndEdit(this, EventArgs.Empty);
+        }
+
+        #region Windows Form Designer generated code
+
+        private TextBox textValue;
+
+        private void InitializeComponent()
+        {
+            this.textValue = new TextBox();
+            this.SuspendLayout();
+            // 
+            // textValue
+            // 
+            this.textValue.AcceptsReturn = true;
+            this.textValue.Dock = DockStyle.Fill;
+            this.textValue.ForeColor = Color.FromArgb(76, 76, 76);
+            this.textValue.Multiline = true;
+            this.textValue.Name = "textValue";
+            this.textValue.ScrollBars = ScrollBars.Vertical;
+            this.textValue.TabIndex = 0;
+            // 
+            // MultilineEditForm
+            // 
+            this.AutoScaleDimensions = new SizeF(6F, 13F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new Size(300, 120);
+            this.Controls.Add(this.textValue);
+            this.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(238)));
+            this.FormBorderStyle = FormBorderStyle.SizableToolWindow;
+            this.Name = "MultilineEditForm";
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.Manual;
+            this.Deactivate += new EventHandler(this.MultilineEditForm_Deactivate);
+            this.FormClosed += new FormClosedEventHandler(this.MultilineEditForm_FormClosed);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+    }
+}
