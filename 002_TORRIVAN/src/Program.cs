@@ -154,7 +154,7 @@ namespace TORRIVAN
             props["bindTo"] = IPAddress.Loopback.ToString();
 
             channel = new TcpChannel(props, null, null);
-            ChannelServices.RegisterChannel(channel, true);
+            ChannelServices.RegisterChannel(channel, false);
             RemotingServices.Marshal(focService, "FocService");
 
             string uri = channel.GetUrlsForUri("FocService")[0];
@@ -180,7 +180,7 @@ namespace TORRIVAN
             // A client-only channel with no port, used just for the outgoing call to the running
             // copy.
             TcpChannel channel = new TcpChannel();
-            ChannelServices.RegisterChannel(channel, true);
+            ChannelServices.RegisterChannel(channel, false);
 
             RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\TelneTia\TORRIVAN");
             string uri = (string)key.GetValue("FocService");

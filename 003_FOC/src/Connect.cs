@@ -35,7 +35,7 @@ namespace FOC
         public Connect()
         {
             TcpChannel chan = new TcpChannel();
-            ChannelServices.RegisterChannel(chan, true);
+            ChannelServices.RegisterChannel(chan, false);
 
             this.timer = new Timer();
             // Polls the desktop client once a second to see whether it is running and what the
