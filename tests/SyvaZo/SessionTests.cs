@@ -1,0 +1,132 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Web;
+using Common;
+using DorvoFen;
+using Xunit;
+
+namespace Tests.SyvaZo
+{
+	public class SessionTests
+	{
+		static HttpContext NewContext()
+		{
+			return new HttpContext( new HttpRequest( "", "http://server.test/WebServices/DocumentManager.asmx", "" ), new HttpResponse( new StringWriter() ) );
+		}
+
+		static Principal NewPrincipal( params int[] operations )
+		{
+			return new Principal( new Identity( "jsmith", Guid.NewGuid() ), operations );
+		}
+
+		// The cache entry's refresh and expiry times, which otherwise only the clock moves.
+		static object Entry( string sessionId )
+		{
+			object cache = typeof( SessionCache ).GetField( "cache", BindingFlags.NonPublic | BindingFlags.Instance ).GetValue( SessionCache.Instance );
+			return ( ( IDictionary )cache )[ sessionId ];
+		}
+
+		static void SetEntryTime( string sessionId, string field, DateTime value )
+		{
+			object item = Entry( sessionId );
+			item.GetType().GetField( field ).SetValue( item, value );
+		}
+
+		[Fact]
+		public void PrincipalChecksSortedOperations()
+		{
+			Principal principal = NewPrincipal( 0, 5, 132 );
+			Assert.True( principal.CheckAccess( Operations.view_a_document_regular ) );
+			Assert.True( principal.CheckAccess( ( Operations )132 ) );
+			Assert.False( principal.CheckAccess( Operations.view_a_folder_regular ) );
+			Assert.False( principal.IsInRole( "Administrators" ) );
+			Assert.True( principal.Identity.IsAuthenticated );
+			Assert.Throws<ArgumentNullException>( () => NewPrincipal( null ).CheckAccess( Operations.view_a_folder_regular ) );
+		}
+
+		[Fact]
+		public void SessionCacheAddGetSlideRefreshAndRemove()
+		{
+			SessionCache cache = SessionCache.Instance;
+			string id = Guid.NewGuid().ToString();
+			Principal first = NewPrincipal( 1 ), second = NewPrincipal( 2 );
+			Assert.Null( cache.GetSession( id ) );
+			Assert.False( cache.NeedsRefresh( id ) );
+
+			cache.AddSession( id, first );
+			cache.AddSession( id, second );
+			Assert.Same( second, cache.GetSession( id ) );
+
+			SetEntryTime( id, "expires", DateTime.Now.AddMinutes( 1 ) );
+			cache.GetSession( id );
+			object item = Entry( id );
+			Assert.InRange( ( DateTime )item.GetType().GetField( "expires" ).GetValue( item ), DateTime.Now.AddMinutes( 59 ), DateTime.Now.AddMinutes( 60 ) );
+
+			Assert.False( cache.NeedsRefresh( id ) );
+			SetEntryTime( id, "refresh", DateTime.Now );
+			Assert.True( cache.NeedsRefresh( id ) );
+			Assert.False( cache.NeedsRefresh( id ) );
+
+			cache.RemoveSession( id );
+			Assert.Null( cache.GetSession( id ) );
+		}
+
+		[Fact]
+		public void SessionCacheSweepsExpiredSessions()
+		{
+			string expired = Guid.NewGuid().ToString(), live = Guid.NewGuid().ToString();
+			SessionCache.Instance.AddSession( expired, NewPrincipal() );
+			SessionCache.Instance.AddSession( live, NewPrincipal() );
+			SetEntryTime( expired, "expires", DateTime.Now.AddSeconds( -1 ) );
+			typeof( SessionCache ).GetMethod( "CleanExpiredSessions", BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( SessionCache.Instance, null );
+			Assert.Null( SessionCache.Instance.GetSession( expired ) );
+			Assert.NotNull( SessionCache.Instance.GetSession( live ) );
+			SessionCache.Instance.RemoveSession( live );
+		}
+
+		[Fact]
+		public void SessionStateSurvivesAcrossRequests()
+		{
+			string id = Guid.NewGuid().ToString();
+			SessionCache.Instance.AddSession( id, NewPrincipal() );
+			try
+			{
+				HttpContext context = NewContext();
+				SessionCache.Instance.AddSessionStateToContext( id, context );
+				Assert.Equal( id, context.Session.SessionID );
+				context.Session[ "view" ] = 7;
+
+				context = NewContext();
+				SessionCache.Instance.AddSessionStateToContext( id, context );
+				Assert.Equal( 7, context.Session[ "view" ] );
+
+				context = NewContext();
+				SessionCache.Instance.AddSessionStateToContext( "unknown", context );
+				Assert.Null( context.Session );
+			}
+			finally
+			{
+				SessionCache.Instance.RemoveSession( id );
+			}
+		}
+
+		[Fact]
+		public void ActivationIsRecheckedUntilSet()
+		{
+			SessionCache cache = SessionCache.Instance;
+			cache.IsActivated = false;
+			Assert.True( cache.ActivationNeedsRefresh );
+			cache.IsActivated = true;
+			Assert.False( cache.ActivationNeedsRefresh );
+			cache.IsActivated = false;
+		}
+
+		[Fact]
+		public void LongSqlTimeoutComesFromAppSettings()
+		{
+			Assert.Equal( 600, CommonSettings.GetLongSqlCommandTimeoutSec() );
+		}
+	}
+}
