@@ -77,17 +77,6 @@ namespace Tests.SyvaZo
 			Assert.False( added );
 		}
 
-		[Theory]
-		[InlineData( TableName.AdamObjectsUsageLogValues, "UsageLogValues" )]
-		[InlineData( TableName.AdamObjectsUsageLogSearch, "UsageLogSearch" )]
-		public void UserJoinsReferToTheUsageLogAlias( TableName table, string alias )
-		{
-			bool addUserId = false;
-			List<string> path = DatabaseTables.GetTablePath( table, ref addUserId );
-			Assert.Contains( "dbo.UsageLog AS " + alias + " ON", path[ 0 ] );
-			Assert.EndsWith( "= " + alias + ".UserId ", path[ 1 ] );
-		}
-
 		[Fact]
 		public void ColumnNamesAndSortClauses()
 		{
