@@ -9,9 +9,6 @@ namespace TORRIVAN
     /// </summary>
     internal class CheckBoxEditingControl : CheckBox, IDataGridViewEditingControl
     {
-        protected int rowIndex;
-        protected DataGridView dataGridView;
-        protected bool valueChanged;
 
         public CheckBoxEditingControl()
         {
@@ -22,10 +19,10 @@ namespace TORRIVAN
         {
             base.OnCheckStateChanged(e);
             this.Text = (string)GetEditingControlFormattedValue(DataGridViewDataErrorContexts.Display);
-            this.valueChanged = true;
-            if (this.dataGridView != null)
+            this.EditingControlValueChanged = true;
+            if (this.EditingControlDataGridView != null)
             {
-                this.dataGridView.NotifyCurrentCellDirty(true);
+                this.EditingControlDataGridView.NotifyCurrentCellDirty(true);
             }
         }
 
@@ -69,23 +66,11 @@ namespace TORRIVAN
         {
         }
 
-        public DataGridView EditingControlDataGridView
-        {
-            get { return this.dataGridView; }
-            set { this.dataGridView = value; }
-        }
+        public DataGridView EditingControlDataGridView { get; set; }
 
-        public int EditingControlRowIndex
-        {
-            get { return this.rowIndex; }
-            set { this.rowIndex = value; }
-        }
+        public int EditingControlRowIndex { get; set; }
 
-        public bool EditingControlValueChanged
-        {
-            get { return this.valueChanged; }
-            set { this.valueChanged = value; }
-        }
+        public bool EditingControlValueChanged { get; set; }
 
         public bool RepositionEditingControlOnValueChange
         {

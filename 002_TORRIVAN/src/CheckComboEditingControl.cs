@@ -11,9 +11,6 @@ namespace TORRIVAN
     /// </summary>
     public class CheckComboEditingControl : UserControl, IDataGridViewEditingControl
     {
-        protected int rowIndex;
-        protected DataGridView dataGridView;
-        protected bool valueChanged;
         private bool closeOnClick = true;
 
         public CheckComboEditingControl()
@@ -98,10 +95,10 @@ namespace TORRIVAN
                 text += (text.Length > 0 ? ", " : string.Empty) + node.Text;
             }
             this.Text = text;
-            this.valueChanged = true;
-            if (this.dataGridView != null)
+            this.EditingControlValueChanged = true;
+            if (this.EditingControlDataGridView != null)
             {
-                this.dataGridView.NotifyCurrentCellDirty(true);
+                this.EditingControlDataGridView.NotifyCurrentCellDirty(true);
             }
         }
 
@@ -142,23 +139,11 @@ namespace TORRIVAN
         {
         }
 
-        public DataGridView EditingControlDataGridView
-        {
-            get { return this.dataGridView; }
-            set { this.dataGridView = value; }
-        }
+        public DataGridView EditingControlDataGridView { get; set; }
 
-        public int EditingControlRowIndex
-        {
-            get { return this.rowIndex; }
-            set { this.rowIndex = value; }
-        }
+        public int EditingControlRowIndex { get; set; }
 
-        public bool EditingControlValueChanged
-        {
-            get { return this.valueChanged; }
-            set { this.valueChanged = value; }
-        }
+        public bool EditingControlValueChanged { get; set; }
 
         public bool RepositionEditingControlOnValueChange
         {

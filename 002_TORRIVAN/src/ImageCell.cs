@@ -12,20 +12,9 @@ namespace TORRIVAN
     {
         private static Image blank = new Bitmap(16, 16);
 
-        protected DocumentFinderService.FieldDefinition fieldDefinition;
-        protected bool highlightMissing;
+        public DocumentFinderService.FieldDefinition FieldDefinition { get; set; }
 
-        public DocumentFinderService.FieldDefinition FieldDefinition
-        {
-            get { return fieldDefinition; }
-            set { fieldDefinition = value; }
-        }
-
-        public bool HighlightMissing
-        {
-            get { return highlightMissing; }
-            set { highlightMissing = value; }
-        }
+        public bool HighlightMissing { get; set; }
 
         /// <summary>
         /// An icon is never filled in by the user.
@@ -38,8 +27,8 @@ namespace TORRIVAN
         public override object Clone()
         {
             ImageCell cell = (ImageCell)base.Clone();
-            cell.fieldDefinition = fieldDefinition;
-            cell.highlightMissing = highlightMissing;
+            cell.FieldDefinition = FieldDefinition;
+            cell.HighlightMissing = HighlightMissing;
             return cell;
         }
 
