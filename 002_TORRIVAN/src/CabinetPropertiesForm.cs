@@ -1,4 +1,3 @@
-using System.Drawing;
 using System.Windows.Forms;
 using TORRIVAN.LibraryStructureManagerService;
 using TORRIVAN.DocumentSchemaManagerService;
@@ -10,6 +9,7 @@ namespace TORRIVAN
     /// </summary>
     public class CabinetPropertiesForm : NameForm
     {
+        private MembershipPanel membershipPanel;
         private int cabinetId = -1;
         private bool isArchive;
 
@@ -48,7 +48,10 @@ namespace TORRIVAN
 
         private CabinetPropertiesForm()
         {
-            InitializeComponent();
+            membershipPanel = new MembershipPanel();
+            membershipPanel.ObjectName = "Cabinet";
+            AddContent(membershipPanel, 519, 447);
+            Text = "Cabinet Properties";
             ShowChoice("Default Document Type");
 
             DocumentSchemaManager schemaManager = new DocumentSchemaManager();
@@ -80,31 +83,5 @@ namespace TORRIVAN
 
             return true;
         }
-
-        #region Windows Form Designer generated code
-
-        private MembershipPanel membershipPanel;
-
-        private void InitializeComponent()
-        {
-            this.membershipPanel = new MembershipPanel();
-            this.SuspendLayout();
-            // 
-            // membershipPanel
-            // 
-            this.membershipPanel.Dock = DockStyle.Fill;
-            this.membershipPanel.ObjectName = "Cabinet";
-            this.membershipPanel.TabIndex = 1;
-            // 
-            // CabinetPropertiesForm
-            // 
-            this.ClientSize = new Size(519, 447);
-            this.Controls.Add(this.membershipPanel);
-            this.membershipPanel.BringToFront();
-            this.Text = "Cabinet Properties";
-            this.ResumeLayout(false);
-        }
-
-        #endregion
     }
 }

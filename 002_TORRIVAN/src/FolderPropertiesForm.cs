@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using TORRIVAN.LibraryStructureManagerService;
 
@@ -11,6 +10,7 @@ namespace TORRIVAN
     /// </summary>
     public class FolderPropertiesForm : NameForm
     {
+        private MembershipPanel membershipPanel;
         private int drawerId;
         private int categoryId;
         private int folderId;
@@ -22,7 +22,10 @@ namespace TORRIVAN
             this.drawerId = drawerId;
             this.categoryId = categoryId;
             this.folderId = folderId;
-            InitializeComponent();
+            membershipPanel = new MembershipPanel();
+            membershipPanel.ObjectName = "Folder";
+            AddContent(membershipPanel, 519, 447);
+            Text = "Folder Properties";
             ShowChoice("Folder Group");
 
             LibraryStructureManager service = new LibraryStructureManager();
@@ -96,31 +99,5 @@ namespace TORRIVAN
             categoryId = newCategoryId;
             return true;
         }
-
-        #region Windows Form Designer generated code
-
-        private MembershipPanel membershipPanel;
-
-        private void InitializeComponent()
-        {
-            this.membershipPanel = new MembershipPanel();
-            this.SuspendLayout();
-            // 
-            // membershipPanel
-            // 
-            this.membershipPanel.Dock = DockStyle.Fill;
-            this.membershipPanel.ObjectName = "Folder";
-            this.membershipPanel.TabIndex = 1;
-            // 
-            // FolderPropertiesForm
-            // 
-            this.ClientSize = new Size(519, 447);
-            this.Controls.Add(this.membershipPanel);
-            this.membershipPanel.BringToFront();
-            this.Text = "Folder Properties";
-            this.ResumeLayout(false);
-        }
-
-        #endregion
     }
 }

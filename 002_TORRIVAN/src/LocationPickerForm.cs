@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using TORRIVAN.LibraryStructureManagerService;
 
@@ -19,6 +18,7 @@ namespace TORRIVAN
             FolderAddDocument, Any
         }
 
+        private LibraryTree libraryTree;
         private NodeType depth;
         private NodeType required;
         private bool showLibrary;
@@ -43,8 +43,10 @@ namespace TORRIVAN
             this.required = required;
             this.showLibrary = !isArchive;
             this.showArchive = isArchive;
-            InitializeComponent();
+            libraryTree = new LibraryTree();
             libraryTree.AddDocumentMode = true;
+            AddContent(libraryTree, 396, 420);
+            Load += new EventHandler(this.LocationPickerForm_Load);
         }
 
         public string Caption
@@ -133,30 +135,5 @@ namespace TORRIVAN
 
             return true;
         }
-
-        #region Windows Form Designer generated code
-
-        private LibraryTree libraryTree;
-
-        private void InitializeComponent()
-        {
-            this.libraryTree = new LibraryTree();
-            this.SuspendLayout();
-            // 
-            // libraryTree
-            // 
-            this.libraryTree.Dock = DockStyle.Fill;
-            this.libraryTree.TabIndex = 1;
-            // 
-            // LocationPickerForm
-            // 
-            this.ClientSize = new Size(396, 420);
-            this.Controls.Add(this.libraryTree);
-            this.libraryTree.BringToFront();
-            this.Load += new EventHandler(this.LocationPickerForm_Load);
-            this.ResumeLayout(false);
-        }
-
-        #endregion
     }
 }

@@ -36,6 +36,18 @@ namespace TORRIVAN
         }
 
         /// <summary>
+        /// Fills the space between the top rows and the buttons with the given control, in a form
+        /// of the given client size.
+        /// </summary>
+        protected void AddContent(Control content, int width, int height)
+        {
+            content.Dock = DockStyle.Fill;
+            Controls.Add(content);
+            content.BringToFront();
+            ClientSize = new Size(width, height);
+        }
+
+        /// <summary>
         /// For an object the user may not edit: nothing can be changed and OK is disabled.
         /// </summary>
         protected void SetReadOnly()
