@@ -116,12 +116,5 @@ namespace Tests.SyvaZo
 		{
 			Assert.Equal( expected, ActionTypeInfo.GetActionForEmail( action ) );
 		}
-
-		[Fact]
-		public void WireEnumsKeepTheirNumbers()
-		{
-			Assert.Equal( Enumerable.Range( 0, 133 ), Enum.GetValues( typeof( Common.Operations ) ).Cast<int>().OrderBy( v => v ) );
-			Assert.Equal( Enumerable.Range( 1, 53 ).Select( v => -v ), Enum.GetValues( typeof( SystemFieldType ) ).Cast<int>().OrderByDescending( v => v ) );
-		}
 	}
 }

@@ -374,6 +374,15 @@ namespace TORRIVAN.DocumentManagerService {
                         selectionId});
             return ((EmailDocumentInfo[])(results[0]));
         }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SendDocuments", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public void SendDocuments(string to, string subject, string body, int[] metadataVersionIds) {
+            this.Invoke("SendDocuments", new object[] {
+                        to,
+                        subject,
+                        body,
+                        metadataVersionIds});
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.42")]
@@ -539,6 +548,29 @@ namespace TORRIVAN.DocumentManagerService {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
     public partial class SelectionItem {
+
+        
+        private int documentVersionIdField;
+        
+        private string documentNameField;
+        
+        public int DocumentVersionId {
+            get {
+                return this.documentVersionIdField;
+            }
+            set {
+                this.documentVersionIdField = value;
+            }
+        }
+        
+        public string DocumentName {
+            get {
+                return this.documentNameField;
+            }
+            set {
+                this.documentNameField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.42")]
@@ -607,6 +639,29 @@ namespace TORRIVAN.DocumentManagerService {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
     public partial class EmailDocumentInfo {
+
+        
+        private int metadataVersionIdField;
+        
+        private string documentNameField;
+        
+        public int MetadataVersionId {
+            get {
+                return this.metadataVersionIdField;
+            }
+            set {
+                this.metadataVersionIdField = value;
+            }
+        }
+        
+        public string DocumentName {
+            get {
+                return this.documentNameField;
+            }
+            set {
+                this.documentNameField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.42")]
