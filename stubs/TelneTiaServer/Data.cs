@@ -8,7 +8,7 @@ namespace TelneTiaServer
 {
 	// The seed data file (data.xml): read once at start; everything lives in memory after that.
 	[XmlRoot( "Data" )]
-	public class Data
+	public partial class Data
 	{
 		[XmlElement( "User" )] public List<User> Users = new List<User>();
 		[XmlElement( "Group" )] public List<Group> Groups = new List<Group>();
