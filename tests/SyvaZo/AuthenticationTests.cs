@@ -38,6 +38,12 @@ namespace Tests.SyvaZo
 			Host.Value.Services();
 		}
 
+		[Fact]
+		public void SessionStateSurvivesAcrossRequests()
+		{
+			Host.Value.SessionState();
+		}
+
 		[WebServiceBinding( Name = "DocumentManagerSoap", Namespace = "http://tempuri.org/" )]
 		public class DocumentManager : SoapHttpClientProtocol
 		{
@@ -92,6 +98,31 @@ namespace Tests.SyvaZo
 				Assert.Equal( 30000, inner.Timeout );
 				Assert.True( inner.PreAuthenticate );
 				Assert.Same( CredentialCache.DefaultCredentials, inner.Credentials );
+			}
+
+			public void SessionState()
+			{
+				string id = Guid.NewGuid().ToString();
+				SessionCache.Instance.AddSession( id, new Principal( new Identity( "user", Guid.NewGuid() ), new int[ 0 ] ) );
+				try
+				{
+					HttpContext context = NewContext( null );
+					SessionCache.Instance.AddSessionStateToContext( id, context );
+					Assert.Equal( id, context.Session.SessionID );
+					context.Session[ "view" ] = 7;
+
+					context = NewContext( null );
+					SessionCache.Instance.AddSessionStateToContext( id, context );
+					Assert.Equal( 7, context.Session[ "view" ] );
+
+					context = NewContext( null );
+					SessionCache.Instance.AddSessionStateToContext( "unknown", context );
+					Assert.Null( context.Session );
+				}
+				finally
+				{
+					SessionCache.Instance.RemoveSession( id );
+				}
 			}
 		}
 	}

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using System.IO;
 using System.Reflection;
-using System.Web;
 using Common;
 using DorvoFen;
 using Xunit;
@@ -11,11 +9,6 @@ namespace Tests.SyvaZo
 {
 	public class SessionTests
 	{
-		static HttpContext NewContext()
-		{
-			return new HttpContext( new HttpRequest( "", "http://server.test/WebServices/DocumentManager.asmx", "" ), new HttpResponse( new StringWriter() ) );
-		}
-
 		static Principal NewPrincipal( params int[] operations )
 		{
 			return new Principal( new Identity( "jsmith", Guid.NewGuid() ), operations );
@@ -84,32 +77,6 @@ namespace Tests.SyvaZo
 			Assert.Null( SessionCache.Instance.GetSession( expired ) );
 			Assert.NotNull( SessionCache.Instance.GetSession( live ) );
 			SessionCache.Instance.RemoveSession( live );
-		}
-
-		[Fact]
-		public void SessionStateSurvivesAcrossRequests()
-		{
-			string id = Guid.NewGuid().ToString();
-			SessionCache.Instance.AddSession( id, NewPrincipal() );
-			try
-			{
-				HttpContext context = NewContext();
-				SessionCache.Instance.AddSessionStateToContext( id, context );
-				Assert.Equal( id, context.Session.SessionID );
-				context.Session[ "view" ] = 7;
-
-				context = NewContext();
-				SessionCache.Instance.AddSessionStateToContext( id, context );
-				Assert.Equal( 7, context.Session[ "view" ] );
-
-				context = NewContext();
-				SessionCache.Instance.AddSessionStateToContext( "unknown", context );
-				Assert.Null( context.Session );
-			}
-			finally
-			{
-				SessionCache.Instance.RemoveSession( id );
-			}
 		}
 
 		[Fact]
