@@ -38,6 +38,7 @@ namespace TelneTiaServer
 	{
 		readonly HttpListenerContext context;
 		readonly MemoryStream output = new MemoryStream();
+		bool ended;
 
 		public WorkerRequest( HttpListenerContext context ) { this.context = context; }
 
@@ -111,8 +112,12 @@ namespace TelneTiaServer
 		public override void SendResponseFromFile( IntPtr handle, long offset, long length ) { throw new NotSupportedException(); }
 		public override void FlushResponse( bool finalFlush ) { }
 
+		// Mono ends a request twice when a module completes it (the 401 of SessionModule).
 		public override void EndOfRequest()
 		{
+			if ( ended )
+				return;
+			ended = true;
 			Response.ContentLength64 = output.Length;
 			output.Position = 0;
 			output.CopyTo( Response.OutputStream );
