@@ -73,6 +73,12 @@ namespace TelneTiaServer
 			return Found( drawer == null ? null : drawer.Folders.First( f => f.Id == id ) );
 		}
 
+		public static LibraryCategory Category( int id, out LibraryCabinet cabinet )
+		{
+			cabinet = Store.Data.Cabinets.FirstOrDefault( c => c.Categories.Any( g => g.Id == id ) );
+			return Found( cabinet == null ? null : Category( cabinet, id ) );
+		}
+
 		// The folder group of the cabinet, or null for -1.
 		public static LibraryCategory Category( LibraryCabinet cabinet, int id )
 		{
