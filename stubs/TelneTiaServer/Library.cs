@@ -85,11 +85,11 @@ namespace TelneTiaServer
 			return id == -1 ? null : Found( cabinet.Categories.FirstOrDefault( c => c.Id == id ) );
 		}
 
-		// "Cabinet/Drawer/Folder group/Folder", the folder group left out when there is none.
+		// A folder's location as the client's tree shows it: "Cabinet / Drawer / Folder group / Folder", without a group when there is none.
 		public static string Path( LibraryCabinet cabinet, LibraryDrawer drawer, LibraryFolder folder )
 		{
 			LibraryCategory category = Category( cabinet, folder.Category );
-			return string.Join( "/", new[] { cabinet.Name, drawer.Name, category == null ? null : category.Name, folder.Name }.Where( name => name != null ) );
+			return string.Join( " / ", new[] { cabinet.Name, drawer.Name, category == null ? null : category.Name, folder.Name }.Where( name => name != null ) );
 		}
 
 		static T Found<T>( T item ) where T : class
