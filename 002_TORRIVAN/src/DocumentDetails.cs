@@ -8,6 +8,7 @@ using DocumentManager = TORRIVAN.DocumentManagerService.DocumentManager;
 using FieldWithValue = TORRIVAN.DocumentManagerService.FieldWithValue;
 using DocumentSchemaManager = TORRIVAN.DocumentSchemaManagerService.DocumentSchemaManager;
 using SyvaZo.TelneTia.DataObjects;
+using FieldTypes = TORRIVAN.DocumentFinderService.FieldTypes;
 
 namespace TORRIVAN {
     public partial class DocumentDetails : UserControl {
@@ -235,17 +236,17 @@ namespace TORRIVAN {
 
                 // The reference DCC row only appears for users allowed to copy files. It is
                 // limited to 12 characters and is never required.
-                if (Connection.CheckAccess(Common.Operations.CopyFiles)) {
+                if (Connection.CheckAccess(Common.Operations.copy_documents)) {
                     FieldDefinition oldDCCField = new FieldDefinition();
                     oldDCCField.AllowEdit = true;
                     oldDCCField.DisplayFormat = new DisplayFormat();
                     oldDCCField.MaxCharCount = 12;
-                    oldDCCField.HeaderText = SystemFieldsInfo.GetHeaderName((int)SystemFieldType.ReferenceDCC);
+                    oldDCCField.HeaderText = SystemFieldsInfo.GetHeaderName((int)SystemFieldType.OLDDCC);
                     oldDCCField.InitialValue = string.Empty;
                     oldDCCField.IsSystem = true;
                     oldDCCField.NotRequiredInSchemas = new int[] { schemaTemplate };
                     oldDCCField.RequiredInSchemas = new int[] { };
-                    oldDCCField.SystemFieldId = (int)SystemFieldType.ReferenceDCC;
+                    oldDCCField.SystemFieldId = (int)SystemFieldType.OLDDCC;
                     oldDCCField.Type = FieldTypes.Text;
                     fieldDefs2.Add(oldDCCField);
                 }
@@ -694,7 +695,7 @@ namespace TORRIVAN {
             }
             info.DocumentTitle = (string)ExtractSystemField(SystemFieldType.DocumentTitle);
             info.DocumentDate = (DateTime)ExtractSystemField(SystemFieldType.DocumentDate);
-            info.OldDCC = (string)ExtractSystemField(SystemFieldType.ReferenceDCC);
+            info.OldDCC = (string)ExtractSystemField(SystemFieldType.OLDDCC);
             info.HasMetadata = true;
             return true;
         }
@@ -714,7 +715,7 @@ namespace TORRIVAN {
                 info.DCC = dcc;
                 info.DocumentTitle = (string)ExtractSystemField(SystemFieldType.DocumentTitle);
                 info.DocumentDate = (DateTime)ExtractSystemField(SystemFieldType.DocumentDate);
-                info.OldDCC = (string)ExtractSystemField(SystemFieldType.ReferenceDCC);
+                info.OldDCC = (string)ExtractSystemField(SystemFieldType.OLDDCC);
                 info.HasMetadata = true;
             }
             return true;

@@ -9,6 +9,8 @@ using System.Windows.Forms;
 using TORRIVAN.DocumentManagerService;
 using TORRIVAN.DocumentFinderService;
 using SyvaZo.TelneTia.DataObjects;
+using FieldTypes = TORRIVAN.DocumentFinderService.FieldTypes;
+using ActionType = TORRIVAN.DocumentFinderService.ActionType;
 
 namespace TORRIVAN
 {
@@ -108,7 +110,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.Name,
+                    Id = (int)SystemFieldType.DocumentName,
                     IsSystem = true,
                     IsAsc = true
                 }
@@ -179,7 +181,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.Name,
+                    Id = (int)SystemFieldType.DocumentName,
                     IsSystem = true,
                     IsAsc = true
                 }
@@ -280,7 +282,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.Name,
+                    Id = (int)SystemFieldType.DocumentName,
                     IsSystem = true,
                     IsAsc = true
                 }
@@ -319,7 +321,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.Name,
+                    Id = (int)SystemFieldType.DocumentName,
                     IsSystem = true,
                     IsAsc = true
                 }
@@ -348,7 +350,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.Date,
+                    Id = (int)SystemFieldType.LastModifiedDate,
                     IsSystem = true,
                     IsAsc = false
                 }
@@ -379,7 +381,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.Name,
+                    Id = (int)SystemFieldType.DocumentName,
                     IsSystem = true,
                     IsAsc = true
                 }
@@ -413,7 +415,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.Name,
+                    Id = (int)SystemFieldType.DocumentName,
                     IsSystem = true,
                     IsAsc = true
                 }
@@ -447,7 +449,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.LoggedBy,
+                    Id = (int)SystemFieldType.LogActionDate,
                     IsSystem = true,
                     IsAsc = false
                 }
@@ -500,7 +502,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.LoggedBy,
+                    Id = (int)SystemFieldType.LogActionDate,
                     IsSystem = true,
                     IsAsc = false
                 }
@@ -550,7 +552,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.LoggedBy,
+                    Id = (int)SystemFieldType.AlertDate,
                     IsSystem = true,
                     IsAsc = false
                 }
@@ -594,7 +596,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.LoggedBy,
+                    Id = (int)SystemFieldType.ReminderDate,
                     IsSystem = true,
                     IsAsc = false
                 }
@@ -691,7 +693,7 @@ namespace TORRIVAN
                 }
                 if (field.IsSystem)
                 {
-                    if (field.SystemFieldId == (int)SystemFieldType.Name)
+                    if (field.SystemFieldId == (int)SystemFieldType.DocumentName)
                     {
                         grid.DragColumn = field.ColumnIndex;
                     }
@@ -786,8 +788,8 @@ namespace TORRIVAN
         {
             if (field.IsSystem)
             {
-                if (field.SystemFieldId == (int)SystemFieldType.LocalPath ||
-                    field.SystemFieldId == (int)SystemFieldType.AddToFolders)
+                if (field.SystemFieldId == (int)SystemFieldType.ComingFrom ||
+                    field.SystemFieldId == (int)SystemFieldType.GoingTo)
                 {
                     return true;
                 }
@@ -806,7 +808,7 @@ namespace TORRIVAN
             // Image columns are centred, except IconFlagged.
             if (result.CellTemplate is ImageCell)
             {
-                if (field.SystemFieldId != (int)SystemFieldType.IconFlagged)
+                if (field.SystemFieldId != (int)SystemFieldType.Linked)
                 {
                     DataGridViewCellStyle cellStyle = new DataGridViewCellStyle(result.DefaultCellStyle);
                     cellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
@@ -819,7 +821,7 @@ namespace TORRIVAN
                 // right-aligned, except the four system fields listed, which keep the default
                 // alignment.
                 if (field.IsSystem &&
-                    (field.SystemFieldId == (int)SystemFieldType.Size ||
+                    (field.SystemFieldId == (int)SystemFieldType.FileSize ||
                     field.SystemFieldId == (int)SystemFieldType.Version))
                 {
                     DataGridViewCellStyle cellStyle = new DataGridViewCellStyle(result.DefaultCellStyle);
@@ -828,7 +830,7 @@ namespace TORRIVAN
                 }
                 else if (!field.IsSystem ||
                     (field.SystemFieldId != (int)SystemFieldType.ArchiveAfter &&
-                    field.SystemFieldId != (int)SystemFieldType.ModificationDate &&
+                    field.SystemFieldId != (int)SystemFieldType.LastModifiedDate &&
                     field.SystemFieldId != (int)SystemFieldType.ActionDate &&
                     field.SystemFieldId != (int)SystemFieldType.ReminderDate))
                 {
@@ -842,7 +844,7 @@ namespace TORRIVAN
             // order, so none of their columns sort.
             if (sortOrder != null && !String.IsNullOrEmpty(field.HeaderText))
             {
-                if (!field.IsSystem || field.SystemFieldId != (int)SystemFieldType.Path)
+                if (!field.IsSystem || field.SystemFieldId != (int)SystemFieldType.Location)
                 {
                     result.SortMode = DataGridViewColumnSortMode.Programmatic;
                 }
@@ -1017,7 +1019,7 @@ namespace TORRIVAN
         /// </summary>
         public string ExtractDocumentName(DocumentFinderService.DocumentData data)
         {
-            object result = ExtractSystemField(data, SystemFieldType.Name);
+            object result = ExtractSystemField(data, SystemFieldType.DocumentName);
             if (result == null)
             {
                 return "<unknown name>";
@@ -1414,7 +1416,7 @@ namespace TORRIVAN
                             // EventHandler. From here they carry a CommandEventArgs with the row,
                             // but from the outbox menu they carry EventArgs.Empty, so handlers
                             // must check the type.
-                            case SystemFieldType.AddToFolders:
+                            case SystemFieldType.GoingTo:
                                 OnSetDestinationCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[e.RowIndex]));
                                 break;
                             case SystemFieldType.Metadata:
@@ -1426,7 +1428,7 @@ namespace TORRIVAN
                 else if (cell is ImageCell)
                 {
                     DocumentFinderService.FieldDefinition field = ((IFieldCell)cell).FieldDefinition;
-                    if (field.IsSystem && field.SystemFieldId == (int)SystemFieldType.IconSelected)
+                    if (field.IsSystem && field.SystemFieldId == (int)SystemFieldType.Starred)
                     {
                         DocumentManagerService.DocumentManager service = new DocumentManagerService.DocumentManager();
                         Connection.AuthenticateService(service);
@@ -1435,12 +1437,12 @@ namespace TORRIVAN
                         // 0 or 1. The service gets true when the cell held 1. 1 - oldValue then
                         // flips the cell locally (1 becomes 0, 0 becomes 1) without fetching the
                         // row again.
-                        int oldValue = (int)ExtractSystemField(row, SystemFieldType.IconSelected);
+                        int oldValue = (int)ExtractSystemField(row, SystemFieldType.Starred);
                         service.AddRemoveFavourites(row.DocumentId, oldValue == 1);
-                        SetSystemField(row, SystemFieldType.IconSelected, 1 - oldValue);
+                        SetSystemField(row, SystemFieldType.Starred, 1 - oldValue);
                         grid.InvalidateRow(e.RowIndex);
                     }
-                    else if (field.IsSystem && field.SystemFieldId == (int)SystemFieldType.IconFlagged)
+                    else if (field.IsSystem && field.SystemFieldId == (int)SystemFieldType.Linked)
                     {
                         OnViewLinkedCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[e.RowIndex]));
                         grid.Cursor = Cursors.Default;
@@ -1680,7 +1682,7 @@ namespace TORRIVAN
         {
             sortOrder = new ColumnSelector[] { new ColumnSelector()
                 {
-                    Id = (int)SystemFieldType.LoggedOnDate,
+                    Id = (int)SystemFieldType.ActionDate,
                     IsSystem = true,
                     IsAsc = false
                 }
@@ -1773,30 +1775,30 @@ namespace TORRIVAN
                     {
                         switch ((SystemFieldType)fields[j].SystemFieldId)
                         {
-                            case SystemFieldType.UsageLogDate:
+                            case SystemFieldType.LogActionDate:
                                 d.DataColumns[j] = logs[i].ActionDate;
                                 break;
-                            case SystemFieldType.UsageLogPerformer:
+                            case SystemFieldType.LogActionPerformer:
                                 d.DataColumns[j] = logs[i].PerformedBy;
                                 break;
-                            case SystemFieldType.UsageLogType:
+                            case SystemFieldType.LogActionType:
                                 d.DataColumns[j] = logs[i].Type;
                                 break;
-                            case SystemFieldType.UsageLogVersion:
+                            case SystemFieldType.Version:
                                 d.DataColumns[j] = logs[i].Version;
                                 break;
                             case SystemFieldType.UsageLogLinkedVersions:
                                 d.DataColumns[j] = logs[i].LinkedVersions;
                                 break;
-                            case SystemFieldType.UsageLogSchema:
+                            case SystemFieldType.Type:
                                 d.DataColumns[j] = logs[i].Schema;
                                 break;
-                            case SystemFieldType.UsageLogDocumentId:
+                            case SystemFieldType.DocumentId:
                                 break;
-                            case SystemFieldType.UsageLogDocumentName:
+                            case SystemFieldType.DocumentName:
                                 d.DataColumns[j] = logs[i].DocumentName;
                                 break;
-                            case SystemFieldType.UsageLogIcon:
+                            case SystemFieldType.DocumentIcon:
                                 d.DataColumns[j] = logs[i].DocumentIcon;
                                 break;
                         }
@@ -2533,15 +2535,15 @@ namespace TORRIVAN
         /// </summary>
         public void UpdatePermissions()
         {
-            itemBatchEdit.Visible = Connection.CheckAccessAny(Common.Operations.DocumentModifyMetadata, Common.Operations.DocumentMetadataOverride);
+            itemBatchEdit.Visible = Connection.CheckAccessAny(Common.Operations.edit_metadata_of_document_is_document_version_owner_electronic_document, Common.Operations.edit_metadata_of_document_is_document_version_owner_offline_document, Common.Operations.edit_metadata_of_document_is_not_document_version_owner_electronic_document, Common.Operations.edit_metadata_of_document_is_not_document_version_owner_offline_document);
             itemBatchSeparator.Visible = itemBatchEdit.Visible;
-            itemBatchGetCopy.Visible = Connection.CheckAccess(Common.Operations.DocumentDownload);
-            itemBatchCheckOut.Visible = Connection.CheckAccess(Common.Operations.DocumentCheckOut);
-            itemBatchDelete.Visible = Connection.CheckAccessAny(Common.Operations.DocumentDelete, Common.Operations.DocumentRemove);
-            itemBatchLink.Visible = Connection.CheckAccess(Common.Operations.DocumentLink);
-            itemBatchTransfer.Visible = Connection.CheckAccess(Common.Operations.DocumentMove) && Connection.CheckAccess(Common.Operations.DocumentDownload);
-            itemBatchAddToTray.Visible = Connection.CheckAccess(Common.Operations.TrayAdd);
-            itemBatchAddToVirtual.Visible = Connection.CheckAccess(Common.Operations.VirtualFoldersAdd);
+            itemBatchGetCopy.Visible = Connection.CheckAccessAny(Common.Operations.download_document_electronic_document, Common.Operations.download_document_electronic_record);
+            itemBatchCheckOut.Visible = Connection.CheckAccessAny(Common.Operations.check_out_in_a_document_version_electronic_document, Common.Operations.check_out_in_a_document_version_offline_document);
+            itemBatchDelete.Visible = Connection.CheckAccessAny(Common.Operations.delete_document_version_is_document_version_owner_electronic_document, Common.Operations.delete_document_version_is_document_version_owner_offline_document, Common.Operations.delete_document_version_is_not_document_version_owner_electronic_document, Common.Operations.delete_document_version_is_not_document_version_owner_offline_document);
+            itemBatchLink.Visible = Connection.CheckAccessAny(Common.Operations.link_to_document_electronic_document, Common.Operations.link_to_document_electronic_record, Common.Operations.link_to_document_offline_document);
+            itemBatchTransfer.Visible = Connection.CheckAccess(Common.Operations.move_documents) && Connection.CheckAccessAny(Common.Operations.download_document_electronic_document, Common.Operations.download_document_electronic_record);
+            itemBatchAddToTray.Visible = Connection.CheckAccess(Common.Operations.use_tray);
+            itemBatchAddToVirtual.Visible = Connection.CheckAccess(Common.Operations.use_virtual_folders);
         }
 
         #region Component Designer generated code
