@@ -20,6 +20,7 @@ namespace TelneTiaServer
 		{
 			Data = Data.Load( dataFile );
 			FileFolder = fileFolder;
+			Documents.Prepare();
 		}
 
 		public static IEnumerable<User> AllUsers { get { return Data.Users.Concat( Data.Domains.SelectMany( domain => domain.Users ) ); } }
