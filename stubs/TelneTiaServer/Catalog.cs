@@ -202,7 +202,8 @@ namespace TelneTiaServer
 				ShowCreateShortcut = principal.CheckAccess( Operations.create_shortcut_to_document ),
 				CanCreateShortcut = !original.Deleted,
 				ShowViewHistory = principal.CheckAccess( Operations.view_binary_version_history_for_a_document ),
-				CanViewHistory = true
+				CanViewHistory = true,
+				AlertMeOfChanges = Documents.IsListed( user.Id, SearchType.WithAlert, new object[] { true }, original.Id )
 			};
 		}
 

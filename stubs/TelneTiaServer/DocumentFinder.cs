@@ -64,7 +64,7 @@ namespace TelneTiaServer
 			{
 				List<Row> rows = Catalog.Selection( selectionId );
 				IEnumerable<int> schemas = schemaTemplate == -1 ? rows.Select( r => r.Metadata.Schema ).Distinct() : new[] { schemaTemplate };
-				FieldDefinition[] columns = MetadataColumns( schemas, 0 );
+				FieldDefinition[] columns = Indexed( MetadataColumns( schemas ) );
 				Metadata template = metadataTemplate == -1 ? null : Store.Data.Metadata( metadataTemplate );
 				object[] values = columns.Select( c =>
 				{
@@ -119,7 +119,7 @@ namespace TelneTiaServer
 			lock ( Store.Sync )
 			{
 				User user = CurrentUser;
-				List<Row> rows = new Search( criteria, user ).Rows().ToList();
+				List<Row> rows = new Search( criteria, user, Principal ).Rows().ToList();
 				HashSet<int> documents;
 				if ( newSnapshotId != Guid.Empty && Catalog.Snapshots.TryGetValue( newSnapshotId, out documents ) )
 					rows = rows.Where( r => documents.Contains( r.Document.Id ) ).ToList();
@@ -200,7 +200,7 @@ namespace TelneTiaServer
 
 		ColumnsWithValues Details( Row row, int schemaId, bool highlight )
 		{
-			FieldDefinition[] columns = new[] { Catalog.SystemDefinition( ( int )S.DocumentName ) }.Concat( MetadataColumns( new[] { schemaId }, 1 ) ).ToArray();
+			FieldDefinition[] columns = Indexed( new[] { Catalog.SystemDefinition( ( int )S.DocumentName ) }.Concat( MetadataColumns( new[] { schemaId } ) ) );
 			if ( highlight )
 			{
 				int index = row.Version.Metadata.IndexOf( row.Metadata );
@@ -214,22 +214,31 @@ namespace TelneTiaServer
 			return new ColumnsWithValues { Columns = columns, DocumentValues = new[] { data } };
 		}
 
-		// The view's system columns, then the metadata fields of the schemas its rows use.
+		// The view's system columns, then (in document views) the metadata fields of the schemas its rows use.
 		static FieldDefinition[] Columns( string viewType, IEnumerable<int> schemas )
 		{
 			S[] system;
 			if ( !Views.TryGetValue( viewType, out system ) )
 				system = DocumentColumns;
 			IEnumerable<FieldDefinition> columns = system.Select( s => Catalog.SystemDefinition( ( int )s ) );
-			if ( system.Contains( S.DocumentName ) && system != TransferColumns && viewType != "OUT" && viewType != "LOG" )
-				columns = columns.Concat( MetadataColumns( schemas, system.Length ) );
-			return columns.ToArray();
+			if ( !new[] { "OUT", "SND", "TRN", "LOG" }.Contains( viewType ) )
+				columns = columns.Concat( MetadataColumns( schemas ) );
+			return Indexed( columns );
 		}
 
-		static FieldDefinition[] MetadataColumns( IEnumerable<int> schemas, int firstIndex )
+		static IEnumerable<FieldDefinition> MetadataColumns( IEnumerable<int> schemas )
 		{
 			return schemas.SelectMany( id => Catalog.Schema( id ).Fields.Select( f => f.Field ) ).Distinct()
-				.Select( ( id, i ) => Convert( DocumentSchemaManager.Definition( Store.Data.Field( id ), null, firstIndex + i ) ) ).ToArray();
+				.Select( id => Convert( DocumentSchemaManager.Definition( Store.Data.Field( id ), null, 0 ) ) );
+		}
+
+		// Each column reads the row's value at its own position.
+		static FieldDefinition[] Indexed( IEnumerable<FieldDefinition> columns )
+		{
+			FieldDefinition[] array = columns.ToArray();
+			for ( int i = 0; i < array.Length; i++ )
+				array[ i ].ColumnIndex = i;
+			return array;
 		}
 
 		static FieldDefinition Convert( TORRIVAN.DocumentSchemaManagerService.FieldDefinition definition )

@@ -73,12 +73,17 @@ namespace TelneTiaServer
 		public static bool IsListed( Guid userId, SearchType type, object[] operands, int documentId )
 		{
 			bool listed = false;
-			Listed( userId, type, operands, documentId, ref listed );
+			if ( type == SearchType.Tray || type == SearchType.VirtualFolderId )
+				InTrayOrVirtualFolder( userId, type, operands, documentId, ref listed );
+			else
+				InAlertsOrReminders( userId, type, documentId, ref listed );
 			return listed;
 		}
 
-		// The services that keep those lists implement it.
-		static partial void Listed( Guid userId, SearchType type, object[] operands, int documentId, ref bool listed );
+		// The virtual folder manager implements it.
+		static partial void InTrayOrVirtualFolder( Guid userId, SearchType type, object[] operands, int documentId, ref bool listed );
+		// The user preferences service implements it (WithAlert or WithReminder).
+		static partial void InAlertsOrReminders( Guid userId, SearchType type, int documentId, ref bool listed );
 	}
 
 	public static partial class Library

@@ -15,9 +15,11 @@ namespace TelneTiaServer
 		readonly SearchCondition[] conditions;
 		readonly bool onlyMetadata;
 		readonly User user;
+		readonly Common.Principal principal;
 
-		public Search( SearchCriteria criteria, User user )
+		public Search( SearchCriteria criteria, User user, Common.Principal principal )
 		{
+			this.principal = principal;
 			conditions = criteria == null || criteria.searchConditions == null ? new SearchCondition[ 0 ] : criteria.searchConditions;
 			onlyMetadata = criteria != null && criteria.OnlyMetadata;
 			this.user = user;
@@ -65,11 +67,22 @@ namespace TelneTiaServer
 							if ( row.Log == null )
 								continue;
 						}
-						if ( conditions.All( c => Meets( c, row ) ) )
+						if ( Sees( row ) && conditions.All( c => Meets( c, row ) ) )
 							yield return row;
 					}
 				}
 			}
+		}
+
+		// The user sees the document in a folder he sees: by the regular permission, as the cabinet's owner or as a member of the schema.
+		bool Sees( Row row )
+		{
+			LibraryDrawer drawer;
+			LibraryCabinet cabinet;
+			LibraryFolder folder = Library.Folder( row.Document.Folder, out drawer, out cabinet );
+			return new LibraryAccess( principal, user ).Sees( cabinet, folder ) && ( principal.CheckAccess( Common.Operations.view_a_document_regular )
+				|| cabinet.Owner == user.Id && principal.CheckAccess( Common.Operations.view_a_document_is_cabinet_owner )
+				|| Store.Data.Schema( row.Metadata.Schema ).IsMember( user ) && principal.CheckAccess( Common.Operations.view_a_document_is_schema_member ) );
 		}
 
 		static bool IsArchive( int folderId )
