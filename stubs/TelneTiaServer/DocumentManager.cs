@@ -20,7 +20,7 @@ namespace TelneTiaServer
 		{
 			lock ( Store.Sync )
 			{
-				if ( !string.IsNullOrEmpty( dcc ) )
+				if ( !string.IsNullOrEmpty( dcc ) || metadataVersionId == 0 )
 				{
 					DocumentNumber number = Store.Data.DocumentNumbers.FirstOrDefault( n => n.Value == dcc );
 					return number == null ? new object[] { "", DateTime.MinValue, "" } : new object[] { number.Title ?? "", number.Date, number.OldDCC ?? "" };
