@@ -60,6 +60,14 @@ namespace TelneTiaServer
 			return Library.Path( cabinet, drawer, folder );
 		}
 
+		public static bool IsArchive( int folderId )
+		{
+			LibraryDrawer drawer;
+			LibraryCabinet cabinet;
+			Library.Folder( folderId, out drawer, out cabinet );
+			return cabinet.Archive;
+		}
+
 		public static string Dcc( Row row )
 		{
 			return row.Original.Number == null ? null : row.Original.Number + "-" + row.Version.Number.ToString( "000" );

@@ -208,8 +208,8 @@ namespace TelneTiaServer
 				hasSource = rows.Any( r => !r.Document.IsShortcut );
 				hasShortcuts = rows.Any( r => r.Document.IsShortcut );
 				hasCheckedOut = rows.Any( r => r.Original.CheckedOutBy != Guid.Empty );
-				hasArchive = rows.Any( r => IsArchive( r.Document ) );
-				hasNonArchive = rows.Any( r => !IsArchive( r.Document ) );
+				hasArchive = rows.Any( r => Catalog.IsArchive( r.Document.Folder ) );
+				hasNonArchive = rows.Any( r => !Catalog.IsArchive( r.Document.Folder ) );
 			}
 		}
 
@@ -419,14 +419,6 @@ namespace TelneTiaServer
 			List<string> all = rows.Select( r => r.Metadata.Name ).ToList();
 			names = all.Take( maxNames ).ToArray();
 			return all.Count;
-		}
-
-		static bool IsArchive( Document document )
-		{
-			LibraryDrawer drawer;
-			LibraryCabinet cabinet;
-			Library.Folder( document.Folder, out drawer, out cabinet );
-			return cabinet.Archive;
 		}
 
 		// The operation for the row's schema type: record, electronic document or offline document (null: not allowed).

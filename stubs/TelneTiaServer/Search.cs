@@ -48,7 +48,7 @@ namespace TelneTiaServer
 			foreach ( Document document in Store.Data.Documents.ToList() )
 			{
 				Document original = document.Original;
-				if ( original == null || ( document.Deleted || original.Deleted ) && !deleted || document.IsShortcut && !shortcuts || !archive && IsArchive( document.Folder ) )
+				if ( original == null || ( document.Deleted || original.Deleted ) && !deleted || document.IsShortcut && !shortcuts || !archive && Catalog.IsArchive( document.Folder ) )
 					continue;
 				Version last = original.Last;
 				foreach ( Version version in original.Versions.Where( v => deleted || !v.Deleted ) )
@@ -83,14 +83,6 @@ namespace TelneTiaServer
 			return new LibraryAccess( principal, user ).Sees( cabinet, folder ) && ( principal.CheckAccess( Common.Operations.view_a_document_regular )
 				|| cabinet.Owner == user.Id && principal.CheckAccess( Common.Operations.view_a_document_is_cabinet_owner )
 				|| Store.Data.Schema( row.Metadata.Schema ).IsMember( user ) && principal.CheckAccess( Common.Operations.view_a_document_is_schema_member ) );
-		}
-
-		static bool IsArchive( int folderId )
-		{
-			LibraryDrawer drawer;
-			LibraryCabinet cabinet;
-			Library.Folder( folderId, out drawer, out cabinet );
-			return cabinet.Archive;
 		}
 
 		bool LogMatches( SearchCondition condition, LogEntry entry )
