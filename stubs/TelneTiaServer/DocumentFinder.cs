@@ -10,7 +10,7 @@ using S = SyvaZo.TelneTia.DataObjects.SystemFieldType;
 namespace TelneTiaServer
 {
 	[WebService( Namespace = "http://tempuri.org/" )]
-	public class DocumentFinder : Service
+	public partial class DocumentFinder : Service
 	{
 		static readonly S[] DocumentColumns = { S.Starred, S.DocumentIcon, S.DocumentName, S.Linked, S.Version, S.Status, S.DCC, S.DocumentTitle, S.DocumentDate, S.Type, S.LastModifiedDate, S.Owner, S.FileSize, S.Location };
 		static readonly S[] TransferColumns = { S.DocumentName, S.TransferStatus, S.Progress, S.ComingFrom, S.GoingTo, S.Type, S.FileType, S.Application };
@@ -214,17 +214,28 @@ namespace TelneTiaServer
 			return new ColumnsWithValues { Columns = columns, DocumentValues = new[] { data } };
 		}
 
-		// The view's system columns, then (in document views) the metadata fields of the schemas its rows use.
-		static FieldDefinition[] Columns( string viewType, IEnumerable<int> schemas )
+		// The user's own columns of the view, else its system columns, then (in document views) the metadata fields of the schemas its rows use.
+		FieldDefinition[] Columns( string viewType, IEnumerable<int> schemas )
 		{
-			S[] system;
-			if ( !Views.TryGetValue( viewType, out system ) )
-				system = DocumentColumns;
-			IEnumerable<FieldDefinition> columns = system.Select( s => Catalog.SystemDefinition( ( int )s ) );
+			int[] custom = null;
+			CustomView( CurrentUser.Id, viewType, ref custom );
+			if ( custom != null )
+				return Indexed( custom.Select( id => id < 0 ? Catalog.SystemDefinition( id ) : Convert( DocumentSchemaManager.Definition( Store.Data.Field( id ), null, 0 ) ) ) );
+			IEnumerable<FieldDefinition> columns = SystemColumns( viewType ).Select( s => Catalog.SystemDefinition( ( int )s ) );
 			if ( !new[] { "OUT", "SND", "TRN", "LOG" }.Contains( viewType ) )
 				columns = columns.Concat( MetadataColumns( schemas ) );
 			return Indexed( columns );
 		}
+
+		// The system columns a view shows unless the user chose others.
+		public static S[] SystemColumns( string viewType )
+		{
+			S[] system;
+			return Views.TryGetValue( viewType, out system ) ? system : DocumentColumns;
+		}
+
+		// The field ids (system negative, metadata positive) the user chose for the view; the user preferences service implements it.
+		static partial void CustomView( Guid userId, string viewType, ref int[] fieldIds );
 
 		static IEnumerable<FieldDefinition> MetadataColumns( IEnumerable<int> schemas )
 		{
