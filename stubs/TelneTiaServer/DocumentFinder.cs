@@ -94,7 +94,7 @@ namespace TelneTiaServer
 					Owner = Catalog.UserName( original.Owner ),
 					Location = Catalog.Location( original.Folder ),
 					Version = row.Version.Number,
-					LastAvailableVersion = original.Last.Number,
+					LastAvailableVersion = ( original.Last ?? row.Version ).Number,
 					DocumentNumber = original.Id + "." + row.Version.Number,
 					Type = Store.Data.Schema( row.Metadata.Schema ).Name,
 					Format = ( string )Catalog.SystemValue( row, S.FileType, CurrentUser ),
