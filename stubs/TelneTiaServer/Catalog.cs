@@ -130,12 +130,11 @@ namespace TelneTiaServer
 			};
 		}
 
-		// Headers of the client-only columns SystemFieldsInfo has no text for.
+		// Headers SystemFieldsInfo has no text for.
 		static readonly Dictionary<SystemFieldType, string> Headers = new Dictionary<SystemFieldType, string>
 		{
 			{ SystemFieldType.Metadata, "Metadata" }, { SystemFieldType.Progress, "Progress" }, { SystemFieldType.Application, "Application" },
-			{ SystemFieldType.UsageLogLinkedVersions, "Linked Versions" }, { SystemFieldType.Location, "Location" }, { SystemFieldType.Type, "Document Type" },
-			{ SystemFieldType.Owner, "Owner" }, { SystemFieldType.Status, "Status" }, { SystemFieldType.DCC, "DCC" }, { SystemFieldType.LastModifiedBy, "Last Modified By" }
+			{ SystemFieldType.UsageLogLinkedVersions, "Linked Versions" }, { SystemFieldType.Type, "Document Type" }, { SystemFieldType.LastModifiedBy, "Last Modified By" }
 		};
 
 		// A row's value of a system field, typed as the client's cells read it.
