@@ -6,6 +6,7 @@ using DorvoFen;
 using TORRIVAN.DocumentFinderService;
 using TORRIVAN.UserPreferencesService;
 using ReminderFrequency = SyvaZo.TelneTia.DataObjects.ReminderFrequency;
+using SystemFieldType = SyvaZo.TelneTia.DataObjects.SystemFieldType;
 
 namespace TelneTiaServer
 {
@@ -106,6 +107,22 @@ namespace TelneTiaServer
 		public static ReminderInfo Reminder( Guid userId, int documentId )
 		{
 			return Of( userId ).Reminders.Where( r => r.DocumentId == documentId && r.ReminderDate <= DateTime.Now ).OrderBy( r => r.ReminderDate ).FirstOrDefault();
+		}
+
+		// The alerts and reminders views' own columns of the document, for the user.
+		public static object Value( Guid userId, int documentId, SystemFieldType field )
+		{
+			LogEntry notice = Notice( userId, documentId );
+			ReminderInfo reminder = Reminder( userId, documentId );
+			switch ( field )
+			{
+				case SystemFieldType.AlertDate: return notice == null ? ( object )null : notice.Date;
+				case SystemFieldType.AlertActionType: return notice == null ? null : notice.Action.ToString();
+				case SystemFieldType.AlertActionPerformer: return notice == null ? null : Catalog.UserName( notice.User );
+				case SystemFieldType.ReminderDate: return reminder == null ? ( object )null : reminder.ReminderDate;
+				case SystemFieldType.ReminderFrequency: return reminder == null ? ( object )null : reminder.Frequency;
+				default: return null;
+			}
 		}
 
 		// A read reminder comes again after its frequency; one for once only is done.
