@@ -145,6 +145,11 @@ namespace TelneTiaServer
 			switch ( field )
 			{
 				case SystemFieldType.Starred: return row.Document.IsFavourite( user.Id ) ? 1 : 0;
+				case SystemFieldType.AlertDate:
+				case SystemFieldType.AlertActionType:
+				case SystemFieldType.AlertActionPerformer:
+				case SystemFieldType.ReminderDate:
+				case SystemFieldType.ReminderFrequency: return UserStore.Value( user.Id, original.Id, field );
 				case SystemFieldType.Permission: return 0;
 				case SystemFieldType.DocumentIcon: return Store.Data.ExtensionId( version.FileName );
 				case SystemFieldType.DocumentName: return row.Metadata.Name;
@@ -210,7 +215,7 @@ namespace TelneTiaServer
 				CanCreateShortcut = !original.Deleted,
 				ShowViewHistory = principal.CheckAccess( Operations.view_binary_version_history_for_a_document ),
 				CanViewHistory = true,
-				AlertMeOfChanges = Documents.IsListed( user.Id, SearchType.WithAlert, new object[] { true }, original.Id )
+				AlertMeOfChanges = UserStore.HasAlert( user.Id, original.Id, false )
 			};
 		}
 

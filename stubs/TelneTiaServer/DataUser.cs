@@ -142,27 +142,4 @@ namespace TelneTiaServer
 			}
 		}
 	}
-
-	public static partial class Documents
-	{
-		static partial void Listed( Guid userId, SearchType type, object[] operands, int documentId, ref bool listed )
-		{
-			UserData data = UserStore.Of( userId );
-			switch ( type )
-			{
-				case SearchType.Tray: listed = data.Tray.Contains( documentId ); break;
-				case SearchType.VirtualFolderId: listed = data.VirtualFolders.Any( f => f.Id == Convert.ToInt32( operands[ 0 ] ) && f.Documents.Contains( documentId ) ); break;
-				case SearchType.WithAlert: listed = UserStore.Notice( userId, documentId ) != null; break;
-				case SearchType.WithReminder: listed = UserStore.Reminder( userId, documentId ) != null; break;
-			}
-		}
-	}
-
-	public static partial class Library
-	{
-		static partial void IsFolderAlerted( Guid userId, int folderId, ref bool alerted )
-		{
-			alerted = UserStore.HasAlert( userId, folderId, true );
-		}
-	}
 }

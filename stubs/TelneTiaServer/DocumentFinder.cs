@@ -217,8 +217,7 @@ namespace TelneTiaServer
 		// The user's own columns of the view, else its system columns, then (in document views) the metadata fields of the schemas its rows use.
 		FieldDefinition[] Columns( string viewType, IEnumerable<int> schemas )
 		{
-			int[] custom = null;
-			CustomView( CurrentUser.Id, viewType, ref custom );
+			int[] custom = UserStore.ViewFields( CurrentUser.Id, viewType );
 			if ( custom != null )
 				return Indexed( custom.Select( id => id < 0 ? Catalog.SystemDefinition( id ) : Convert( DocumentSchemaManager.Definition( Store.Data.Field( id ), null, 0 ) ) ) );
 			IEnumerable<FieldDefinition> columns = SystemColumns( viewType ).Select( s => Catalog.SystemDefinition( ( int )s ) );
@@ -233,9 +232,6 @@ namespace TelneTiaServer
 			S[] system;
 			return Views.TryGetValue( viewType, out system ) ? system : DocumentColumns;
 		}
-
-		// The field ids (system negative, metadata positive) the user chose for the view; the user preferences service implements it.
-		static partial void CustomView( Guid userId, string viewType, ref int[] fieldIds );
 
 		static IEnumerable<FieldDefinition> MetadataColumns( IEnumerable<int> schemas )
 		{

@@ -72,41 +72,15 @@ namespace TelneTiaServer
 		// Whether the user's tray, virtual folder (operands[0]), alerts or reminders hold the document.
 		public static bool IsListed( Guid userId, SearchType type, object[] operands, int documentId )
 		{
-			bool listed = false;
-			if ( type == SearchType.Tray || type == SearchType.VirtualFolderId )
-				InTrayOrVirtualFolder( userId, type, operands, documentId, ref listed );
-			else
-				InAlertsOrReminders( userId, type, documentId, ref listed );
-			return listed;
-		}
-
-		// The virtual folder manager implements it.
-		static partial void InTrayOrVirtualFolder( Guid userId, SearchType type, object[] operands, int documentId, ref bool listed );
-		// The user preferences service implements it (WithAlert or WithReminder).
-		static partial void InAlertsOrReminders( Guid userId, SearchType type, int documentId, ref bool listed );
-	}
-
-	public static partial class Library
-	{
-		static partial void CountFolderDocuments( int folderId, ref int count )
-		{
-			count += Store.Data.Documents.Count( d => d.Folder == folderId && !d.Deleted );
-		}
-
-		static partial void CopyFolderDocuments( int sourceFolderId, int destFolderId )
-		{
-			foreach ( Document document in Store.Data.Documents.Where( d => d.Folder == sourceFolderId && !d.Deleted && !d.IsShortcut ).ToList() )
-				Documents.Copy( document, destFolderId, Store.FindUser( document.Owner ) );
-		}
-
-		// The folder goes, and with it its documents and shortcuts, and the shortcuts to its documents.
-		static partial void RemoveFolderDocuments( int folderId )
-		{
-			foreach ( Document document in Store.Data.Documents.Where( d => d.Folder == folderId ).ToList() )
+			UserData data = UserStore.Of( userId );
+			switch ( type )
 			{
-				Documents.Delete( document );
-				Store.Data.Documents.Remove( document );
+				case SearchType.Tray: return data.Tray.Contains( documentId );
+				case SearchType.VirtualFolderId: return data.VirtualFolders.Any( f => f.Id == Convert.ToInt32( operands[ 0 ] ) && f.Documents.Contains( documentId ) );
+				case SearchType.WithAlert: return UserStore.Notice( userId, documentId ) != null;
+				default: return UserStore.Reminder( userId, documentId ) != null;
 			}
 		}
 	}
+
 }

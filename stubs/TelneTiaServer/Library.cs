@@ -101,28 +101,29 @@ namespace TelneTiaServer
 
 		public static bool HasDocuments( int folderId )
 		{
-			int count = 0;
-			CountFolderDocuments( folderId, ref count );
-			return count > 0;
+			return Store.Data.Documents.Any( d => d.Folder == folderId && !d.Deleted );
 		}
 
-		public static void CopyDocuments( int sourceFolderId, int destFolderId ) { CopyFolderDocuments( sourceFolderId, destFolderId ); }
+		public static void CopyDocuments( int sourceFolderId, int destFolderId )
+		{
+			foreach ( Document document in Store.Data.Documents.Where( d => d.Folder == sourceFolderId && !d.Deleted && !d.IsShortcut ).ToList() )
+				Documents.Copy( document, destFolderId, Store.FindUser( document.Owner ) );
+		}
 
-		public static void RemoveDocuments( int folderId ) { RemoveFolderDocuments( folderId ); }
+		// The folder goes, and with it its documents and shortcuts, and the shortcuts to its documents.
+		public static void RemoveDocuments( int folderId )
+		{
+			foreach ( Document document in Store.Data.Documents.Where( d => d.Folder == folderId ).ToList() )
+			{
+				Documents.Delete( document );
+				Store.Data.Documents.Remove( document );
+			}
+		}
 
 		public static bool IsAlerted( Guid userId, int folderId )
 		{
-			bool alerted = false;
-			IsFolderAlerted( userId, folderId, ref alerted );
-			return alerted;
+			return UserStore.HasAlert( userId, folderId, true );
 		}
-
-		// The documents of folders are kept by the document services, which implement these.
-		static partial void CountFolderDocuments( int folderId, ref int count );
-		static partial void CopyFolderDocuments( int sourceFolderId, int destFolderId );
-		static partial void RemoveFolderDocuments( int folderId );
-		// Whether the user has a change alert on the folder; the user preferences service implements it.
-		static partial void IsFolderAlerted( Guid userId, int folderId, ref bool alerted );
 	}
 
 	// What the signed-in user may see and do in the library. A rule lists its Common.Operations cases: the first
