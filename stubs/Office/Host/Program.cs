@@ -22,7 +22,7 @@ namespace OfficeHost
 
 			OfficeApplication app = new OfficeApplication(name == "Outlook" ? name : "Microsoft " + name);
 			HostWindow window = null;
-			// Office's own File items come before the add-in's.
+			// Office's own File items are there before the add-in starts.
 			if (name == "Outlook")
 				Command(app.CommandBars, "New Mail Message", () => OpenItem(app, new MailItem { Subject = "Message " + (app.Inspectors.Cast<object>().Count() + 1) }));
 			else
