@@ -170,12 +170,16 @@ namespace Tests.Office
 		{
 			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\TelneTia\TORRIVAN"))
 				key.DeleteValue("FocService", false);
-			OfficeApplication word = Start("Microsoft Word", Saved("text"));
 			AppDomain domain = OfficeHost.Program.StartClient("/tray");
 			Until(() => Published() != null);
 			ClientProbe client = (ClientProbe)domain.CreateInstanceAndUnwrap(typeof(ClientProbe).Assembly.FullName, typeof(ClientProbe).FullName);
 
-			// Not logged on: every item is disabled.
+			// Not logged on: every item is disabled, in Outlook in every item window.
+			OfficeApplication outlook = Start("Outlook");
+			CommandBars[] windows = { outlook.Inspectors.Add(new MailItem()).CommandBars, outlook.Inspectors.Add(new MailItem()).CommandBars };
+			Tick();
+			Assert.All(windows.SelectMany(Controls), c => Assert.False(c.Enabled));
+			OfficeApplication word = Start("Microsoft Word", Saved("text"));
 			Tick();
 			Assert.All(Controls(word.CommandBars), c => Assert.False(c.Enabled));
 
