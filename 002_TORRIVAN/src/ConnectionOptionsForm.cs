@@ -64,10 +64,10 @@ namespace TORRIVAN
 
             // display download path
             textDownloadPath.Text = options.DownloadPath;
-            // display auto run setting
-            checkAutoRun.Checked = options.AutoRun;
             // display auto login setting
             checkAutoLogin.Checked = options.AutoLogin;
+            // display auto run setting
+            checkAutoRun.Checked = options.AutoRun;
             // display keep alive setting
             checkKeepAlive.Checked = options.KeepAlive;
 

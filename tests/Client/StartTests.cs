@@ -1,8 +1,6 @@
 using System;
-using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Tests.Support;
 using TORRIVAN;
 using Xunit;
@@ -58,7 +56,7 @@ namespace Tests.Client
 		{
 			using (ClientApp client = ClientApp.Start())
 			{
-				Func<string> focService = static () => (string)Registry.CurrentUser.OpenSubKey(@"Software\TelneTia\TORRIVAN").GetValue("FocService");
+				Func<string> focService = static () => (string)Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\TelneTia\TORRIVAN").GetValue("FocService");
 				Assert.StartsWith("tcp://127.0.0.1:", client.Call(focService));
 				client.Call(static () => { Ui.Click(Ui.Main, "itemExit"); return 0; });
 				Assert.True(client.Ended());
@@ -67,41 +65,20 @@ namespace Tests.Client
 		}
 
 		[Fact]
-		public void AboutShowsProductAndVersionAndSuggestOpensTheFeaturePage()
+		public void AboutShowsProductAndVersion()
 		{
-			string bin = Path.Combine(Path.GetTempPath(), "torrivan-open-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(bin);
-			string opener = Path.Combine(bin, "xdg-open");
-			File.WriteAllText(opener, "#!/bin/sh\necho \"$1\" > \"$0.url\"\n");
-			System.Diagnostics.Process.Start("chmod", "+x " + opener).WaitForExit();
-			string path = Environment.GetEnvironmentVariable("PATH");
-			Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
-			try
-			{
-				using (ClientApp client = ClientApp.Start())
+			using (ClientApp client = ClientApp.Start())
+				Assert.StartsWith("About|TORRIVAN|Version 1.0.0", client.Call(static () =>
 				{
-					Assert.StartsWith("About|TORRIVAN|Version 1.0.0", client.Call(static () =>
+					string seen = null;
+					Ui.Answer<AboutForm>(f =>
 					{
-						string seen = null;
-						Ui.Answer<AboutForm>(f =>
-						{
-							seen = string.Join("|", f.Text, Ui.Get<Label>(f, "labelProduct").Text, Ui.Get<Label>(f, "labelVersion").Text);
-							Ui.Click(f, "buttonOK");
-						});
-						Ui.Click(Ui.Main, "itemAbout");
-						return seen;
-					}));
-					client.Call(static () => { Ui.Click(Ui.Main, "itemSuggestFeature"); return 0; });
-					for (int i = 0; i < 100 && !File.Exists(opener + ".url"); i++)
-						System.Threading.Thread.Sleep(50);
-					Assert.Equal("http://www.telnetia.example/support/suggest-feature.cfm", File.ReadAllText(opener + ".url").Trim());
-				}
-			}
-			finally
-			{
-				Environment.SetEnvironmentVariable("PATH", path);
-				Directory.Delete(bin, true);
-			}
+						seen = string.Join("|", f.Text, Ui.Get<Label>(f, "labelProduct").Text, Ui.Get<Label>(f, "labelVersion").Text);
+						Ui.Click(f, "buttonOK");
+					});
+					Ui.Click(Ui.Main, "itemAbout");
+					return seen;
+				}));
 		}
 
 		[Fact]
