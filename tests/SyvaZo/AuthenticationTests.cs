@@ -44,6 +44,12 @@ namespace Tests.SyvaZo
 			Host.Value.SessionState();
 		}
 
+		[Fact]
+		public void LongSqlTimeoutComesFromAppSettings()
+		{
+			Assert.Equal( 600, Host.Value.LongSqlTimeout() );
+		}
+
 		[WebServiceBinding( Name = "DocumentManagerSoap", Namespace = "http://tempuri.org/" )]
 		public class DocumentManager : SoapHttpClientProtocol
 		{
@@ -98,6 +104,11 @@ namespace Tests.SyvaZo
 				Assert.Equal( 30000, inner.Timeout );
 				Assert.True( inner.PreAuthenticate );
 				Assert.Same( CredentialCache.DefaultCredentials, inner.Credentials );
+			}
+
+			public int LongSqlTimeout()
+			{
+				return DorvoFen.CommonSettings.GetLongSqlCommandTimeoutSec();
 			}
 
 			public void SessionState()

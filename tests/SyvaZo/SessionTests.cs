@@ -89,11 +89,5 @@ namespace Tests.SyvaZo
 			Assert.False( cache.ActivationNeedsRefresh );
 			cache.IsActivated = false;
 		}
-
-		[Fact]
-		public void LongSqlTimeoutComesFromAppSettings()
-		{
-			Assert.Equal( 600, CommonSettings.GetLongSqlCommandTimeoutSec() );
-		}
 	}
 }
