@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Reflection;
 using Common;
-using DorvoFen;
 using Xunit;
 
 namespace Tests.SyvaZo
