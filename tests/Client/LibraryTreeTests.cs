@@ -1,0 +1,307 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Tests.Support;
+using TORRIVAN;
+using TORRIVAN.LibraryStructureManagerService;
+using Xunit;
+
+namespace Tests.Client
+{
+	// The library tree as a user drives it: nodes found by their labels, menus opened by a right click.
+	public static class Library
+	{
+		public static LibraryTree Tree => Ui.Get<LibraryTree>(Ui.Main, "libraryTree");
+
+		static TreeView View(LibraryTree tree) => Ui.Get<TreeView>(tree, "tree");
+
+		// The node at a path of labels, "Library/Projects/Alpha", expanding the nodes above it as a user would.
+		public static TreeNode Node(string path, LibraryTree tree = null)
+		{
+			TreeNodeCollection nodes = View(tree ?? Tree).Nodes;
+			TreeNode node = null;
+			foreach (string label in path.Split('/'))
+			{
+				node?.Expand();
+				node = nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == label);
+				if (node == null)
+					return null;
+				nodes = node.Nodes;
+			}
+			return node;
+		}
+
+		// The labels of a node's children, or of the roots.
+		public static string Children(string path = null) => string.Join(",", (path == null ? View(Tree).Nodes : Node(path).Nodes).Cast<TreeNode>().Select(n => n.Text));
+
+		// Right-clicks the node's label: its menu opens, as the tree's Opening handler sets it up.
+		public static ContextMenuStrip RightClick(string path)
+		{
+			TreeView view = View(Tree);
+			TreeNode node = Node(path);
+			node.EnsureVisible();
+			Rectangle bounds = node.Bounds;
+			MouseEventArgs e = new MouseEventArgs(MouseButtons.Right, 1, bounds.X + 3, bounds.Y + bounds.Height / 2, 0);
+			foreach (string raise in new[] { "OnMouseDown", "OnMouseUp" })
+				typeof(Control).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { e });
+			return new[] { "menuLibrary", "menuCabinet", "menuDrawer", "menuCategory", "menuFolder", "menuMyTelneTia", "menuSearch", "menuVirtual" }
+				.Select(m => Ui.Get<ContextMenuStrip>(Tree, m)).Single(m => m.Visible);
+		}
+
+		// The menu's items as shown: "Text" when enabled, "(Text)" when greyed out; hidden ones left out. The menu closes.
+		public static string Items(string path)
+		{
+			ContextMenuStrip menu = RightClick(path);
+			string items = string.Join(",", menu.Items.Cast<ToolStripItem>().Where(i => i.Available).Select(i => i.Enabled ? i.Text : "(" + i.Text + ")"));
+			menu.Close();
+			return items;
+		}
+
+		// Right-clicks the node and clicks the menu item.
+		public static void Menu(string path, string item)
+		{
+			RightClick(path);
+			Ui.Click(Tree, item);
+		}
+
+		// Fills a library dialog's name box and clicks OK.
+		public static void Ok(Form form, string name = null)
+		{
+			if (name != null)
+				Ui.Get<TextBox>(form, "textName").Text = name;
+			Ui.Click(form, "buttonOK");
+		}
+
+		// Selects the node at the path in a location picker's own tree.
+		public static void Pick(LocationPickerForm form, string path)
+		{
+			LibraryTree picker = (LibraryTree)typeof(LocationPickerForm).GetField("libraryTree", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+			View(picker).SelectedNode = Node(path, picker);
+		}
+
+		// The paths of the expanded nodes, as a user sees them open.
+		public static string Expanded(TreeNodeCollection nodes = null, string parent = "") => string.Join(",", (nodes ?? View(Tree).Nodes).Cast<TreeNode>().Where(n => n.IsExpanded)
+			.Select(n => parent + n.Text + (Expanded(n.Nodes, parent + n.Text + "/") is string inner && inner.Length > 0 ? "," + inner : "")));
+
+		public static LibraryStructureManager Service()
+		{
+			LibraryStructureManager service = new LibraryStructureManager();
+			Connection.AuthenticateService(service);
+			return service;
+		}
+
+		// A cabinet of its own in the Library: drawers One and Two, a folder group Group; in One the folders Loose, Grouped
+		// (in Group) and Filled (a copy of Projects/Alpha/General, with its documents). Gives the cabinet's name.
+		public static string Fixture()
+		{
+			LibraryStructureManager service = Service();
+			string name = "Cabinet " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			service.AddCabinet(name, 1, new[] { new Guid("20000000-0000-0000-0000-000000000001") }, false);
+			int cabinet = service.GetTreeStructure().Single(c => c.CabinetName == name).CabinetId;
+			service.AddDrawer(cabinet, "One");
+			service.AddDrawer(cabinet, "Two");
+			service.AddCategory(cabinet, "Group");
+			int one = service.GetCabinetStructure(cabinet).Drawers[0].DrawerId, group = service.GetCategoriesForCabinet(cabinet)[0].CategoryId;
+			service.AddFolder(one, -1, "Loose", new Guid[0]);
+			service.AddFolder(one, group, "Grouped", new Guid[0]);
+			service.CopyFolder(3, one, -1, "Filled");
+			Tree.ReloadLibrary();
+			return name;
+		}
+
+		// Whether the server holds documents in the folder: a removal without force refuses a folder that has some.
+		public static bool HasDocuments(string path)
+		{
+			int id = ((NodeTag)Node(path).Tag).Id;
+			try { Service().RemoveFolder(id, false); }
+			catch (Exception) { return true; }
+			return false;
+		}
+	}
+
+	public class LibraryTreeTests : IClassFixture<Support.Server>
+	{
+		readonly Support.Server server;
+
+		public LibraryTreeTests(Support.Server server)
+		{
+			this.server = server;
+		}
+
+		ClientApp SignIn(string login)
+		{
+			ClientApp client = ClientApp.Start();
+			server.SignIn(client, login, login + "1");
+			return client;
+		}
+
+		[Fact]
+		public void LogonBuildsTheRootsByPermissionAndDrawersLoadWhenExpanded()
+		{
+			using (ClientApp client = SignIn("admin"))
+			{
+				Assert.Equal("Outbox (Send to Library),My TelneTia,Search & Smart Folders,My Virtual Folders,Library,Library Archive"
+					+ "|Request a Document ID,My Favorites,Checked Out Documents,Document Alerts,Document Reminders,Recently Accessed,Recently Added"
+					+ "|Finance,Empty|Expanding...|Invoices|Invoices 2026|", client.Call(static () =>
+					{
+						string seen = string.Join("|", Library.Children(), Library.Children("My TelneTia"), Library.Children("Library/Administration"), Library.Children("Library/Administration/Finance"));
+						Library.Node("Library/Administration/Finance").Expand();
+						Library.Node("Library/Administration/Empty").Expand();
+						return string.Join("|", seen, Library.Children("Library/Administration/Finance"), Library.Children("Library/Administration/Finance/Invoices"), Library.Children("Library/Administration/Empty"));
+					}));
+				Assert.StartsWith("Projects,Administration", client.Call(static () => Library.Children("Library")));
+				Assert.StartsWith("Archive 2020", client.Call(static () => Library.Children("Library Archive")));
+			}
+		}
+
+		// What the server's permissions leave of the roots and the menus, for the account that may only view and download.
+		[Fact]
+		public void TheReaderSeesNeitherOutboxSearchNorVirtualFoldersAndNoChangesInTheMenus()
+		{
+			using (ClientApp client = SignIn("reader"))
+				Assert.Equal("My TelneTia,Library,Library Archive|Request a Document ID,My Favorites,Document Alerts,Document Reminders,Recently Accessed"
+					+ "|Open,Reload|Open Cabinet,Properties|Open Drawer|Open Folder Group|Open Folder,Properties,Alert Me of Changes|folder_ro", client.Call(static () => string.Join("|",
+						Library.Children(), Library.Children("My TelneTia"), Library.Items("Library"), Library.Items("Library/Projects"), Library.Items("Library/Projects/Alpha"),
+						Library.Items("Library/Projects/Alpha/Contracts"), Library.Items("Library/Projects/Alpha/Contracts/Agreements"), Library.Node("Library/Projects/Alpha/General").ImageKey)));
+		}
+
+		// Collapsed nodes hide their expanded children from what is saved.
+		[Fact]
+		public void TheExpandedNodesComeBackAtTheNextLogon()
+		{
+			using (ClientApp client = SignIn("windows"))
+			{
+				client.Call(static () =>
+				{
+					Library.Node("Library/Projects/Alpha/Contracts").Expand();
+					Library.Node("Library Archive/Archive 2020/Old projects").Expand();
+					Library.Node("Library Archive").Collapse();
+					Ui.Click(Ui.Main, "itemLogoff");
+					return Library.Children();
+				});
+				server.SignIn(client, "windows", "windows1");
+				Assert.Equal("Library,Library/Projects,Library/Projects/Alpha,Library/Projects/Alpha/Contracts|Expanding...", client.Call(static () =>
+					Library.Expanded() + "|" + Library.Children("Library Archive/Archive 2020/Old projects")));
+			}
+		}
+
+		[Fact]
+		public void RootMenusOpenReloadAndSearchAndContainerMenusOpen()
+		{
+			using (ClientApp client = SignIn("admin"))
+				Assert.Equal("True|True|True|True|Search & Smart Folders|True|True", client.Call(static () =>
+				{
+					string name = "Reloaded " + Guid.NewGuid().ToString("N");
+					Library.Service().AddCabinet(name, 1, new Guid[0], false);
+					Library.Service().AddCabinet(name, 1, new Guid[0], true);
+					Library.Node("Library").Collapse();
+					Library.Menu("Library", "itemLibraryOpen");
+					List<string> seen = new List<string> { Library.Node("Library").IsExpanded.ToString() };
+					Library.Menu("Library", "menuLibraryReload");
+					Library.Menu("Library Archive", "menuLibraryReload");
+					seen.Add(Library.Children("Library").EndsWith(name).ToString());
+					seen.Add(Library.Children("Library Archive").EndsWith(name).ToString());
+					Library.Node("Library/Administration").Collapse();
+					Library.Menu("Library/Administration", "itemCabinetOpen");
+					seen.Add(Library.Node("Library/Administration").IsExpanded.ToString());
+					Library.Menu("Library", "itemLibrarySearch");
+					seen.Add(Ui.Get<TreeView>(Library.Tree, "tree").SelectedNode.Text);
+					Library.Menu("Library/Administration/Finance", "itemDrawerOpen");
+					Library.Node("Library/Administration/Finance/Invoices").Collapse();
+					Library.Menu("Library/Administration/Finance/Invoices", "itemCategoryOpen");
+					seen.Add(Library.Node("Library/Administration/Finance").IsExpanded.ToString());
+					seen.Add(Library.Node("Library/Administration/Finance/Invoices").IsExpanded.ToString());
+					return string.Join("|", seen);
+				}));
+		}
+
+		[Fact]
+		public void CabinetsDrawersAndFoldersAreAddedThroughTheirForms()
+		{
+			using (ClientApp client = SignIn("admin"))
+				Assert.Equal("Cabinet Properties|General Document|True|Drawer Properties|D1|Folder Properties|(none)|F1|False|True", client.Call(static () =>
+				{
+					string name = "Added " + Guid.NewGuid().ToString("N");
+					List<string> seen = new List<string>();
+					Ui.Answer<CabinetPropertiesForm>(f =>
+					{
+						seen.Add(f.Text);
+						seen.Add(Ui.Get<ComboBox>(f, "comboChoice").Text);
+						Library.Ok(f, name);
+					});
+					Library.Menu("Library", "itemLibraryAddCabinet");
+					seen.Add(Library.Children("Library").EndsWith(name).ToString());
+					Ui.Answer<DrawerPropertiesForm>(f => { seen.Add(f.Text); Library.Ok(f, "D1"); });
+					Library.Menu("Library/" + name, "itemCabinetAddDrawer");
+					seen.Add(Library.Children("Library/" + name));
+					Ui.Answer<FolderPropertiesForm>(f => { seen.Add(f.Text); seen.Add(Ui.Get<ComboBox>(f, "comboChoice").Text); Library.Ok(f, "F1"); });
+					Library.Menu("Library/" + name + "/D1", "itemDrawerAddFolder");
+					seen.Add(Library.Children("Library/" + name + "/D1"));
+					Ui.Answer<CabinetPropertiesForm>(f => Library.Ok(f, name + " archived"));
+					Library.Menu("Library Archive", "itemLibraryAddCabinet");
+					seen.Add(Library.Children("Library").Contains(name + " archived").ToString());
+					seen.Add(Library.Children("Library Archive").EndsWith(name + " archived").ToString());
+					return string.Join("|", seen);
+				}));
+		}
+
+		// The name must not be empty nor hold markup; nothing is saved until it passes.
+		[Fact]
+		public void AnEmptyOrMarkedUpNameIsRefused()
+		{
+			using (ClientApp client = SignIn("admin"))
+				Assert.Equal("Drawer Properties: Please enter a name.|Invalid Text Entered: The text you entered contains an illegal character sequence. Illegal sequences are: <a - <z, <! and <?.|One,Two", client.Call(static () =>
+				{
+					string name = Library.Fixture();
+					List<string> seen = new List<string>();
+					Ui.Answer<DrawerPropertiesForm>(f =>
+					{
+						foreach (string text in new[] { " ", "<b>x" })
+						{
+							Reply reply = Ui.AnswerMessageBox();
+							Library.Ok(f, text);
+							seen.Add(reply.ToString());
+						}
+						Ui.Click(f, "buttonCancel");
+					});
+					Library.Menu("Library/" + name, "itemCabinetAddDrawer");
+					seen.Add(Library.Children("Library/" + name));
+					return string.Join("|", seen);
+				}));
+		}
+
+		[Fact]
+		public void PropertiesRenameAndAFolderMovedToAnotherGroupStaysSelected()
+		{
+			using (ClientApp client = SignIn("admin"))
+				Assert.Equal("Uno|Gruppe|Gruppe,Filled|Grouped,Renamed|Cab/Uno/Gruppe/Renamed", client.Call(static () =>
+				{
+					string name = Library.Fixture();
+					Ui.Answer<CabinetPropertiesForm>(f => Library.Ok(f, "Renamed " + name));
+					Library.Menu("Library/" + name, "itemCabinetProperties");
+					name = "Renamed " + name;
+					Ui.Answer<DrawerPropertiesForm>(f => Library.Ok(f, "Uno"));
+					Library.Menu("Library/" + name + "/One", "itemDrawerProperties");
+					List<string> seen = new List<string> { Library.Children("Library/" + name).Split(',')[0] };
+					Ui.Answer<CategoryPropertiesForm>(f => Library.Ok(f, "Gruppe"));
+					Library.Menu("Library/" + name + "/Uno/Group", "itemCategoryProperties");
+					seen.Add(Library.Children("Library/" + name + "/Uno").Split(',')[0]);
+					Ui.Get<TreeView>(Library.Tree, "tree").SelectedNode = Library.Node("Library/" + name + "/Uno/Loose");
+					Ui.Answer<FolderPropertiesForm>(f =>
+					{
+						ComboBox groups = Ui.Get<ComboBox>(f, "comboChoice");
+						groups.SelectedIndex = groups.FindStringExact("Gruppe");
+						Library.Ok(f, "Renamed");
+					});
+					Library.Menu("Library/" + name + "/Uno/Loose", "itemFolderProperties");
+					seen.Add(Library.Children("Library/" + name + "/Uno"));
+					seen.Add(Library.Children("Library/" + name + "/Uno/Gruppe"));
+					seen.Add(Library.Tree.SelectedNodePath.Replace(" / ", "/").Replace(name, "Cab"));
+					return string.Join("|", seen);
+				}));
+		}
+	}
+}
