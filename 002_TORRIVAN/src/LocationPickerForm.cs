@@ -49,6 +49,19 @@ namespace TORRIVAN
             Load += new EventHandler(this.LocationPickerForm_Load);
         }
 
+        /// <summary>
+        /// Mono destroys a closed dialog's handles, and a tree view without one forgets its selection,
+        /// which callers read after the dialog closes; a new handle brings it back.
+        /// </summary>
+        private LibraryTree Tree
+        {
+            get
+            {
+                IntPtr handle = libraryTree.Controls[0].Handle;
+                return libraryTree;
+            }
+        }
+
         public string Caption
         {
             set { labelName.Text = value; }
@@ -64,32 +77,32 @@ namespace TORRIVAN
 
         public int SelectedItemId
         {
-            get { return libraryTree.SelectedNodeId; }
+            get { return Tree.SelectedNodeId; }
         }
 
         public NodeType SelectedItemType
         {
-            get { return libraryTree.SelectedNodeType; }
+            get { return Tree.SelectedNodeType; }
         }
 
         public string SelectedItemName
         {
-            get { return libraryTree.SelectedNodeName; }
+            get { return Tree.SelectedNodeName; }
         }
 
         public string SelectedItemPath
         {
-            get { return libraryTree.SelectedNodePath; }
+            get { return Tree.SelectedNodePath; }
         }
 
         public string SelectedItemLocation
         {
-            get { return libraryTree.SelectedNodeLocation; }
+            get { return Tree.SelectedNodeLocation; }
         }
 
         public int ParentItemId
         {
-            get { return libraryTree.ParentNodeId; }
+            get { return Tree.ParentNodeId; }
         }
 
         /// <summary>
@@ -97,7 +110,7 @@ namespace TORRIVAN
         /// </summary>
         public int GetSelectedNodeId(NodeType type)
         {
-            return libraryTree.GetSelectedNodeId(type);
+            return Tree.GetSelectedNodeId(type);
         }
 
         public int GetDefaultSchemaForCabinet()

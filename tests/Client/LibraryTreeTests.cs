@@ -26,6 +26,8 @@ namespace Tests.Client
 			foreach (string label in path.Split('/'))
 			{
 				node?.Expand();
+				if (label.Length == 0)
+					break;
 				node = nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == label);
 				if (node == null)
 					return null;
@@ -34,8 +36,8 @@ namespace Tests.Client
 			return node;
 		}
 
-		// The labels of a node's children, or of the roots.
-		public static string Children(string path = null) => string.Join(",", (path == null ? View(Tree).Nodes : Node(path).Nodes).Cast<TreeNode>().Select(n => n.Text));
+		// The labels of the roots, or of a node's children once it is expanded.
+		public static string Children(string path = null) => string.Join(",", (path == null ? View(Tree).Nodes : Node(path + "/").Nodes).Cast<TreeNode>().Select(n => n.Text));
 
 		// Right-clicks the node's label: its menu opens, as the tree's Opening handler sets it up.
 		public static ContextMenuStrip RightClick(string path)
@@ -93,8 +95,8 @@ namespace Tests.Client
 			return service;
 		}
 
-		// A cabinet of its own in the Library: drawers One and Two, a folder group Group; in One the folders Loose, Grouped
-		// (in Group) and Filled (a copy of Projects/Alpha/General, with its documents). Gives the cabinet's name.
+		// A cabinet of its own in the Library: drawers One and Two, a folder group Group; in One the folders Loose (empty),
+		// Grouped (in Group) and Filled (copies of Projects/Alpha/General, with its documents). Gives the cabinet's name.
 		public static string Fixture()
 		{
 			LibraryStructureManager service = Service();
@@ -106,7 +108,7 @@ namespace Tests.Client
 			service.AddCategory(cabinet, "Group");
 			int one = service.GetCabinetStructure(cabinet).Drawers[0].DrawerId, group = service.GetCategoriesForCabinet(cabinet)[0].CategoryId;
 			service.AddFolder(one, -1, "Loose", new Guid[0]);
-			service.AddFolder(one, group, "Grouped", new Guid[0]);
+			service.CopyFolder(3, one, group, "Grouped");
 			service.CopyFolder(3, one, -1, "Filled");
 			Tree.ReloadLibrary();
 			return name;
@@ -147,9 +149,7 @@ namespace Tests.Client
 					+ "|Request a Document ID,My Favorites,Checked Out Documents,Document Alerts,Document Reminders,Recently Accessed,Recently Added"
 					+ "|Finance,Empty|Expanding...|Invoices|Invoices 2026|", client.Call(static () =>
 					{
-						string seen = string.Join("|", Library.Children(), Library.Children("My TelneTia"), Library.Children("Library/Administration"), Library.Children("Library/Administration/Finance"));
-						Library.Node("Library/Administration/Finance").Expand();
-						Library.Node("Library/Administration/Empty").Expand();
+						string seen = string.Join("|", Library.Children(), Library.Children("My TelneTia"), Library.Children("Library/Administration"), Library.Node("Library/Administration/Finance").FirstNode.Text);
 						return string.Join("|", seen, Library.Children("Library/Administration/Finance"), Library.Children("Library/Administration/Finance/Invoices"), Library.Children("Library/Administration/Empty"));
 					}));
 				Assert.StartsWith("Projects,Administration", client.Call(static () => Library.Children("Library")));
@@ -184,7 +184,7 @@ namespace Tests.Client
 				});
 				server.SignIn(client, "windows", "windows1");
 				Assert.Equal("Library,Library/Projects,Library/Projects/Alpha,Library/Projects/Alpha/Contracts|Expanding...", client.Call(static () =>
-					Library.Expanded() + "|" + Library.Children("Library Archive/Archive 2020/Old projects")));
+					Library.Expanded() + "|" + Library.Node("Library Archive/Archive 2020/Old projects").FirstNode.Text));
 			}
 		}
 
@@ -300,6 +300,132 @@ namespace Tests.Client
 					seen.Add(Library.Children("Library/" + name + "/Uno"));
 					seen.Add(Library.Children("Library/" + name + "/Uno/Gruppe"));
 					seen.Add(Library.Tree.SelectedNodePath.Replace(" / ", "/").Replace(name, "Cab"));
+					return string.Join("|", seen);
+				}));
+		}
+
+		[Fact]
+		public void ManageFolderGroupsAddsAndRenamesAndTheLibraryReloads()
+		{
+			using (ClientApp client = SignIn("admin"))
+				Assert.Equal("Manage Folder Groups|Group|Group,Extra|Group|Renamed group,Extra|Renamed group,Loose,Filled", client.Call(static () =>
+				{
+					string name = Library.Fixture();
+					List<string> seen = new List<string>();
+					Ui.Answer<ManageCategoriesForm>(f =>
+					{
+						ListBox list = Ui.Get<ListBox>(f, "listCategories");
+						TextBox text = Ui.Get<TextBox>(f, "textName");
+						Func<string> items = () => string.Join(",", list.Items.Cast<object>().Select(list.GetItemText));
+						seen.Add(f.Text);
+						seen.Add(items());
+						text.Text = "Extra";
+						Ui.Click(f, "buttonAdd");
+						seen.Add(items());
+						list.SelectedIndex = 0;
+						seen.Add(text.Text);
+						text.Text = "Renamed group";
+						Ui.Click(f, "buttonRename");
+						seen.Add(items());
+						Ui.Click(f, "buttonCancel");
+					});
+					Library.Menu("Library/" + name, "itemCabinetCategories");
+					seen.Add(Library.Children("Library/" + name + "/One"));
+					return string.Join("|", seen);
+				}));
+		}
+
+		[Fact]
+		public void FoldersGroupsAndDrawersMoveWhereTheyArePicked()
+		{
+			using (ClientApp client = SignIn("admin"))
+				Assert.Equal("Move Folder: Please select a drawer.|Group,Filled|Loose|Move Folder Group|Filled|Group,Loose|Move Drawer|One|One,Two,Two", client.Call(static () =>
+				{
+					string name = "Library/" + Library.Fixture(), other = "Library/" + Library.Fixture();
+					List<string> seen = new List<string>();
+					Ui.Answer<MoveObjectForm>(f =>
+					{
+						Reply reply = Ui.AnswerMessageBox();
+						Library.Ok(f);
+						seen.Add(reply.ToString());
+						Library.Pick(f, name + "/Two");
+						Library.Ok(f);
+					});
+					Library.Menu(name + "/One/Loose", "itemFolderMove");
+					seen.Add(Library.Children(name + "/One"));
+					seen.Add(Library.Children(name + "/Two"));
+					Ui.Answer<MoveObjectForm>(f => { seen.Add(f.Text); Library.Pick(f, name + "/Two"); Library.Ok(f); });
+					Library.Menu(name + "/One/Group", "itemCategoryMove");
+					seen.Add(Library.Children(name + "/One"));
+					seen.Add(Library.Children(name + "/Two"));
+					Ui.Answer<MoveObjectForm>(f => { seen.Add(f.Text); Library.Pick(f, other); Library.Ok(f); });
+					Library.Menu(name + "/Two", "itemDrawerMove");
+					seen.Add(Library.Children(name));
+					seen.Add(Library.Children(other));
+					return string.Join("|", seen);
+				}));
+		}
+
+		// A copy takes the documents along; a clone only the structure.
+		[Theory]
+		[InlineData("Copy", "True")]
+		[InlineData("Clone", "False")]
+		public void CabinetsDrawersGroupsAndFoldersAreCopiedOrClonedWhereTheyArePicked(string operation, string documents)
+		{
+			using (ClientApp client = SignIn("admin"))
+				Assert.Equal(operation + " Cabinet|One,Two|Group,Loose,Filled|" + operation + " Drawer|One|One,Two,Three|Group,Loose,Filled|"
+					+ operation + " Folder Group|Group|Grouped|" + string.Join("|", Enumerable.Repeat(documents, operation == "Copy" ? 4 : 3)), client.Call(static operation =>
+				{
+					string name = "Library/" + Library.Fixture(), copy = name + " " + operation;
+					bool clone = operation == "Clone";
+					List<string> seen = new List<string>();
+					Ui.Answer<CopyCabinetForm>(f => { seen.Add(f.Text); Library.Ok(f, copy.Substring(8)); });
+					Library.Menu(name, clone ? "itemCabinetClone" : "itemCabinetCopy");
+					seen.Add(Library.Children(copy));
+					seen.Add(Library.Children(copy + "/One"));
+					Ui.Answer<CopyObjectForm>(f => { seen.Add(f.Text); seen.Add(Ui.Get<TextBox>(f, "textName").Text); Library.Pick(f, name); Library.Ok(f, "Three"); });
+					Library.Menu(name + "/One", clone ? "itemDrawerClone" : "itemDrawerCopy");
+					seen.Add(Library.Children(name));
+					seen.Add(Library.Children(name + "/Three"));
+					Ui.Answer<CopyObjectForm>(f => { seen.Add(f.Text); seen.Add(Ui.Get<TextBox>(f, "textName").Text); Library.Pick(f, name + "/Two"); Library.Ok(f); });
+					Library.Menu(name + "/One/Group", clone ? "itemCategoryClone" : "itemCategoryCopy");
+					seen.Add(Library.Children(name + "/Two/Group"));
+					if (!clone)
+					{
+						Ui.Answer<CopyObjectForm>(f => { Library.Pick(f, name + "/Two"); Library.Ok(f); });
+						Library.Menu(name + "/One/Filled", "itemFolderCopy");
+					}
+					foreach (string folder in new[] { copy + "/One/Filled", name + "/Three/Filled", name + "/Two/Group/Grouped", clone ? null : name + "/Two/Filled" }.Where(f => f != null))
+						seen.Add(Library.HasDocuments(folder).ToString());
+					return string.Join("|", seen);
+				}, operation));
+		}
+
+		// Only a container that is not empty asks first; Cancel keeps it.
+		[Fact]
+		public void RemovingAsksOnlyForWhatIsNotEmpty()
+		{
+			using (ClientApp client = SignIn("admin"))
+				Assert.Equal("Group,Filled|Warning: You are about to delete a Folder. All items contained in this Folder shall be deleted. This action cannot be un-done. Do you wish to proceed?"
+					+ "|Group,Filled|Warning: You are about to delete a Folder|Group|Warning: You are about to delete a Folder Group||One|Warning: You are about to delete a Cabinet|False", client.Call(static () =>
+				{
+					string name = Library.Fixture(), path = "Library/" + name;
+					List<string> seen = new List<string>();
+					Action<string, string, DialogResult?> remove = (node, item, answer) =>
+					{
+						Reply reply = answer == null ? null : Ui.AnswerMessageBox(answer.Value);
+						Library.Menu(path + node, item);
+						if (reply != null)
+							seen.Add(answer == DialogResult.Cancel ? reply.ToString() : reply.Caption + ": " + reply.Text.Split('.')[0]);
+						seen.Add(Library.Children(node.Length > 4 ? path + "/One" : node.Length > 0 ? path : "Library"));
+					};
+					remove("/One/Loose", "itemFolderDelete", null);
+					remove("/One/Filled", "itemFolderDelete", DialogResult.Cancel);
+					remove("/One/Filled", "itemFolderDelete", DialogResult.OK);
+					remove("/One/Group", "itemCategoryDelete", DialogResult.OK);
+					remove("/Two", "itemDrawerDelete", null);
+					remove("", "itemCabinetDelete", DialogResult.OK);
+					seen[seen.Count - 1] = seen[seen.Count - 1].Split(',').Contains(name).ToString();
 					return string.Join("|", seen);
 				}));
 		}
