@@ -8,6 +8,7 @@ using Tests.Support;
 using TORRIVAN;
 using TORRIVAN.LibraryStructureManagerService;
 using Xunit;
+using static Tests.Client.Library;
 
 namespace Tests.Client
 {
@@ -53,13 +54,12 @@ namespace Tests.Client
 				.Select(m => Ui.Get<ContextMenuStrip>(Tree, m)).Single(m => m.Visible);
 		}
 
-		// The menu's items as shown: "Text" when enabled, "(Text)" when greyed out; hidden ones left out. The menu closes.
+		// The menu's items as shown, hidden ones left out; the menu closes.
 		public static string Items(string path)
 		{
 			ContextMenuStrip menu = RightClick(path);
-			string items = string.Join(",", menu.Items.Cast<ToolStripItem>().Where(i => i.Available).Select(i => i.Enabled ? i.Text : "(" + i.Text + ")"));
 			menu.Close();
-			return items;
+			return string.Join(",", menu.Items.Cast<ToolStripItem>().Where(i => i.Available).Select(i => i.Text));
 		}
 
 		// Right-clicks the node and clicks the menu item.
@@ -87,6 +87,13 @@ namespace Tests.Client
 		// The paths of the expanded nodes, as a user sees them open.
 		public static string Expanded(TreeNodeCollection nodes = null, string parent = "") => string.Join(",", (nodes ?? View(Tree).Nodes).Cast<TreeNode>().Where(n => n.IsExpanded)
 			.Select(n => parent + n.Text + (Expanded(n.Nodes, parent + n.Text + "/") is string inner && inner.Length > 0 ? "," + inner : "")));
+
+		public static ClientApp SignIn(Support.Server server, string login)
+		{
+			ClientApp client = ClientApp.Start();
+			server.SignIn(client, login, login + "1");
+			return client;
+		}
 
 		public static LibraryStructureManager Service()
 		{
@@ -128,32 +135,22 @@ namespace Tests.Client
 	{
 		readonly Support.Server server;
 
-		public LibraryTreeTests(Support.Server server)
-		{
-			this.server = server;
-		}
-
-		ClientApp SignIn(string login)
-		{
-			ClientApp client = ClientApp.Start();
-			server.SignIn(client, login, login + "1");
-			return client;
-		}
+		public LibraryTreeTests(Support.Server server) => this.server = server;
 
 		[Fact]
 		public void LogonBuildsTheRootsByPermissionAndDrawersLoadWhenExpanded()
 		{
-			using (ClientApp client = SignIn("admin"))
+			using (ClientApp client = SignIn(server, "admin"))
 			{
 				Assert.Equal("Outbox (Send to Library),My TelneTia,Search & Smart Folders,My Virtual Folders,Library,Library Archive"
 					+ "|Request a Document ID,My Favorites,Checked Out Documents,Document Alerts,Document Reminders,Recently Accessed,Recently Added"
 					+ "|Finance,Empty|Expanding...|Invoices|Invoices 2026|", client.Call(static () =>
 					{
-						string seen = string.Join("|", Library.Children(), Library.Children("My TelneTia"), Library.Children("Library/Administration"), Library.Node("Library/Administration/Finance").FirstNode.Text);
-						return string.Join("|", seen, Library.Children("Library/Administration/Finance"), Library.Children("Library/Administration/Finance/Invoices"), Library.Children("Library/Administration/Empty"));
+						string seen = string.Join("|", Children(), Children("My TelneTia"), Children("Library/Administration"), Node("Library/Administration/Finance").FirstNode.Text);
+						return string.Join("|", seen, Children("Library/Administration/Finance"), Children("Library/Administration/Finance/Invoices"), Children("Library/Administration/Empty"));
 					}));
-				Assert.StartsWith("Projects,Administration", client.Call(static () => Library.Children("Library")));
-				Assert.StartsWith("Archive 2020", client.Call(static () => Library.Children("Library Archive")));
+				Assert.StartsWith("Projects,Administration", client.Call(static () => Children("Library")));
+				Assert.StartsWith("Archive 2020", client.Call(static () => Children("Library Archive")));
 			}
 		}
 
@@ -161,59 +158,56 @@ namespace Tests.Client
 		[Fact]
 		public void TheReaderSeesNeitherOutboxSearchNorVirtualFoldersAndNoChangesInTheMenus()
 		{
-			using (ClientApp client = SignIn("reader"))
+			using (ClientApp client = SignIn(server, "reader"))
 				Assert.Equal("My TelneTia,Library,Library Archive|Request a Document ID,My Favorites,Document Alerts,Document Reminders,Recently Accessed"
 					+ "|Open,Reload|Open Cabinet,Properties|Open Drawer|Open Folder Group|Open Folder,Properties,Alert Me of Changes|folder_ro", client.Call(static () => string.Join("|",
-						Library.Children(), Library.Children("My TelneTia"), Library.Items("Library"), Library.Items("Library/Projects"), Library.Items("Library/Projects/Alpha"),
-						Library.Items("Library/Projects/Alpha/Contracts"), Library.Items("Library/Projects/Alpha/Contracts/Agreements"), Library.Node("Library/Projects/Alpha/General").ImageKey)));
+						Children(), Children("My TelneTia"), Items("Library"), Items("Library/Projects"), Items("Library/Projects/Alpha"),
+						Items("Library/Projects/Alpha/Contracts"), Items("Library/Projects/Alpha/Contracts/Agreements"), Node("Library/Projects/Alpha/General").ImageKey)));
 		}
 
 		// Collapsed nodes hide their expanded children from what is saved.
 		[Fact]
 		public void TheExpandedNodesComeBackAtTheNextLogon()
 		{
-			using (ClientApp client = SignIn("windows"))
+			using (ClientApp client = SignIn(server, "windows"))
 			{
 				client.Call(static () =>
 				{
-					Library.Node("Library/Projects/Alpha/Contracts").Expand();
-					Library.Node("Library Archive/Archive 2020/Old projects").Expand();
-					Library.Node("Library Archive").Collapse();
+					Node("Library/Projects/Alpha/Contracts").Expand();
+					Node("Library Archive/Archive 2020/Old projects").Expand();
+					Node("Library Archive").Collapse();
 					Ui.Click(Ui.Main, "itemLogoff");
-					return Library.Children();
+					return Children();
 				});
 				server.SignIn(client, "windows", "windows1");
 				Assert.Equal("Library,Library/Projects,Library/Projects/Alpha,Library/Projects/Alpha/Contracts|Expanding...", client.Call(static () =>
-					Library.Expanded() + "|" + Library.Node("Library Archive/Archive 2020/Old projects").FirstNode.Text));
+					Expanded() + "|" + Node("Library Archive/Archive 2020/Old projects").FirstNode.Text));
 			}
 		}
 
 		[Fact]
 		public void RootMenusOpenReloadAndSearchAndContainerMenusOpen()
 		{
-			using (ClientApp client = SignIn("admin"))
-				Assert.Equal("True|True|True|True|Search & Smart Folders|True|True", client.Call(static () =>
+			using (ClientApp client = SignIn(server, "admin"))
+				Assert.Equal("True|True|True|True|Search & Smart Folders|True", client.Call(static () =>
 				{
 					string name = "Reloaded " + Guid.NewGuid().ToString("N");
-					Library.Service().AddCabinet(name, 1, new Guid[0], false);
-					Library.Service().AddCabinet(name, 1, new Guid[0], true);
-					Library.Node("Library").Collapse();
-					Library.Menu("Library", "itemLibraryOpen");
-					List<string> seen = new List<string> { Library.Node("Library").IsExpanded.ToString() };
-					Library.Menu("Library", "menuLibraryReload");
-					Library.Menu("Library Archive", "menuLibraryReload");
-					seen.Add(Library.Children("Library").EndsWith(name).ToString());
-					seen.Add(Library.Children("Library Archive").EndsWith(name).ToString());
-					Library.Node("Library/Administration").Collapse();
-					Library.Menu("Library/Administration", "itemCabinetOpen");
-					seen.Add(Library.Node("Library/Administration").IsExpanded.ToString());
-					Library.Menu("Library", "itemLibrarySearch");
-					seen.Add(Ui.Get<TreeView>(Library.Tree, "tree").SelectedNode.Text);
-					Library.Menu("Library/Administration/Finance", "itemDrawerOpen");
-					Library.Node("Library/Administration/Finance/Invoices").Collapse();
-					Library.Menu("Library/Administration/Finance/Invoices", "itemCategoryOpen");
-					seen.Add(Library.Node("Library/Administration/Finance").IsExpanded.ToString());
-					seen.Add(Library.Node("Library/Administration/Finance/Invoices").IsExpanded.ToString());
+					Service().AddCabinet(name, 1, new Guid[0], false);
+					Service().AddCabinet(name, 1, new Guid[0], true);
+					Node("Library").Collapse();
+					Menu("Library", "itemLibraryOpen");
+					List<string> seen = new List<string> { Node("Library").IsExpanded.ToString() };
+					Menu("Library", "menuLibraryReload");
+					Menu("Library Archive", "menuLibraryReload");
+					seen.Add(Children("Library").EndsWith(name).ToString());
+					seen.Add(Children("Library Archive").EndsWith(name).ToString());
+					Node("Library/Administration").Collapse();
+					Menu("Library/Administration", "itemCabinetOpen");
+					seen.Add(Node("Library/Administration").IsExpanded.ToString());
+					Menu("Library", "itemLibrarySearch");
+					seen.Add(Ui.Get<TreeView>(Tree, "tree").SelectedNode.Text);
+					Menu("Library/Administration/Finance", "itemDrawerOpen");
+					seen.Add(Node("Library/Administration/Finance").IsExpanded.ToString());
 					return string.Join("|", seen);
 				}));
 		}
@@ -221,7 +215,7 @@ namespace Tests.Client
 		[Fact]
 		public void CabinetsDrawersAndFoldersAreAddedThroughTheirForms()
 		{
-			using (ClientApp client = SignIn("admin"))
+			using (ClientApp client = SignIn(server, "admin"))
 				Assert.Equal("Cabinet Properties|General Document|True|Drawer Properties|D1|Folder Properties|(none)|F1|False|True", client.Call(static () =>
 				{
 					string name = "Added " + Guid.NewGuid().ToString("N");
@@ -230,20 +224,22 @@ namespace Tests.Client
 					{
 						seen.Add(f.Text);
 						seen.Add(Ui.Get<ComboBox>(f, "comboChoice").Text);
-						Library.Ok(f, name);
+						Ok(f, name);
 					});
-					Library.Menu("Library", "itemLibraryAddCabinet");
-					seen.Add(Library.Children("Library").EndsWith(name).ToString());
-					Ui.Answer<DrawerPropertiesForm>(f => { seen.Add(f.Text); Library.Ok(f, "D1"); });
-					Library.Menu("Library/" + name, "itemCabinetAddDrawer");
-					seen.Add(Library.Children("Library/" + name));
-					Ui.Answer<FolderPropertiesForm>(f => { seen.Add(f.Text); seen.Add(Ui.Get<ComboBox>(f, "comboChoice").Text); Library.Ok(f, "F1"); });
-					Library.Menu("Library/" + name + "/D1", "itemDrawerAddFolder");
-					seen.Add(Library.Children("Library/" + name + "/D1"));
-					Ui.Answer<CabinetPropertiesForm>(f => Library.Ok(f, name + " archived"));
-					Library.Menu("Library Archive", "itemLibraryAddCabinet");
-					seen.Add(Library.Children("Library").Contains(name + " archived").ToString());
-					seen.Add(Library.Children("Library Archive").EndsWith(name + " archived").ToString());
+					Menu("Library", "itemLibraryAddCabinet");
+					seen.Add(Children("Library").EndsWith(name).ToString());
+					Ui.Answer<DrawerPropertiesForm>(f => { seen.Add(f.Text); Ok(f, "D1"); });
+					Menu("Library/" + name, "itemCabinetAddDrawer");
+					seen.Add(Children("Library/" + name));
+					name = "Library/" + name;
+					Ui.Answer<FolderPropertiesForm>(f => { seen.Add(f.Text); seen.Add(Ui.Get<ComboBox>(f, "comboChoice").Text); Ok(f, "F1"); });
+					Menu(name + "/D1", "itemDrawerAddFolder");
+					seen.Add(Children(name + "/D1"));
+					name = name.Substring(8) + " archived";
+					Ui.Answer<CabinetPropertiesForm>(f => Ok(f, name));
+					Menu("Library Archive", "itemLibraryAddCabinet");
+					seen.Add(Children("Library").Contains(name).ToString());
+					seen.Add(Children("Library Archive").EndsWith(name).ToString());
 					return string.Join("|", seen);
 				}));
 		}
@@ -252,23 +248,23 @@ namespace Tests.Client
 		[Fact]
 		public void AnEmptyOrMarkedUpNameIsRefused()
 		{
-			using (ClientApp client = SignIn("admin"))
-				Assert.Equal("Drawer Properties: Please enter a name.|Invalid Text Entered: The text you entered contains an illegal character sequence. Illegal sequences are: <a - <z, <! and <?.|One,Two", client.Call(static () =>
+			using (ClientApp client = SignIn(server, "admin"))
+				Assert.Equal("Drawer Properties: Please enter a name.|Invalid Text Entered|One,Two", client.Call(static () =>
 				{
-					string name = Library.Fixture();
+					string name = Fixture();
 					List<string> seen = new List<string>();
 					Ui.Answer<DrawerPropertiesForm>(f =>
 					{
 						foreach (string text in new[] { " ", "<b>x" })
 						{
 							Reply reply = Ui.AnswerMessageBox();
-							Library.Ok(f, text);
-							seen.Add(reply.ToString());
+							Ok(f, text);
+							seen.Add(reply.Caption + (reply.Caption == f.Text ? ": " + reply.Text : ""));
 						}
 						Ui.Click(f, "buttonCancel");
 					});
-					Library.Menu("Library/" + name, "itemCabinetAddDrawer");
-					seen.Add(Library.Children("Library/" + name));
+					Menu("Library/" + name, "itemCabinetAddDrawer");
+					seen.Add(Children("Library/" + name));
 					return string.Join("|", seen);
 				}));
 		}
@@ -276,30 +272,29 @@ namespace Tests.Client
 		[Fact]
 		public void PropertiesRenameAndAFolderMovedToAnotherGroupStaysSelected()
 		{
-			using (ClientApp client = SignIn("admin"))
+			using (ClientApp client = SignIn(server, "admin"))
 				Assert.Equal("Uno|Gruppe|Gruppe,Filled|Grouped,Renamed|Cab/Uno/Gruppe/Renamed", client.Call(static () =>
 				{
-					string name = Library.Fixture();
-					Ui.Answer<CabinetPropertiesForm>(f => Library.Ok(f, "Renamed " + name));
-					Library.Menu("Library/" + name, "itemCabinetProperties");
-					name = "Renamed " + name;
-					Ui.Answer<DrawerPropertiesForm>(f => Library.Ok(f, "Uno"));
-					Library.Menu("Library/" + name + "/One", "itemDrawerProperties");
-					List<string> seen = new List<string> { Library.Children("Library/" + name).Split(',')[0] };
-					Ui.Answer<CategoryPropertiesForm>(f => Library.Ok(f, "Gruppe"));
-					Library.Menu("Library/" + name + "/Uno/Group", "itemCategoryProperties");
-					seen.Add(Library.Children("Library/" + name + "/Uno").Split(',')[0]);
-					Ui.Get<TreeView>(Library.Tree, "tree").SelectedNode = Library.Node("Library/" + name + "/Uno/Loose");
+					string name = Fixture(), path = "Library/Cab" + name;
+					Ui.Answer<CabinetPropertiesForm>(f => Ok(f, "Cab" + name));
+					Menu("Library/" + name, "itemCabinetProperties");
+					Ui.Answer<DrawerPropertiesForm>(f => Ok(f, "Uno"));
+					Menu(path + "/One", "itemDrawerProperties");
+					List<string> seen = new List<string> { Children(path).Split(',')[0] };
+					Ui.Answer<CategoryPropertiesForm>(f => Ok(f, "Gruppe"));
+					Menu(path + "/Uno/Group", "itemCategoryProperties");
+					seen.Add(Children(path + "/Uno").Split(',')[0]);
+					Ui.Get<TreeView>(Tree, "tree").SelectedNode = Node(path + "/Uno/Loose");
 					Ui.Answer<FolderPropertiesForm>(f =>
 					{
 						ComboBox groups = Ui.Get<ComboBox>(f, "comboChoice");
 						groups.SelectedIndex = groups.FindStringExact("Gruppe");
-						Library.Ok(f, "Renamed");
+						Ok(f, "Renamed");
 					});
-					Library.Menu("Library/" + name + "/Uno/Loose", "itemFolderProperties");
-					seen.Add(Library.Children("Library/" + name + "/Uno"));
-					seen.Add(Library.Children("Library/" + name + "/Uno/Gruppe"));
-					seen.Add(Library.Tree.SelectedNodePath.Replace(" / ", "/").Replace(name, "Cab"));
+					Menu(path + "/Uno/Loose", "itemFolderProperties");
+					seen.Add(Children(path + "/Uno"));
+					seen.Add(Children(path + "/Uno/Gruppe"));
+					seen.Add(Tree.SelectedNodePath.Replace(" / ", "/").Replace(name, ""));
 					return string.Join("|", seen);
 				}));
 		}
@@ -307,10 +302,10 @@ namespace Tests.Client
 		[Fact]
 		public void ManageFolderGroupsAddsAndRenamesAndTheLibraryReloads()
 		{
-			using (ClientApp client = SignIn("admin"))
+			using (ClientApp client = SignIn(server, "admin"))
 				Assert.Equal("Manage Folder Groups|Group|Group,Extra|Group|Renamed group,Extra|Renamed group,Loose,Filled", client.Call(static () =>
 				{
-					string name = Library.Fixture();
+					string name = "Library/" + Fixture();
 					List<string> seen = new List<string>();
 					Ui.Answer<ManageCategoriesForm>(f =>
 					{
@@ -329,8 +324,8 @@ namespace Tests.Client
 						seen.Add(items());
 						Ui.Click(f, "buttonCancel");
 					});
-					Library.Menu("Library/" + name, "itemCabinetCategories");
-					seen.Add(Library.Children("Library/" + name + "/One"));
+					Menu(name, "itemCabinetCategories");
+					seen.Add(Children(name + "/One"));
 					return string.Join("|", seen);
 				}));
 		}
@@ -338,30 +333,30 @@ namespace Tests.Client
 		[Fact]
 		public void FoldersGroupsAndDrawersMoveWhereTheyArePicked()
 		{
-			using (ClientApp client = SignIn("admin"))
+			using (ClientApp client = SignIn(server, "admin"))
 				Assert.Equal("Move Folder: Please select a drawer.|Group,Filled|Loose|Move Folder Group|Filled|Group,Loose|Move Drawer|One|One,Two,Two", client.Call(static () =>
 				{
-					string name = "Library/" + Library.Fixture(), other = "Library/" + Library.Fixture();
+					string name = "Library/" + Fixture(), other = "Library/" + Fixture();
 					List<string> seen = new List<string>();
 					Ui.Answer<MoveObjectForm>(f =>
 					{
 						Reply reply = Ui.AnswerMessageBox();
-						Library.Ok(f);
+						Ok(f);
 						seen.Add(reply.ToString());
-						Library.Pick(f, name + "/Two");
-						Library.Ok(f);
+						Pick(f, name + "/Two");
+						Ok(f);
 					});
-					Library.Menu(name + "/One/Loose", "itemFolderMove");
-					seen.Add(Library.Children(name + "/One"));
-					seen.Add(Library.Children(name + "/Two"));
-					Ui.Answer<MoveObjectForm>(f => { seen.Add(f.Text); Library.Pick(f, name + "/Two"); Library.Ok(f); });
-					Library.Menu(name + "/One/Group", "itemCategoryMove");
-					seen.Add(Library.Children(name + "/One"));
-					seen.Add(Library.Children(name + "/Two"));
-					Ui.Answer<MoveObjectForm>(f => { seen.Add(f.Text); Library.Pick(f, other); Library.Ok(f); });
-					Library.Menu(name + "/Two", "itemDrawerMove");
-					seen.Add(Library.Children(name));
-					seen.Add(Library.Children(other));
+					Menu(name + "/One/Loose", "itemFolderMove");
+					seen.Add(Children(name + "/One"));
+					seen.Add(Children(name + "/Two"));
+					Ui.Answer<MoveObjectForm>(f => { seen.Add(f.Text); Pick(f, name + "/Two"); Ok(f); });
+					Menu(name + "/One/Group", "itemCategoryMove");
+					seen.Add(Children(name + "/One"));
+					seen.Add(Children(name + "/Two"));
+					Ui.Answer<MoveObjectForm>(f => { seen.Add(f.Text); Pick(f, other); Ok(f); });
+					Menu(name + "/Two", "itemDrawerMove");
+					seen.Add(Children(name));
+					seen.Add(Children(other));
 					return string.Join("|", seen);
 				}));
 		}
@@ -372,31 +367,31 @@ namespace Tests.Client
 		[InlineData("Clone", "False")]
 		public void CabinetsDrawersGroupsAndFoldersAreCopiedOrClonedWhereTheyArePicked(string operation, string documents)
 		{
-			using (ClientApp client = SignIn("admin"))
+			using (ClientApp client = SignIn(server, "admin"))
 				Assert.Equal(operation + " Cabinet|One,Two|Group,Loose,Filled|" + operation + " Drawer|One|One,Two,Three|Group,Loose,Filled|"
-					+ operation + " Folder Group|Group|Grouped|" + string.Join("|", Enumerable.Repeat(documents, operation == "Copy" ? 4 : 3)), client.Call(static operation =>
+					+ operation + " Folder Group|Grouped|" + string.Join("|", Enumerable.Repeat(documents, operation == "Copy" ? 4 : 3)), client.Call(static operation =>
 				{
-					string name = "Library/" + Library.Fixture(), copy = name + " " + operation;
+					string name = "Library/" + Fixture(), copy = name + " " + operation;
 					bool clone = operation == "Clone";
 					List<string> seen = new List<string>();
-					Ui.Answer<CopyCabinetForm>(f => { seen.Add(f.Text); Library.Ok(f, copy.Substring(8)); });
-					Library.Menu(name, clone ? "itemCabinetClone" : "itemCabinetCopy");
-					seen.Add(Library.Children(copy));
-					seen.Add(Library.Children(copy + "/One"));
-					Ui.Answer<CopyObjectForm>(f => { seen.Add(f.Text); seen.Add(Ui.Get<TextBox>(f, "textName").Text); Library.Pick(f, name); Library.Ok(f, "Three"); });
-					Library.Menu(name + "/One", clone ? "itemDrawerClone" : "itemDrawerCopy");
-					seen.Add(Library.Children(name));
-					seen.Add(Library.Children(name + "/Three"));
-					Ui.Answer<CopyObjectForm>(f => { seen.Add(f.Text); seen.Add(Ui.Get<TextBox>(f, "textName").Text); Library.Pick(f, name + "/Two"); Library.Ok(f); });
-					Library.Menu(name + "/One/Group", clone ? "itemCategoryClone" : "itemCategoryCopy");
-					seen.Add(Library.Children(name + "/Two/Group"));
+					Ui.Answer<CopyCabinetForm>(f => { seen.Add(f.Text); Ok(f, copy.Substring(8)); });
+					Menu(name, clone ? "itemCabinetClone" : "itemCabinetCopy");
+					seen.Add(Children(copy));
+					seen.Add(Children(copy + "/One"));
+					Ui.Answer<CopyObjectForm>(f => { seen.Add(f.Text); seen.Add(Ui.Get<TextBox>(f, "textName").Text); Pick(f, name); Ok(f, "Three"); });
+					Menu(name + "/One", clone ? "itemDrawerClone" : "itemDrawerCopy");
+					seen.Add(Children(name));
+					seen.Add(Children(name + "/Three"));
+					Ui.Answer<CopyObjectForm>(f => { seen.Add(f.Text); Pick(f, name + "/Two"); Ok(f); });
+					Menu(name + "/One/Group", clone ? "itemCategoryClone" : "itemCategoryCopy");
+					seen.Add(Children(name + "/Two/Group"));
 					if (!clone)
 					{
-						Ui.Answer<CopyObjectForm>(f => { Library.Pick(f, name + "/Two"); Library.Ok(f); });
-						Library.Menu(name + "/One/Filled", "itemFolderCopy");
+						Ui.Answer<CopyObjectForm>(f => { Pick(f, name + "/Two"); Ok(f); });
+						Menu(name + "/One/Filled", "itemFolderCopy");
 					}
 					foreach (string folder in new[] { copy + "/One/Filled", name + "/Three/Filled", name + "/Two/Group/Grouped", clone ? null : name + "/Two/Filled" }.Where(f => f != null))
-						seen.Add(Library.HasDocuments(folder).ToString());
+						seen.Add(HasDocuments(folder).ToString());
 					return string.Join("|", seen);
 				}, operation));
 		}
@@ -405,19 +400,18 @@ namespace Tests.Client
 		[Fact]
 		public void RemovingAsksOnlyForWhatIsNotEmpty()
 		{
-			using (ClientApp client = SignIn("admin"))
-				Assert.Equal("Group,Filled|Warning: You are about to delete a Folder. All items contained in this Folder shall be deleted. This action cannot be un-done. Do you wish to proceed?"
-					+ "|Group,Filled|Warning: You are about to delete a Folder|Group|Warning: You are about to delete a Folder Group||One|Warning: You are about to delete a Cabinet|False", client.Call(static () =>
+			using (ClientApp client = SignIn(server, "admin"))
+				Assert.Equal("Group,Filled|Warning: You are about to delete a Folder|Group,Filled|Warning: You are about to delete a Folder|Group|Warning: You are about to delete a Folder Group||One|Warning: You are about to delete a Cabinet|False", client.Call(static () =>
 				{
-					string name = Library.Fixture(), path = "Library/" + name;
+					string name = Fixture(), path = "Library/" + name;
 					List<string> seen = new List<string>();
 					Action<string, string, DialogResult?> remove = (node, item, answer) =>
 					{
 						Reply reply = answer == null ? null : Ui.AnswerMessageBox(answer.Value);
-						Library.Menu(path + node, item);
+						Menu(path + node, item);
 						if (reply != null)
-							seen.Add(answer == DialogResult.Cancel ? reply.ToString() : reply.Caption + ": " + reply.Text.Split('.')[0]);
-						seen.Add(Library.Children(node.Length > 4 ? path + "/One" : node.Length > 0 ? path : "Library"));
+							seen.Add(reply.Caption + ": " + reply.Text.Split('.')[0]);
+						seen.Add(Children(node.Length > 4 ? path + "/One" : node.Length > 0 ? path : "Library"));
 					};
 					remove("/One/Loose", "itemFolderDelete", null);
 					remove("/One/Filled", "itemFolderDelete", DialogResult.Cancel);

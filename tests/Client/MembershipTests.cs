@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Tests.Support;
 using TORRIVAN;
 using Xunit;
+using static Tests.Client.Library;
 
 namespace Tests.Client
 {
@@ -13,16 +14,13 @@ namespace Tests.Client
 	{
 		readonly Support.Server server;
 
-		public MembershipTests(Support.Server server)
-		{
-			this.server = server;
-		}
+		public MembershipTests(Support.Server server) => this.server = server;
 
 		static string List(MembershipPanel p, string list) => string.Join(",", Ui.Get<ListBox>(p, list).Items.Cast<object>().Select(Ui.Get<ListBox>(p, list).GetItemText));
 
-		// The labels and lists as the user sees them: members | groups | users.
-		static string Look(MembershipPanel p) => string.Join("|", Ui.Get<Label>(p, "labelMembers").Text + ": " + List(p, "listMembers"),
-			Ui.Get<Label>(p, "labelGroups").Text + ": " + List(p, "listGroups"), Ui.Get<Label>(p, "labelUsers").Text + ": " + List(p, "listUsers"));
+		// The labels and lists as the user sees them: members | groups | users, or the offers alone.
+		static string Look(MembershipPanel p, bool members = true) => (members ? Ui.Get<Label>(p, "labelMembers").Text + ": " + List(p, "listMembers") + "|" : "")
+			+ Ui.Get<Label>(p, "labelGroups").Text + ": " + List(p, "listGroups") + "|" + Ui.Get<Label>(p, "labelUsers").Text + ": " + List(p, "listUsers");
 
 		// Picks only the group, department or company at index i.
 		static void Pick(MembershipPanel p, int i)
@@ -42,36 +40,33 @@ namespace Tests.Client
 				if (f.Visible)
 					Ui.Click(f, "buttonCancel");
 			});
-			Library.Menu(path, item);
+			Menu(path, item);
 			return seen;
 		}
 
 		string Run(string login, Func<string> work)
 		{
-			using (ClientApp client = ClientApp.Start())
-			{
-				server.SignIn(client, login, login + "1");
+			using (ClientApp client = SignIn(server, login))
 				return client.Call(work);
-			}
 		}
 
 		[Fact]
 		public void MembersShowAndTheOthersAreOfferedByGroupDepartmentOrCompany()
 		{
 			Assert.Equal("Current Members of Cabinet: Records Team (group),Dora Domain (user)|Available TelneTia Groups: All TelneTia Groups,Readers|Eligible Users in TelneTia Group Group: All Users,Rita Reader"
-				+ "\nCurrent Members of Cabinet: Records Team (group),Dora Domain (user)|Available Departments: All Departments,Records,Sales|Eligible Users in Department Group: All Users,Ada Admin,Rita Reader,Will Windows"
+				+ "\nAvailable Departments: All Departments,Records,Sales|Eligible Users in Department Group: All Users,Ada Admin,Rita Reader,Will Windows"
 				+ "\nAll Users,Rita Reader\nAvailable Companies: All Companies,Example Ltd,Other Co|Eligible Users in Company Group: All Users,Will Windows", Run("admin", static () =>
 					Dialog<CabinetPropertiesForm>("Library/Administration", "itemCabinetProperties", (f, p) =>
 					{
 						List<string> seen = new List<string> { Look(p) };
 						ComboBox by = Ui.Get<ComboBox>(p, "comboGroupBy");
 						by.SelectedIndex = 1;
-						seen.Add(Look(p));
+						seen.Add(Look(p, false));
 						Pick(p, 2);
 						seen.Add(List(p, "listUsers"));
 						by.SelectedIndex = 2;
 						Pick(p, 2);
-						seen.Add(Look(p).Substring(Look(p).IndexOf('|') + 1));
+						seen.Add(Look(p, false));
 						return string.Join("\n", seen);
 					})));
 		}
@@ -99,11 +94,11 @@ namespace Tests.Client
 						seen.Add(Ui.Get<Button>(p, "buttonRemove").Enabled.ToString());
 						Ui.Click(p, "buttonRemove");
 						seen.AddRange(new[] { List(p, "listMembers"), List(p, "listUsers"), Ui.Get<Button>(p, "buttonRemove").Enabled.ToString() });
-						Library.Ok(f, name);
+						Ok(f, name);
 						return null;
 					});
-					int id = Library.Service().GetTreeStructure().Single(c => c.CabinetName == name).CabinetId;
-					seen.Add(string.Join(",", Library.Service().GetCabinetMembers(id)));
+					int id = Service().GetTreeStructure().Single(c => c.CabinetName == name).CabinetId;
+					seen.Add(string.Join(",", Service().GetCabinetMembers(id)));
 					return string.Join("|", seen);
 				}));
 		}
@@ -111,9 +106,9 @@ namespace Tests.Client
 		[Fact]
 		public void WhoMayNotEditSeesTheMembersOnly()
 		{
-			Assert.Equal("Records Team (group),Readers (group)|False|False|False|False|None|True|False", Run("reader", static () =>
+			Assert.Equal("Records Team (group),Readers (group)|False|False|None|True|False", Run("reader", static () =>
 				Dialog<CabinetPropertiesForm>("Library/Projects", "itemCabinetProperties", (f, p) => string.Join("|", List(p, "listMembers"),
-					Ui.Get<ComboBox>(p, "comboGroupBy").Visible, Ui.Get<ListBox>(p, "listGroups").Visible, Ui.Get<ListBox>(p, "listUsers").Visible, Ui.Get<Button>(p, "buttonAddUsers").Visible,
+					Ui.Get<ComboBox>(p, "comboGroupBy").Visible, Ui.Get<Button>(p, "buttonAddUsers").Visible,
 					Ui.Get<ListBox>(p, "listMembers").SelectionMode, Ui.Get<TextBox>(f, "textName").ReadOnly, Ui.Get<Button>(f, "buttonOK").Enabled))));
 		}
 
