@@ -641,16 +641,22 @@ namespace TORRIVAN {
 
         private void StartEditMode() {
             int valueColumn = checkBoxes ? 2 : 1;
+            // Mono keeps every cell of a read-only column read-only, so the column opens and the
+            // cells that stay closed are set one by one.
+            this.grid.Columns[valueColumn].ReadOnly = false;
             for (int i = 0; i < fields.Length; i++) {
                 if (fields[i].AllowEdit) {
                     this.grid.Rows[i].Cells[valueColumn].ReadOnly = false;
                     this.grid.Rows[i].Cells[valueColumn].Style = editableCellStyle;
+                } else {
+                    this.grid.Rows[i].Cells[valueColumn].ReadOnly = true;
                 }
             }
         }
 
         private void EndEditMode() {
             int valueColumn = checkBoxes ? 2 : 1;
+            this.grid.Columns[valueColumn].ReadOnly = true;
             for (int i = 0; i < fields.Length; i++) {
                 if (fields[i].AllowEdit) {
                     this.grid.Rows[i].Cells[valueColumn].ReadOnly = true;

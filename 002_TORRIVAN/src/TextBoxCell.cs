@@ -487,7 +487,9 @@ namespace TORRIVAN
 
 		public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
 		{
-			base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+			// Mono's text box cell would put its own text box in place of the numeric editor.
+			if (EditType != typeof(MaskedTextBoxEditingControl))
+				base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 
 			//Sets the decimal places and initial value of the numeric editing control
 			MaskedTextBoxEditingControl maskedEditor = DataGridView.EditingControl as MaskedTextBoxEditingControl;
@@ -508,7 +510,10 @@ namespace TORRIVAN
 
 		public override void PositionEditingControl(bool setLocation, bool setSize, Rectangle cellBounds, Rectangle cellClip, DataGridViewCellStyle cellStyle, bool singleVerticalBorderAdded, bool singleHorizontalBorderAdded, bool isFirstDisplayedColumn, bool isFirstDisplayedRow)
 		{
-			Rectangle bounds = PositionEditingPanel(cellBounds, cellClip, cellStyle, singleVerticalBorderAdded, singleHorizontalBorderAdded, isFirstDisplayedColumn, isFirstDisplayedRow);
+			Rectangle bounds;
+			// Mono has no PositionEditingPanel: the control then takes the cell's bounds.
+			try { bounds = PositionEditingPanel(cellBounds, cellClip, cellStyle, singleVerticalBorderAdded, singleHorizontalBorderAdded, isFirstDisplayedColumn, isFirstDisplayedRow); }
+			catch (NotImplementedException) { bounds = cellBounds; }
 			bounds = GetAdjustedEditingControlBounds(bounds, cellStyle);
 			DataGridView.EditingControl.Location = new Point(bounds.X, bounds.Y);
 			DataGridView.EditingControl.Size = new Size(bounds.Width, bounds.Height);

@@ -1,0 +1,308 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Support;
+using TORRIVAN;
+using Xunit;
+
+namespace Tests.Client
+{
+	public class DetailsTests : IClassFixture<Support.Server>
+	{
+		const string General = "Library,0/Cabinet,1/Drawer,1/Folder,3";
+		readonly Support.Server server;
+
+		public DetailsTests(Support.Server server)
+		{
+			this.server = server;
+		}
+
+		internal static DocumentsGrid Documents => Ui.Get<DocumentsGrid>(Ui.Main, "documentsGrid");
+		internal static DataGridView Grid => Ui.Get<DataGridView>(Documents, "grid");
+		static DetailsPanel Panel => Ui.Get<DetailsPanel>(Ui.Main, "detailsPanel");
+		static DataGridView Metadata(Control panel) => Ui.Get<DataGridView>(Ui.Get<Control>(panel, "details"), "grid");
+		static string Name => Ui.Get<Label>(Panel, "labelName").Text;
+
+		// Opens a tree location as a click on its node would.
+		internal static void Open(string location) => Ui.Get<LibraryTree>(Ui.Main, "libraryTree").GotoLocation(location);
+
+		// Selects the grid rows whose text holds one of the names; the first becomes the current row.
+		internal static void Select(params string[] names)
+		{
+			DataGridViewRow[] rows = Grid.Rows.Cast<DataGridViewRow>().Where(r => names.Any(n => Rows(r).Contains(n))).ToArray();
+			Grid.CurrentCell = rows[0].Cells[2];
+			foreach (DataGridViewRow row in rows)
+				row.Selected = true;
+		}
+
+		// Opens a row's details from its menu.
+		static void Details(string name)
+		{
+			Select(name);
+			Ui.Click(Documents, "itemDetails");
+		}
+
+		internal static string Rows(DataGridViewRow r, int from = 0) => string.Join("=", r.Cells.Cast<DataGridViewCell>().Skip(from).Select(c => Convert.ToString(c.FormattedValue)));
+
+		internal static string Rows(DataGridView grid, int from = 0) => string.Join("|", grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).Select(r => Rows(r, from)));
+
+		static string Summary(string name) => Rows(Ui.Get<DataGridView>(Ui.Get<PropertiesGrid>(Panel, name), "grid"));
+
+		// Sets the value cell beside the header that starts with field, as the cell's editor would.
+		static void Set(DataGridView grid, string field, object value)
+		{
+			DataGridViewCell header = grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).First(c => Convert.ToString(c.FormattedValue).StartsWith(field));
+			grid.Rows[header.RowIndex].Cells[header.ColumnIndex + 1].Value = value;
+		}
+
+		static string Save(Control panel, string button = "buttonEdit")
+		{
+			Reply reply = Ui.AnswerMessageBox();
+			Ui.Click(panel, button);
+			return reply.Text;
+		}
+
+		void SignIn(ClientApp client) => server.SignIn(client, "admin", "admin1");
+
+		[Fact]
+		public void DocumentShowsNameMetadataAndSummaryAndCloseHidesThePanel()
+		{
+			using (ClientApp client = ClientApp.Start())
+			{
+				SignIn(client);
+				Assert.Equal("Project Plan.txt|Document Name=Project Plan.txt|Customer=Internal|Notes=First plan of the project.|Review Date=|Region=North|Topics=Technical"
+					+ "|DCC=GEN-0001-001|Document Title=Project plan|Document Date=01/05/2026|OLD-DCC="
+					+ "|Owner=Ada Admin|Location=Projects / Alpha / General|Version=1 of 1|Document Number=2.1|Type of File=General Document"
+					+ "|Checked Out Date=Document is not checked out.|True True|True False|True False|No files currently selected", client.Call(static () =>
+				{
+					Open(General);
+					Details("Project Plan.txt");
+					List<string> seen = new List<string> { Name, Rows(Metadata(Panel)), Summary("summaryDCC"), Summary("summary1"), Summary("summary3").Split('|')[0],
+						Ui.Get<Button>(Panel, "buttonEdit").Visible + " " + Ui.Get<Button>(Panel, "buttonEdit").Enabled };
+					SplitContainer split = Ui.Get<SplitContainer>(Ui.Main, "splitDetailsPanel");
+					Ui.Click(Panel, "buttonClose");
+					seen.Add(split.Panel2Collapsed + " " + Ui.Get<ToolStripMenuItem>(Ui.Main, "itemViewDetails").Checked);
+					Ui.Click(Ui.Main, "itemViewDetails");
+					seen.Add(!split.Panel2Collapsed + " " + split.Panel2Collapsed);
+					Ui.Get<LibraryTree>(Ui.Main, "libraryTree").GotoLocation(null);
+					Connection.EndSession();
+					seen.Add(Name);
+					return string.Join("|", seen);
+				}));
+			}
+		}
+
+		[Fact]
+		public void EditChecksRequiredFieldsAndTextThenSavesToTheServer()
+		{
+			using (ClientApp client = ClientApp.Start())
+			{
+				SignIn(client);
+				Assert.Equal("Document Title *=Archive box 12|Document Date *=11/20/2025|Pages *=350"
+					+ "|Missing metadata value for field Document Title.|Missing metadata value for field Pages.|The text you entered contains an illegal character sequence. Illegal sequences are: <a - <z, <! and <?."
+					+ "||Edit|Archive box 13|Customer=Lot <5", client.Call(static () =>
+				{
+					Open(General);
+					Details("Archive Box 12");
+					Ui.Click(Panel, "buttonEdit");
+					DataGridView grid = Metadata(Panel);
+					List<string> seen = new List<string> { string.Join("|", Rows(grid).Split('|').Where(r => r.Contains(" *"))) };
+					Set(grid, "Document Title", "");
+					seen.Add(Save(Panel));
+					Set(grid, "Document Title", "Archive box 13");
+					Set(grid, "Pages", null);
+					seen.Add(Save(Panel));
+					Set(grid, "Pages", 351m);
+					Set(grid, "Customer", "Box <b");
+					seen.Add(Save(Panel));
+					Set(grid, "Customer", "Lot <5");
+					seen.Add(Save(Panel));
+					seen.Add(Ui.Get<Button>(Panel, "buttonEdit").Text);
+					Details("Archive Box 12");
+					seen.Add(Summary("summaryDCC").Split('|')[1].Split('=')[1]);
+					seen.Add(Rows(Metadata(Panel)).Split('|')[1]);
+					return string.Join("|", seen);
+				}));
+			}
+		}
+
+		[Fact]
+		public void NextAndPreviousStepThroughTheRowsAndStopAtTheEnds()
+		{
+			using (ClientApp client = ClientApp.Start())
+			{
+				SignIn(client);
+				Assert.Equal("True False|False True|True False", client.Call(static () =>
+				{
+					Open(General);
+					string first = Rows(Grid.Rows[0]), second = Rows(Grid.Rows[1]);
+					Details(first.Contains("Project Plan") ? "Project Plan.txt" : "Archive Box 12");
+					Func<string> look = () => string.Join(" ", first.Contains(Name), Ui.Get<Button>(Panel, "buttonPrevious").Enabled) + (Ui.Get<Button>(Panel, "buttonNext").Enabled == first.Contains(Name) ? "" : " next?");
+					List<string> seen = new List<string> { look() };
+					Ui.Click(Panel, "buttonNext");
+					seen.Add(look() + (second.Contains(Name) ? "" : " second?"));
+					Ui.Click(Panel, "buttonPrevious");
+					seen.Add(look());
+					return string.Join("|", seen);
+				}));
+			}
+		}
+
+		[Fact]
+		public void MultiEditSavesTickedFieldsToEachDocumentAndRefusesCheckedOutOnes()
+		{
+			using (ClientApp client = ClientApp.Start())
+			{
+				SignIn(client);
+				Assert.Equal("True|Customer=Shared|Customer=Shared|You are attempting to edit metadata of files that have been checked out of the library.", client.Call(static () =>
+				{
+					Open(General);
+					Select("Project Plan.txt", "Archive Box 12");
+					Ui.Click(Ui.Main, "toolEdit");
+					MultiEditPanel panel = Ui.Get<MultiEditPanel>(Ui.Main, "multiEditPanel");
+					DataGridView grid = Metadata(panel);
+					List<string> seen = new List<string> { panel.Visible.ToString() };
+					Set(grid, "Customer", "Shared");
+					Set(grid, "Notes", "not ticked");
+					int row = grid.Rows.Cast<DataGridViewRow>().First(r => Rows(r).Contains("Customer")).Index;
+					typeof(DataGridView).GetMethod("OnCellContentClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, row) });
+					Ui.Click(panel, "buttonSave");
+					foreach (string name in new[] { "Project Plan.txt", "Archive Box 12" })
+					{
+						Details(name);
+						seen.Add(Rows(Metadata(Panel)).Split('|').First(r => r.StartsWith("Customer")) + (Rows(Metadata(Panel)).Contains("not ticked") ? " notes!" : ""));
+					}
+					Open("Library,0/Cabinet,1/Drawer,1/Category,2/Folder,2");
+					Select("Welcome Letter.txt");
+					Reply reply = Ui.AnswerMessageBox();
+					Ui.Click(Ui.Main, "toolEdit");
+					seen.Add(reply.Text);
+					return string.Join("|", seen);
+				}));
+			}
+		}
+
+		[Fact]
+		public void MetadataEditsShowChangedFieldsInBoldAndFollowTheGrid()
+		{
+			using (ClientApp client = ClientApp.Start())
+			{
+				SignIn(client);
+				Assert.Equal("MetaData Change History for Supply Agreement.txt|3 rows||Customer=Acme Ltd|False True"
+					+ "|Amount=$ 1,250.50*|Topics=Finance, Legal*|Customer=Acme Ltd|True True", client.Call(static () =>
+				{
+					Open("Library,0/Cabinet,1/Drawer,1/Category,1/Folder,1");
+					Select("Supply Agreement.txt");
+					Ui.Click(Documents, "itemHistory");
+					Select("Supply Agreement.txt");
+					Ui.Get<Button>(Ui.Main, "buttonAction2").PerformClick();
+					List<string> seen = new List<string> { Ui.Get<Label>(Ui.Main, "labelHeader").Text, Grid.RowCount + " rows" };
+					MetadataChangesPanel panel = Ui.Get<MetadataChangesPanel>(Ui.Main, "metadataChangesPanel");
+					Action look = () =>
+					{
+						DataGridView grid = Metadata(panel);
+						Func<DataGridViewRow, string> row = r => Rows(r) + ((r.DefaultCellStyle.Font?.Bold ?? false) ? "*" : "");
+						seen.Add(string.Join("|", grid.Rows.Cast<DataGridViewRow>().Where(r => (r.DefaultCellStyle.Font?.Bold ?? false)).Select(row)) + "|" + row(grid.Rows.Cast<DataGridViewRow>().First(r => Rows(r).StartsWith("Customer"))));
+						seen.Add(Ui.Get<Button>(panel, "buttonPrevious").Enabled + " " + Ui.Get<Button>(panel, "buttonNext").Enabled);
+					};
+					typeof(DataGridView).GetMethod("OnCellMouseDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+						.Invoke(Grid, new object[] { new DataGridViewCellMouseEventArgs(2, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
+					look();
+					Ui.Click(panel, "buttonNext");
+					look();
+					return string.Join("|", seen);
+				}));
+			}
+		}
+
+		[Fact]
+		public void DialogDetailsCarriesSharedValuesAndVerifiesRequiredFieldsAndText()
+		{
+			using (ClientApp client = ClientApp.Start())
+			{
+				SignIn(client);
+				Assert.Equal("General Document|Customer==Notes=|Review Date=today=Region=North|Topics==="
+					+ "|Invoice Number *=Value Needed=Customer *=Acme|Amount *=Value Needed=Review Date=today|Confidential=False=="
+					+ "|False Missing value for field Invoice Number|False The text you entered contains an illegal character sequence. Illegal sequences are: <a - <z, <! and <?.|True 9=77 1=Acme 3=5 5= 6=False", client.Call(static () =>
+				{
+					using (AddDocumentForm form = new AddDocumentForm("/tmp/a.txt", "/tmp/a.txt", "Word"))
+					{
+						form.Show();
+						DialogDetails details = Ui.Get<DialogDetails>(form, "details");
+						ComboBox combo = Ui.Get<ComboBox>(form, "comboChoice");
+						DataGridView grid = Ui.Get<DataGridView>(details, "grid");
+						Func<string> rows = () => Rows(grid).Replace(DateTime.Now.ToString("MM/dd/yyyy"), "today");
+						List<string> seen = new List<string> { combo.Text, rows() };
+						Set(grid, "Customer", "Acme");
+						combo.Text = "Invoice";
+						seen.Add(rows());
+						foreach (string number in new[] { null, "<b", "77" })
+						{
+							Set(grid, "Invoice Number", number);
+							Set(grid, "Amount", 5m);
+							Reply reply = Ui.AnswerMessageBox();
+							seen.Add(details.VerifyData() + " " + reply.Text);
+							Application.DoEvents();
+						}
+						seen[seen.Count - 1] += string.Join(" ", details.DocumentMetadata.Select(f => f.FieldId + "=" + (f.FieldValue is DateTime ? "" : f.FieldValue)));
+						return string.Join("|", seen);
+					}
+				}));
+			}
+		}
+
+		[Fact]
+		public void MetadataCellsLimitWhatIsTypedAndParseByTheirFormat()
+		{
+			using (ClientApp client = ClientApp.Start())
+			{
+				SignIn(client);
+				Assert.Equal("60|True False True|1.5 null|MultilineEditForm 500 First plan of the project.|06/30/2026 FormatException", client.Call(static () =>
+				{
+					Open("Library,0/Cabinet,1/Drawer,1/Category,1/Folder,1");
+					Details("Supply Agreement.txt");
+					Ui.Click(Panel, "buttonEdit");
+					DataGridView grid = Metadata(Panel);
+					Func<string, DataGridViewCell> cell = name => grid.Rows.Cast<DataGridViewRow>().First(r => Rows(r).StartsWith(name)).Cells[1];
+					Func<string, Control> edit = name =>
+					{
+						grid.EndEdit();
+						grid.CurrentCell = cell(name);
+						Application.DoEvents();
+						bool b = grid.BeginEdit(false);
+						if (grid.EditingControl == null) throw new Exception(b + " " + grid.CurrentCell.ReadOnly + " " + grid.CurrentCell.GetType() + " " + grid.IsCurrentCellInEditMode + " " + grid.Visible + grid.ReadOnly + grid.EditMode);
+						return grid.EditingControl;
+					};
+					List<string> seen = new List<string> { ((TextBox)edit("Customer")).MaxLength.ToString() };
+					TextBox amount = (TextBox)edit("Amount");
+					amount.Text = "12.3";
+					amount.SelectionStart = 4;
+					seen.Add(string.Join(" ", "a4.".Select(c =>
+					{
+						KeyPressEventArgs key = new KeyPressEventArgs(c);
+						typeof(TextBox).GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(amount, new object[] { key });
+						return key.Handled;
+					})));
+					grid.CancelEdit();
+					grid.EndEdit();
+					Func<DataGridViewCell, string, object> parse = (c, text) => c.ParseFormattedValue(text, c.InheritedStyle, null, null);
+					seen.Add((parse(cell("Amount"), "1.5") ?? "null") + " " + (parse(cell("Amount"), "1,5x") ?? "null"));
+					seen.Add(((DateTime)parse(cell("Review Date"), "06/30/2026")).ToString("MM/dd/yyyy"));
+					try { parse(cell("Review Date"), "2026-06-30"); }
+					catch (FormatException e) { seen[seen.Count - 1] += " " + e.GetType().Name; }
+					Open(General);
+					Details("Project Plan.txt");
+					Ui.Click(Panel, "buttonEdit");
+					Metadata(Panel).CurrentCell = Metadata(Panel).Rows.Cast<DataGridViewRow>().First(r => Rows(r).StartsWith("Notes")).Cells[1];
+					Application.DoEvents();
+					MultilineEditForm popup = Application.OpenForms.OfType<MultilineEditForm>().Last();
+					seen.Insert(3, string.Join(" ", popup.GetType().Name, Ui.Get<TextBox>(popup, "textValue").MaxLength, popup.Value));
+					popup.Close();
+					return string.Join("|", seen);
+				}));
+			}
+		}
+	}
+}
