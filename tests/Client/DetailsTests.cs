@@ -57,12 +57,27 @@ namespace Tests.Client
 			grid.Rows[header.RowIndex].Cells[header.ColumnIndex + 1].Value = value;
 		}
 
-		static string Save(Control panel, string button = "buttonEdit")
+		// Runs act and answers the message boxes it shows; returns the last one's text, or "".
+		internal static string Message(System.Action act)
 		{
-			Reply reply = Ui.AnswerMessageBox();
-			Ui.Click(panel, button);
-			return reply.Text;
+			string text = "";
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += delegate
+			{
+				Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+				if (box != null)
+				{
+					text = Ui.Get<string>(box, "msgbox_text");
+					box.DialogResult = DialogResult.OK;
+				}
+			};
+			timer.Start();
+			try { act(); }
+			finally { timer.Dispose(); }
+			return text;
 		}
+
+		static string Save(Control panel) => Message(() => Ui.Click(panel, "buttonEdit"));
 
 		void SignIn(ClientApp client) => server.SignIn(client, "admin", "admin1");
 
@@ -176,9 +191,7 @@ namespace Tests.Client
 					}
 					Open("Library,0/Cabinet,1/Drawer,1/Category,2/Folder,2");
 					Select("Welcome Letter.txt");
-					Reply reply = Ui.AnswerMessageBox();
-					Ui.Click(Ui.Main, "toolEdit");
-					seen.Add(reply.Text);
+					seen.Add(Message(() => Ui.Click(Ui.Main, "toolEdit")));
 					return string.Join("|", seen);
 				}));
 			}
@@ -242,9 +255,8 @@ namespace Tests.Client
 						{
 							Set(grid, "Invoice Number", number);
 							Set(grid, "Amount", 5m);
-							Reply reply = Ui.AnswerMessageBox();
-							seen.Add(details.VerifyData() + " " + reply.Text);
-							Application.DoEvents();
+							bool ok = false;
+							seen.Add(Message(() => ok = details.VerifyData()).Insert(0, ok + " "));
 						}
 						seen[seen.Count - 1] += string.Join(" ", details.DocumentMetadata.Select(f => f.FieldId + "=" + (f.FieldValue is DateTime ? "" : f.FieldValue)));
 						return string.Join("|", seen);
