@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Tests.Support;
@@ -11,7 +10,7 @@ namespace Tests.Client
 {
 	public class DetailsTests : IClassFixture<Support.Server>
 	{
-		const string General = "Library,0/Cabinet,1/Drawer,1/Folder,3";
+		internal const string General = "Library,0/Cabinet,1/Drawer,1/Folder,3", Illegal = "The text you entered contains an illegal character sequence. Illegal sequences are: <a - <z, <! and <?.";
 		readonly Support.Server server;
 
 		public DetailsTests(Support.Server server)
@@ -25,7 +24,6 @@ namespace Tests.Client
 		static DataGridView Metadata(Control panel) => Ui.Get<DataGridView>(Ui.Get<Control>(panel, "details"), "grid");
 		static string Name => Ui.Get<Label>(Panel, "labelName").Text;
 
-		// Opens a tree location as a click on its node would.
 		internal static void Open(string location) => Ui.Get<LibraryTree>(Ui.Main, "libraryTree").GotoLocation(location);
 
 		// Selects the grid rows whose text holds one of the names; the first becomes the current row.
@@ -37,16 +35,15 @@ namespace Tests.Client
 				row.Selected = true;
 		}
 
-		// Opens a row's details from its menu.
 		static void Details(string name)
 		{
 			Select(name);
 			Ui.Click(Documents, "itemDetails");
 		}
 
-		internal static string Rows(DataGridViewRow r, int from = 0) => string.Join("=", r.Cells.Cast<DataGridViewCell>().Skip(from).Select(c => Convert.ToString(c.FormattedValue)));
+		internal static string Rows(DataGridViewRow r) => string.Join("=", r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)));
 
-		internal static string Rows(DataGridView grid, int from = 0) => string.Join("|", grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).Select(r => Rows(r, from)));
+		internal static string Rows(DataGridView grid) => string.Join("|", grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).Select(Rows));
 
 		static string Summary(string name) => Rows(Ui.Get<DataGridView>(Ui.Get<PropertiesGrid>(Panel, name), "grid"));
 
@@ -116,7 +113,7 @@ namespace Tests.Client
 			{
 				SignIn(client);
 				Assert.Equal("Document Title *=Archive box 12|Document Date *=11/20/2025|Pages *=350"
-					+ "|Missing metadata value for field Document Title.|Missing metadata value for field Pages.|The text you entered contains an illegal character sequence. Illegal sequences are: <a - <z, <! and <?."
+					+ "|Missing metadata value for field Document Title.|Missing metadata value for field Pages.|" + Illegal
 					+ "||Edit|Archive box 13|Customer=Lot <5", client.Call(static () =>
 				{
 					Open(General);
@@ -149,18 +146,16 @@ namespace Tests.Client
 			using (ClientApp client = ClientApp.Start())
 			{
 				SignIn(client);
-				Assert.Equal("True False|False True|True False", client.Call(static () =>
+				Assert.Equal("0 False True|1 True False|0 False True", client.Call(static () =>
 				{
 					Open(General);
-					string first = Rows(Grid.Rows[0]), second = Rows(Grid.Rows[1]);
-					Details(first.Contains("Project Plan") ? "Project Plan.txt" : "Archive Box 12");
-					Func<string> look = () => string.Join(" ", first.Contains(Name), Ui.Get<Button>(Panel, "buttonPrevious").Enabled) + (Ui.Get<Button>(Panel, "buttonNext").Enabled == first.Contains(Name) ? "" : " next?");
-					List<string> seen = new List<string> { look() };
+					Details(Rows(Grid.Rows[0]).Contains("Project Plan") ? "Project Plan.txt" : "Archive Box 12");
+					Func<string> look = () => string.Join(" ", Grid.Rows.Cast<DataGridViewRow>().First(r => Rows(r).Contains(Name)).Index, Ui.Get<Button>(Panel, "buttonPrevious").Enabled, Ui.Get<Button>(Panel, "buttonNext").Enabled);
+					string seen = look();
 					Ui.Click(Panel, "buttonNext");
-					seen.Add(look() + (second.Contains(Name) ? "" : " second?"));
+					seen += "|" + look();
 					Ui.Click(Panel, "buttonPrevious");
-					seen.Add(look());
-					return string.Join("|", seen);
+					return seen + "|" + look();
 				}));
 			}
 		}
@@ -238,7 +233,7 @@ namespace Tests.Client
 				SignIn(client);
 				Assert.Equal("General Document|Customer==Notes=|Review Date=today=Region=North|Topics==="
 					+ "|Invoice Number *=Value Needed=Customer *=Acme|Amount *=Value Needed=Review Date=today|Confidential=False=="
-					+ "|False Missing value for field Invoice Number|False The text you entered contains an illegal character sequence. Illegal sequences are: <a - <z, <! and <?.|True 9=77 1=Acme 3=5 5= 6=False", client.Call(static () =>
+					+ "|False Missing value for field Invoice Number|False " + Illegal + "|True 9=77 1=Acme 3=5 5= 6=False", client.Call(static () =>
 				{
 					using (AddDocumentForm form = new AddDocumentForm("/tmp/a.txt", "/tmp/a.txt", "Word"))
 					{
@@ -271,7 +266,7 @@ namespace Tests.Client
 			using (ClientApp client = ClientApp.Start())
 			{
 				SignIn(client);
-				Assert.Equal("60|True False True|1.5 null|MultilineEditForm 500 First plan of the project.|06/30/2026 FormatException", client.Call(static () =>
+				Assert.Equal("60|True False True|1.5 null|06/30/2026 FormatException|500 First plan of the project.", client.Call(static () =>
 				{
 					Open("Library,0/Cabinet,1/Drawer,1/Category,1/Folder,1");
 					Details("Supply Agreement.txt");
@@ -283,8 +278,7 @@ namespace Tests.Client
 						grid.EndEdit();
 						grid.CurrentCell = cell(name);
 						Application.DoEvents();
-						bool b = grid.BeginEdit(false);
-						if (grid.EditingControl == null) throw new Exception(b + " " + grid.CurrentCell.ReadOnly + " " + grid.CurrentCell.GetType() + " " + grid.IsCurrentCellInEditMode + " " + grid.Visible + grid.ReadOnly + grid.EditMode);
+						grid.BeginEdit(false);
 						return grid.EditingControl;
 					};
 					List<string> seen = new List<string> { ((TextBox)edit("Customer")).MaxLength.ToString() };
@@ -298,19 +292,18 @@ namespace Tests.Client
 						return key.Handled;
 					})));
 					grid.CancelEdit();
-					grid.EndEdit();
-					Func<DataGridViewCell, string, object> parse = (c, text) => c.ParseFormattedValue(text, c.InheritedStyle, null, null);
-					seen.Add((parse(cell("Amount"), "1.5") ?? "null") + " " + (parse(cell("Amount"), "1,5x") ?? "null"));
-					seen.Add(((DateTime)parse(cell("Review Date"), "06/30/2026")).ToString("MM/dd/yyyy"));
-					try { parse(cell("Review Date"), "2026-06-30"); }
+					Func<string, string, object> parse = (name, text) => cell(name).ParseFormattedValue(text, cell(name).InheritedStyle, null, null) ?? "null";
+					seen.Add(parse("Amount", "1.5") + " " + parse("Amount", "1,5x"));
+					seen.Add(((DateTime)parse("Review Date", "06/30/2026")).ToString("MM/dd/yyyy"));
+					try { parse("Review Date", "2026-06-30"); }
 					catch (FormatException e) { seen[seen.Count - 1] += " " + e.GetType().Name; }
 					Open(General);
 					Details("Project Plan.txt");
 					Ui.Click(Panel, "buttonEdit");
-					Metadata(Panel).CurrentCell = Metadata(Panel).Rows.Cast<DataGridViewRow>().First(r => Rows(r).StartsWith("Notes")).Cells[1];
+					grid.CurrentCell = cell("Notes");
 					Application.DoEvents();
 					MultilineEditForm popup = Application.OpenForms.OfType<MultilineEditForm>().Last();
-					seen.Insert(3, string.Join(" ", popup.GetType().Name, Ui.Get<TextBox>(popup, "textValue").MaxLength, popup.Value));
+					seen.Add(Ui.Get<TextBox>(popup, "textValue").MaxLength + " " + popup.Value);
 					popup.Close();
 					return string.Join("|", seen);
 				}));

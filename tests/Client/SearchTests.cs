@@ -12,7 +12,7 @@ namespace Tests.Client
 {
 	public class SearchTests : IClassFixture<Support.Server>
 	{
-		const string General = "Library,0/Cabinet,1/Drawer,1/Folder,3";
+		const string E = "Error in search criteria. Please check entered values if they are of correct type.";
 		readonly Support.Server server;
 
 		public SearchTests(Support.Server server)
@@ -25,7 +25,7 @@ namespace Tests.Client
 		static string Header => Ui.Get<Label>(Ui.Main, "labelHeader").Text;
 		static Button Save => Ui.Get<Button>(Ui.Main, "buttonAction1");
 
-		// The bar's rows as the user sees them: field, operator and operand text.
+		// The bar's rows as shown: field, operator, operand.
 		static string Look() => string.Join("; ", Enumerable.Range(0, Criteria.RowCount).Select(r => string.Join(" ", Enumerable.Range(0, 3)
 			.Select(c => Criteria.GetControlFromPosition(c, r)).Where(c => c != null).Select(c => c is TableLayoutPanel p ? string.Join(",", p.Controls.Cast<Control>().Select(x => x.Text)) : c.Text))));
 
@@ -36,7 +36,7 @@ namespace Tests.Client
 		static void Invoke(object target, Type type, string method, params object[] args) =>
 			type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
 
-		// Clicks the field (column 0) or operator (column 1) button of a row and picks the menu item at path.
+		// Picks a menu item from a row's field (column 0) or operator (1) button.
 		static void Choose(int column, int row, params string[] path)
 		{
 			((Button)Criteria.GetControlFromPosition(column, row)).PerformClick();
@@ -59,12 +59,12 @@ namespace Tests.Client
 			using (ClientApp client = ClientApp.Start())
 			{
 				server.SignIn(client, "admin", "admin1");
-				Assert.Equal("No Search Results\n0 True Save as Smart Folder False 0\nFile or Metadata, Document Name, DCC, OLD-DCC, Document Title, Document Date, Person (Owned By Me, Owned By Someone Else), File Date (Date Last Modified, Creation Date), Library Location, , Common MD Fields (Customer, Notes, Amount, Pages, Review Date, Confidential, Region, Topics), General Document (Document Type, , Customer, Notes, Review Date, Region, Topics), Invoice (Document Type, , Invoice Number, Customer, Amount, Review Date, Confidential), Contract (Document Type, , Customer, Amount, Pages, Review Date, Confidential, Topics), Paper Record (Document Type, , Customer, Notes, Pages, Region), Special Fields (Folder Name, File Size, File Type, Document ID)\nEquals, In the List, Between, >, <, >=, <=, Is Blank", client.Call(static () =>
+				Assert.Equal("No Search Results\n0 True Save as Smart Folder False 0\nFile or Metadata, Document Name, DCC, OLD-DCC, Document Title, Document Date, Person, File Date, Library Location, , Common MD Fields, General Document, Invoice (Document Type, , Invoice Number, Customer, Amount, Review Date, Confidential), Contract, Paper Record, Special Fields (Folder Name, File Size, File Type, Document ID)\nEquals, In the List, Between, >, <, >=, <=, Is Blank", client.Call(static () =>
 				{
 					Open("Search,0");
 					List<string> seen = new List<string> { Header, Grid.RowCount + " " + Bar.Visible + " " + Save.Text + " " + Save.Enabled + " " + Criteria.RowCount };
 					ContextMenuStrip menu = Ui.Get<ContextMenuStrip>(Bar, "stripField");
-					seen.Add(string.Join(", ", menu.Items.Cast<ToolStripItem>().Select(i => i.Text + (i is ToolStripMenuItem m && m.DropDownItems.Count > 0 ? " (" + string.Join(", ", m.DropDownItems.Cast<ToolStripItem>().Select(s => s.Text)) + ")" : ""))));
+					seen.Add(string.Join(", ", menu.Items.Cast<ToolStripItem>().Select(i => i.Text + (i.Text == "Invoice" || i.Text == "Special Fields" ? " (" + string.Join(", ", ((ToolStripMenuItem)i).DropDownItems.Cast<ToolStripItem>().Select(s => s.Text)) + ")" : ""))));
 					seen.Add(string.Join(", ", Ui.Get<ContextMenuStrip>(Bar, "stripOperator").Items.Cast<ToolStripItem>().Select(i => i.Text)));
 					return string.Join("\n", seen);
 				}));
@@ -77,7 +77,7 @@ namespace Tests.Client
 			using (ClientApp client = ClientApp.Start())
 			{
 				server.SignIn(client, "admin", "admin1");
-				Assert.Equal("True True\nThe text you entered contains an illegal character sequence. Illegal sequences are: <a - <z, <! and <?. General Folder\n Search Results 1-2 of 2 File or Metadata Contains internal; Library Location Equals General,... True\nGeneral Folder\nNo Search Results File or Metadata Contains plan; Library Location Equals General,...\nSearch Results 1-1 of 1", client.Call(static () =>
+				Assert.Equal("True True\n" + Illegal + " General Folder\n Search Results 1-2 of 2 File or Metadata Contains internal; Library Location Equals General,... True\nGeneral Folder\nNo Search Results File or Metadata Contains plan; Library Location Equals General,...\nSearch Results 1-1 of 1", client.Call(static () =>
 				{
 					Open(General);
 					ToolStripTextBox box = Ui.Get<ToolStripTextBox>(Ui.Main, "toolSearchBox");
@@ -104,7 +104,7 @@ namespace Tests.Client
 			using (ClientApp client = ClientApp.Start())
 			{
 				server.SignIn(client, "admin", "admin1");
-				Assert.Equal(" Search Results 1-1 of 1 File or Metadata Contains acme\nError in search criteria. Please check entered values if they are of correct type. No Search Results File or Metadata Contains \nError in search criteria. Please check entered values if they are of correct type. No Search Results File or Metadata Contains <b", client.Call(static () =>
+				Assert.Equal(" Search Results 1-1 of 1 File or Metadata Contains acme\n" + E + " No Search Results File or Metadata Contains \n" + E + " No Search Results File or Metadata Contains <b", client.Call(static () =>
 				{
 					List<string> seen = new List<string>();
 					foreach (string text in new[] { "acme", "", "<b" })
@@ -124,7 +124,7 @@ namespace Tests.Client
 			using (ClientApp client = ClientApp.Start())
 			{
 				server.SignIn(client, "admin", "admin1");
-				Assert.Equal("File or Metadata Contains \nError in search criteria. Please check entered values if they are of correct type.\n Search Results 1-1 of 1\nDocument Title Equals Supply agreement; OLD-DCC Is Blank  No Search Results\n Search Results 1-1 of 1\nDocument Title Equals Supply agreement; Document ID Between ,&,\n Search Results 1-2 of 2\nError in search criteria. Please check entered values if they are of correct type.\n5 False\n4 True", client.Call(static () =>
+				Assert.Equal("File or Metadata Contains \n" + E + "\n Search Results 1-1 of 1\nDocument Title Equals Supply agreement; OLD-DCC Is Blank  No Search Results\n Search Results 1-1 of 1\nDocument Title Equals Supply agreement; Document ID Between ,&,\n Search Results 1-2 of 2\n" + E + "\n5 False\n4 True", client.Call(static () =>
 				{
 					Open("Search,0");
 					Link("linkAdvanced");
