@@ -41,6 +41,10 @@ namespace Tests.Client
 			Ui.Click(Documents, "itemDetails");
 		}
 
+		// Raises a control's event as the user's action would.
+		internal static void Invoke(object target, Type type, string method, params object[] args) =>
+			type.GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(target, args);
+
 		internal static string Rows(DataGridViewRow r) => string.Join("=", r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)));
 
 		internal static string Rows(DataGridView grid) => string.Join("|", grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).Select(Rows));
@@ -79,20 +83,22 @@ namespace Tests.Client
 		void SignIn(ClientApp client) => server.SignIn(client, "admin", "admin1");
 
 		[Fact]
-		public void DocumentShowsNameMetadataAndSummaryAndCloseHidesThePanel()
+		public void DocumentShowsDetailsCopiesItsLinkAndCloseHidesThePanel()
 		{
 			using (ClientApp client = ClientApp.Start())
 			{
 				SignIn(client);
-				Assert.Equal("Project Plan.txt|Document Name=Project Plan.txt|Customer=Internal|Notes=First plan of the project.|Review Date=|Region=North|Topics=Technical"
-					+ "|DCC=GEN-0001-001|Document Title=Project plan|Document Date=01/05/2026|OLD-DCC="
-					+ "|Owner=Ada Admin|Location=Projects / Alpha / General|Version=1 of 1|Document Number=2.1|Type of File=General Document"
-					+ "|Checked Out Date=Document is not checked out.|True True|True False|True False|No files currently selected", client.Call(static () =>
+				Assert.Equal("Welcome Letter.txt|Document Name=Welcome Letter.txt|Customer=Initech|Notes=|Review Date=|Region=South|Topics="
+					+ "|DCC=GEN-0002-001|Document Title=Welcome letter|Document Date=02/01/2026|OLD-DCC="
+					+ "|Owner=Will Windows|Location=Projects / Alpha / Correspondence / Letters|Version=1 of 1|Document Number=4.1|Type of File=General Document"
+					+ "|Checked Out Date=" + new DateTime(2026, 2, 2, 8, 0, 0).ToString("F") + " by Will Windows|True False|/WebClient/LibraryForm.aspx?docId=4|True False|True False|No files currently selected", client.Call(static () =>
 				{
-					Open(General);
-					Details("Project Plan.txt");
+					Open("Library,0/Cabinet,1/Drawer,1/Category,2/Folder,2");
+					Details("Welcome Letter.txt");
 					List<string> seen = new List<string> { Name, Rows(Metadata(Panel)), Summary("summaryDCC"), Summary("summary1"), Summary("summary3").Split('|')[0],
 						Ui.Get<Button>(Panel, "buttonEdit").Visible + " " + Ui.Get<Button>(Panel, "buttonEdit").Enabled };
+					Invoke(Ui.Get<LinkLabel>(Panel, "linkDocument"), typeof(LinkLabel), "OnLinkClicked", new LinkLabelLinkClickedEventArgs(null));
+					seen.Add(Clipboard.GetText().Substring(Clipboard.GetText().IndexOf("/WebClient")));
 					SplitContainer split = Ui.Get<SplitContainer>(Ui.Main, "splitDetailsPanel");
 					Ui.Click(Panel, "buttonClose");
 					seen.Add(split.Panel2Collapsed + " " + Ui.Get<ToolStripMenuItem>(Ui.Main, "itemViewDetails").Checked);
@@ -177,7 +183,7 @@ namespace Tests.Client
 					Set(grid, "Customer", "Shared");
 					Set(grid, "Notes", "not ticked");
 					int row = grid.Rows.Cast<DataGridViewRow>().First(r => Rows(r).Contains("Customer")).Index;
-					typeof(DataGridView).GetMethod("OnCellContentClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, row) });
+					Invoke(grid, typeof(DataGridView), "OnCellContentClick", new DataGridViewCellEventArgs(0, row));
 					Ui.Click(panel, "buttonSave");
 					foreach (string name in new[] { "Project Plan.txt", "Archive Box 12" })
 					{
@@ -215,8 +221,7 @@ namespace Tests.Client
 						seen.Add(string.Join("|", grid.Rows.Cast<DataGridViewRow>().Where(r => (r.DefaultCellStyle.Font?.Bold ?? false)).Select(row)) + "|" + row(grid.Rows.Cast<DataGridViewRow>().First(r => Rows(r).StartsWith("Customer"))));
 						seen.Add(Ui.Get<Button>(panel, "buttonPrevious").Enabled + " " + Ui.Get<Button>(panel, "buttonNext").Enabled);
 					};
-					typeof(DataGridView).GetMethod("OnCellMouseDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-						.Invoke(Grid, new object[] { new DataGridViewCellMouseEventArgs(2, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
+					Invoke(Grid, typeof(DataGridView), "OnCellMouseDoubleClick", new DataGridViewCellMouseEventArgs(2, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)));
 					look();
 					Ui.Click(panel, "buttonNext");
 					look();
@@ -288,7 +293,7 @@ namespace Tests.Client
 					seen.Add(string.Join(" ", "a4.".Select(c =>
 					{
 						KeyPressEventArgs key = new KeyPressEventArgs(c);
-						typeof(TextBox).GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(amount, new object[] { key });
+						Invoke(amount, typeof(TextBox), "OnKeyPress", key);
 						return key.Handled;
 					})));
 					grid.CancelEdit();

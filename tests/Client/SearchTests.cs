@@ -33,9 +33,6 @@ namespace Tests.Client
 
 		static Control Operand(int row) => Criteria.GetControlFromPosition(2, row);
 
-		static void Invoke(object target, Type type, string method, params object[] args) =>
-			type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
-
 		// Picks a menu item from a row's field (column 0) or operator (1) button.
 		static void Choose(int column, int row, params string[] path)
 		{
