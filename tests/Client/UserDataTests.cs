@@ -21,8 +21,6 @@ namespace Tests.Client
 			this.server = server;
 		}
 
-		static void Eq(string e, string a) { if (e != a) System.IO.File.AppendAllText("/tmp/tp/got", a + "\n"); Assert.Equal(e, a); }
-
 		static TreeView Tree => Ui.Get<TreeView>(Ui.Main.Controls.Find("libraryTree", true)[0], "tree");
 
 		internal static TreeNode Node(params string[] path)
@@ -96,7 +94,7 @@ namespace Tests.Client
 			using (ClientApp client = ClientApp.Start())
 			{
 				server.SignIn(client, "admin", "admin1");
-				Eq("New Virtual Folder|Please enter a name.|Mine|Rename Virtual Folder Mine|Ours|Ours|Warning: You are about to delete a Virtual Folder. This action cannot be un-done. Do you wish to proceed?|Ours|Others|",
+				Assert.Equal("New Virtual Folder|Please enter a name.|Mine|Rename Virtual Folder Mine|Ours|Ours|Warning: You are about to delete a Virtual Folder. This action cannot be un-done. Do you wish to proceed?|Ours|Others|",
 					client.Call(static () =>
 				{
 					List<string> seen = new List<string>();
@@ -147,7 +145,7 @@ namespace Tests.Client
 			using (ClientApp client = ClientApp.Start())
 			{
 				server.SignIn(client, "admin", "admin1");
-				Eq("|Saved|Rename Smart Folder Saved|Kept|Kept|",
+				Assert.Equal("|Saved|Rename Smart Folder Saved|Kept|Kept|",
 					client.Call(static () =>
 				{
 					List<string> seen = new List<string> { Children("Search & Smart Folders") };
@@ -179,7 +177,7 @@ namespace Tests.Client
 			using (ClientApp client = ClientApp.Start())
 			{
 				server.SignIn(client, "admin", "admin1");
-				Eq("General Folder:5,2|Agreements Folder:1|Tray Virtual Folder:5,1|5,1|Tray Virtual Folder:5,1|Tray Virtual Folder:1|Tray Virtual Folder:1",
+				Assert.Equal("General Folder:5,2|Agreements Folder:1|Tray Virtual Folder:5,1|5,1|Tray Virtual Folder:5,1|Tray Virtual Folder:1|Tray Virtual Folder:1",
 					client.Call(static () =>
 				{
 					List<string> seen = new List<string>();
@@ -221,7 +219,7 @@ namespace Tests.Client
 			using (ClientApp client = ClientApp.Start())
 			{
 				server.SignIn(client, "admin", "admin1");
-				Eq("You have set the alert for Letters folder: You have subscribed to be alerted about changes in this folder but you won't receive any notification until you set Alert Preferences in My TelneTia menu. folder_alert"
+				Assert.Equal("You have set the alert for Letters folder: You have subscribed to be alerted about changes in this folder but you won't receive any notification until you set Alert Preferences in My TelneTia menu. folder_alert"
 					+ "|My Alert Preferences False False False False False|True False False False True"
 					+ "|You have set the alert for Agreements folder: You have subscribed to be alerted when actions chosen in Alert Preferences occur. This might be when files are added to, moved to or deleted from this folder. You can remove this folder alert from the My TelneTia > Document alerts page OR by selecting the 'Disable' this Alert option from the folder menu. folder_alert"
 					+ "|You have disabled the alert for Letters folder folder|My Document Alerts:|Projects / Alpha / Contracts / Agreements Folder|",

@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Support;
+using TORRIVAN;
+using TORRIVAN.UserPreferencesService;
+using Xunit;
+
+namespace Tests.Client
+{
+	// Jobs V1-V5 (the global view form) and U1-U3 (the user preferences form).
+	public class ViewsAndPreferencesTests : IClassFixture<Support.Server>
+	{
+		readonly Support.Server server;
+
+		public ViewsAndPreferencesTests(Support.Server server)
+		{
+			this.server = server;
+		}
+
+		static UserPreferences Service()
+		{
+			UserPreferences service = new UserPreferences();
+			Connection.AuthenticateService(service);
+			return service;
+		}
+
+		// The form's state: its label, whether Add is enabled, and its columns with their links.
+		static string Columns(GlobalViewForm f)
+		{
+			DataGridView grid = Ui.Get<DataGridView>(Ui.Get<GlobalViewGrid>(f, "grid"), "grid");
+			return Ui.Get<Label>(f, "labelModify").Text + " " + Ui.Get<Button>(f, "buttonAdd").Enabled + " "
+				+ string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join("/", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value).Where(v => v != null))));
+		}
+
+		[Fact]
+		public void ViewColumnsAreLoadedSavedAndReset()
+		{
+			using (ClientApp client = ClientApp.Start())
+			{
+				server.SignIn(client, "admin", "admin1");
+				Assert.Equal("Please Select,Checked Out Documents,Document Alerts,Document Reminders,Document Tray,Folder List,Linked Document List,My Favourites,Recently Accessed,Recently Added,Search Results,Virtual Folder|No view selected False |Modify Folder List: True Document Name,Linked/Move Down/Remove,Ver/Move Up/Move Down/Remove,Status/Move Up/Move Down/Remove,DCC/Move Up/Move Down/Remove,Document Title/Move Up/Move Down/Remove,Document Date/Move Up/Move Down/Remove,Document Type/Move Up/Move Down/Remove,Last Modified/Move Up/Move Down/Remove,Owner/Move Up/Move Down/Remove,File Size/Move Up/Move Down/Remove,Location/Move Up/Remove|19|-1,-2,-3,-4,-7,-8,-9,-49,-51,-52,-6,-12,-26,-24,-5 50|Modify Folder List: True Document Name,Linked/Move Down/Remove,Ver/Move Up/Move Down/Remove,Status/Move Up/Move Down/Remove,DCC/Move Up/Move Down/Remove,Document Title/Move Up/Move Down/Remove,Document Date/Move Up/Move Down/Remove,Document Type/Move Up/Move Down/Remove,Last Modified/Move Up/Move Down/Remove,Owner/Move Up/Move Down/Remove,File Size/Move Up/Move Down/Remove,Location/Move Up/Remove|-1,-3,-4,-7,-8,-9,-49,-51,-52,-6,-12,-26,-24,-5", client.Call(static () =>
+				{
+					List<string> seen = new List<string>();
+					Ui.Answer<GlobalViewForm>(f =>
+					{
+						ComboBox views = Ui.Get<ComboBox>(f, "comboView");
+						seen.Add(string.Join(",", views.Items.Cast<object>().Select(i => views.GetItemText(i))));
+						seen.Add(Columns(f));
+						views.SelectedValue = "FLD";
+						seen.Add(Columns(f));
+						seen.Add(Ui.Get<ComboBox>(f, "comboField").Items.Count.ToString());
+						Ui.Click(f, "buttonApply");
+						seen.Add(string.Join(",", Service().GetCustomView("FLD").Select(c => c.FieldId)) + " " + Service().GetViewPageSize("FLD"));
+						Ui.Click(f, "buttonReset");
+						seen.Add(Columns(f));
+						seen.Add(string.Join(",", Service().GetCustomView("FLD").Select(c => c.FieldId)));
+						Ui.Click(f, "buttonCancel");
+					});
+					Ui.Click(Ui.Main.Controls.Find("libraryTree", true)[0], "itemPreferencesView");
+					return string.Join("|", seen);
+				}));
+			}
+		}
+
+		[Fact]
+		public void UserDetailsAreCheckedAndSaved()
+		{
+			using (ClientApp client = ClientApp.Start())
+			{
+				server.SignIn(client, "admin", "admin1");
+				Assert.Equal("admin True Ada Admin admin@example.test Records Example Ltd|textName Missing required value True|textSurname Missing required value True|textEmail Missing required value True|Change Password|False|[ ] Admin", client.Call(static () =>
+				{
+					List<string> seen = new List<string>();
+					Ui.Answer<UserPreferencesForm>(f =>
+					{
+						Func<string, TextBox> box = name => Ui.Get<TextBox>(f, name);
+						seen.Add(string.Join(" ", box("textLogin").Text, box("textLogin").ReadOnly, box("textName").Text, box("textSurname").Text, box("textEmail").Text, box("textDepartment").Text, box("textCompany").Text));
+						foreach (string name in new[] { "textName", "textSurname", "textEmail" })
+						{
+							string was = box(name).Text;
+							box(name).Text = "";
+							Ui.Click(f, "buttonApply");
+							seen.Add(name + " " + Ui.Get<ErrorProvider>(f, "errorProvider").GetError(box(name)) + " " + f.Visible);
+							box(name).Text = was;
+						}
+						Ui.Answer<SetPasswordForm>(p => { seen.Add(p.Text); Ui.Click(p, "buttonCancel"); });
+						Ui.Click(f, "buttonPassword");
+						box("textName").Text = " ";
+						box("textWork").Text = "555-0100";
+						Ui.Click(f, "buttonOK");
+						seen.Add(f.Visible.ToString());
+					});
+					Ui.Click(Ui.Main, "itemPreferences");
+					UserGroupManagerServiceDetails(seen);
+					return string.Join("|", seen);
+				}));
+			}
+		}
+
+		static void UserGroupManagerServiceDetails(List<string> seen)
+		{
+			TORRIVAN.UserGroupManagerService.UserGroupManager service = new TORRIVAN.UserGroupManagerService.UserGroupManager();
+			Connection.AuthenticateService(service);
+			var user = service.GetLocalUserDetails(Connection.UserGuid);
+			seen.Add("[" + user.FirstName + "] " + user.LastName);
+		}
+	}
+}
