@@ -34,6 +34,48 @@ namespace Tests.Client
 				+ string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join("/", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value).Where(v => v != null))));
 		}
 
+		// Clicks a link of the columns grid (1 Move Up, 2 Move Down, 3 Remove).
+		static void Link(GlobalViewForm f, int row, int column)
+		{
+			DataGridView grid = Ui.Get<DataGridView>(Ui.Get<GlobalViewGrid>(f, "grid"), "grid");
+			typeof(DataGridView).GetMethod("OnCellContentClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
+		}
+
+		[Fact]
+		public void ColumnsAreRemovedMovedAndAddedUpToTen()
+		{
+			using (ClientApp client = ClientApp.Start())
+			{
+				server.SignIn(client, "admin", "admin1");
+				Assert.Equal("Modify Document Tray: True Document Name,Linked/Move Down/Remove,Ver/Move Up/Move Down/Remove,Status/Move Up/Move Down/Remove,DCC/Move Up/Move Down/Remove,Document Title/Move Up/Move Down/Remove,Document Date/Move Up/Move Down/Remove,Document Type/Move Up/Move Down/Remove,Last Modified/Move Up/Move Down/Remove,Owner/Move Up/Move Down/Remove,File Size/Move Up/Move Down/Remove,Location/Move Up/Remove|Modify Document Tray: True Document Name,Status/Move Down/Remove,DCC/Move Up/Move Down/Remove,Document Title/Move Up/Move Down/Remove,Document Date/Move Up/Move Down/Remove,Document Type/Move Up/Move Down/Remove,Last Modified/Move Up/Move Down/Remove,Owner/Move Up/Move Down/Remove,File Size/Move Up/Move Down/Remove,Location/Move Up/Remove|Warning: You have reached the limit to the maximum number of columns that can be displayed for this view. Please remove an existing column before adding a new one.|22 Amount|Modify Document Tray: True Document Name,DCC/Move Down/Remove,Document Title/Move Up/Move Down/Remove,Document Date/Move Up/Move Down/Remove,Document Type/Move Up/Move Down/Remove,Last Modified/Move Up/Move Down/Remove,Owner/Move Up/Move Down/Remove,File Size/Move Up/Move Down/Remove,Location/Move Up/Move Down/Remove,Amount/Move Up/Remove 21|Modify Document Tray: True Document Name,Document Title/Move Down/Remove,DCC/Move Up/Move Down/Remove,Document Date/Move Up/Move Down/Remove,Document Type/Move Up/Move Down/Remove,Last Modified/Move Up/Move Down/Remove,Owner/Move Up/Move Down/Remove,File Size/Move Up/Move Down/Remove,Amount/Move Up/Move Down/Remove,Location/Move Up/Remove|-1,-2,-3,-4,-51,-49,-52,-6,-12,-26,-24,3,-5", client.Call(static () =>
+				{
+					List<string> seen = new List<string>();
+					Ui.Answer<GlobalViewForm>(f =>
+					{
+						Ui.Get<ComboBox>(f, "comboView").SelectedValue = "DTR";
+						seen.Add(Columns(f));
+						for (int i = 0; i < 2; i++) Link(f, 1, 3);
+						seen.Add(Columns(f));
+						Reply limit = Ui.AnswerMessageBox();
+						Ui.Click(f, "buttonAdd");
+						seen.Add(limit.ToString());
+						Link(f, 1, 3);
+						ComboBox fields = Ui.Get<ComboBox>(f, "comboField");
+						seen.Add(fields.Items.Count + " " + fields.Text);
+						Ui.Click(f, "buttonAdd");
+						seen.Add(Columns(f) + " " + fields.Items.Count);
+						Link(f, 9, 1);
+						Link(f, 1, 2);
+						seen.Add(Columns(f));
+						Ui.Click(f, "buttonOK");
+					});
+					Ui.Click(Ui.Main.Controls.Find("libraryTree", true)[0], "itemPreferencesView");
+					seen.Add(string.Join(",", Service().GetCustomView("DTR").Select(c => c.FieldId)));
+					return string.Join("|", seen);
+				}));
+			}
+		}
+
 		[Fact]
 		public void ViewColumnsAreLoadedSavedAndReset()
 		{
