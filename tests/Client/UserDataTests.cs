@@ -38,8 +38,8 @@ namespace Tests.Client
 			return node;
 		}
 
-		// The folders under the node (the tray test's own left out).
-		static string Children(params string[] path) => string.Join(",", Node(path).Nodes.Cast<TreeNode>().Select(n => n.Text).Where(n => n != "Tray"));
+		// The folders under the node (those of the other tests left out).
+		static string Children(params string[] path) => string.Join(",", Node(path).Nodes.Cast<TreeNode>().Select(n => n.Text).Where(n => n != "Tray" && n != "Reloaded"));
 
 		static void Mouse(TreeNode node, string raise, EventArgs e) =>
 			typeof(TreeView).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(Tree, new object[] { e });
@@ -258,6 +258,64 @@ namespace Tests.Client
 						Ui.Click(f, "buttonClose");
 					});
 					Ui.Click(Ui.Main, "buttonAction1");
+					return string.Join("|", seen);
+				}));
+			}
+		}
+
+		[Fact]
+		public void RemindersAreSetListedEditedMarkedReadAndRemoved()
+		{
+			using (ClientApp client = ClientApp.Start())
+			{
+				server.SignIn(client, "admin", "admin1");
+				Assert.Equal("Supply Agreement.txt OnceOnly True|My Document Reminders:1|Weekly renew|Weekly renewed|My Document Reminders:||My Document Reminders:|My Document Reminders:2|Reloaded False", client.Call(static () =>
+				{
+					List<string> seen = new List<string>();
+					Open("Library", "Projects", "Alpha", "Contracts", "Agreements");
+					Grid().CurrentCell = Grid().Rows[0].Cells[Grid().Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index];
+					Ui.Answer<ReminderPropertiesForm>(f =>
+					{
+						seen.Add(Ui.Get<TextBox>(f, "textDocument").Text + " " + Ui.Get<ComboBox>(f, "comboFrequency").Text + " " + (Ui.Get<DateTimePicker>(f, "dateReminder").Value.Date == DateTime.Today));
+						Ui.Get<ComboBox>(f, "comboFrequency").SelectedIndex = 2;
+						Ui.Get<TextBox>(f, "textNote").Text = "renew";
+						Ui.Click(f, "buttonOK");
+					});
+					Ui.Click(Ui.Get<Control>(Ui.Main, "documentsGrid"), "itemSetReminder");
+					Open("My TelneTia", "Document Reminders");
+					seen.Add(View());
+					Func<ListView, string> list = l => string.Join(",", l.Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(2).Select(c => c.Text))));
+					Ui.Answer<ManageRemindersForm>(f =>
+					{
+						ListView reminders = Ui.Get<ListView>(f, "listReminders");
+						seen.Add(list(reminders));
+						reminders.Items[0].Selected = true;
+						Ui.Answer<ReminderPropertiesForm>(p => { Ui.Get<TextBox>(p, "textNote").Text = "renewed"; Ui.Click(p, "buttonOK"); });
+						Ui.Click(f, "buttonEdit");
+						seen.Add(list(reminders));
+						Ui.Click(f, "buttonClose");
+					});
+					Ui.Click(Ui.Main, "buttonAction1");
+					Select(0);
+					Ui.Click(Ui.Main, "buttonAction2");
+					seen.Add(View());
+					Ui.Answer<ManageRemindersForm>(f =>
+					{
+						ListView reminders = Ui.Get<ListView>(f, "listReminders");
+						reminders.Items[0].Selected = true;
+						Ui.Click(f, "buttonRemove");
+						seen.Add(list(reminders));
+						Ui.Click(f, "buttonClose");
+					});
+					Ui.Click(Ui.Main, "buttonAction1");
+					// L29: Refresh re-runs the grid, Reload rebuilds the tree.
+					Service<UserPreferences>().SetReminder(new ReminderInfo { ReminderId = -1, DocumentId = 2, ReminderDate = DateTime.Today, Note = "" });
+					seen.Add(View());
+					Ui.Click(Ui.Main, "itemRefresh");
+					seen.Add(View());
+					Service<VirtualFolderManager>().AddVirtualFolder(new VirtualFolder { Name = "Reloaded" });
+					Ui.Click(Ui.Main, "itemReload");
+					seen.Add(Node("My Virtual Folders", "Reloaded").Text + " " + Ui.Get<Control>(Ui.Main, "panelFolder").Visible);
 					return string.Join("|", seen);
 				}));
 			}
