@@ -385,7 +385,7 @@ namespace TORRIVAN
             // Rebinds the combo to a one-item array holding the directory value, so it shows even
             // when that country is not in the fixed list. This replaces the country list for the
             // life of the form.
-            comboCountry.DataSource = new[] { user.CountryRegion };
+            comboCountry.DataSource = new[] { user.CountryRegion ?? "" };
             comboCountry.SelectedIndex = 0;
             comboCountry.Enabled = false;
 

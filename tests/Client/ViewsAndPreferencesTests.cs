@@ -141,6 +141,35 @@ namespace Tests.Client
 			}
 		}
 
+		[Fact]
+		public void DomainUserDetailsAreReadOnlyAndOkOnlyCloses()
+		{
+			using (ClientApp client = ClientApp.Start())
+			{
+				server.SignIn(client, "admin", "admin1");
+				Assert.Equal("dora Dora Domain Sales|0 editable boxes|False False|False", client.Call(static (string url) =>
+				{
+					// The session of a domain user, as a domain logon would give it.
+					TORRIVAN.SessionManagerService.SessionManager manager = new TORRIVAN.SessionManagerService.SessionManager { Url = url + "WebServices/SessionManager.asmx" };
+					typeof(Connection).GetField("sessionInfo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+						.SetValue(null, manager.GetSessionInfo(manager.StartSessionForDomainUser("dora", "dora1", manager.GetStoredDomains()[0].Id, true)));
+					List<string> seen = new List<string>();
+					Ui.Answer<UserPreferencesForm>(f =>
+					{
+						Func<string, TextBox> box = name => Ui.Get<TextBox>(f, name);
+						seen.Add(string.Join(" ", box("textLogin").Text, box("textName").Text, box("textSurname").Text, box("textDepartment").Text));
+						seen.Add(f.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Where(x => x.FieldType == typeof(TextBox)).Count(x => !((TextBox)x.GetValue(f)).ReadOnly) + " editable boxes");
+						seen.Add(Ui.Get<ComboBox>(f, "comboCountry").Enabled + " " + Ui.Get<Button>(f, "buttonPassword").Enabled);
+						box("textName").Text = "";
+						Ui.Click(f, "buttonOK");
+						seen.Add(f.Visible.ToString());
+					});
+					Ui.Click(Ui.Main, "itemPreferences");
+					return string.Join("|", seen);
+				}, server.Url));
+			}
+		}
+
 		static void UserGroupManagerServiceDetails(List<string> seen)
 		{
 			TORRIVAN.UserGroupManagerService.UserGroupManager service = new TORRIVAN.UserGroupManagerService.UserGroupManager();
