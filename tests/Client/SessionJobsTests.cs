@@ -216,6 +216,192 @@ namespace Tests.Client
 			}
 		}
 
+		static NotifyIcon TrayIcon => Ui.Get<NotifyIcon>(Ui.Main, "trayIcon");
+
+		// The tray's tooltip (the percentage as N), its icon, and whether Pause All and Resume All are offered.
+		static string Tray() => System.Text.RegularExpressions.Regex.Replace(TrayIcon.Text, "\\d+%", "N%") + "|" + (TrayIcon.Visible && TrayIcon.Icon != null)
+			+ "|" + Ui.Get<ToolStripMenuItem>(Ui.Main, "itemTrayPauseAll").Available + "|" + Ui.Get<ToolStripMenuItem>(Ui.Main, "itemTrayResumeAll").Available;
+
+		static TransferedFile Transfer => Ui.Get<List<TransferedFile>>(TransferManager.Instance, "transferedFiles").Single();
+
+		[Fact]
+		public void TrayShowsTheTransferAndPausesAndResumesAll()
+		{
+			string path = Path.GetTempFileName();
+			File.WriteAllBytes(path, new byte[24 << 20]);
+			try
+			{
+				using (ClientApp client = ClientApp.Start())
+				{
+					server.SignIn(client, "admin", "admin1");
+					Assert.Equal("Connected to TelneTia|True|False|False", WaitFor(client, static () => Tray(), "Connected to TelneTia|True|False|False"));
+					client.Call(static path =>
+					{
+						TransferManager.Instance.AddDocument(new FileInformation(TransferManager.Instance.GetNextFileId()) { LocalPath = path, DocumentName = "Tray.bin", FolderId = 3, DocumentSchemaId = 1, DCC = "GEN-0003" });
+						return true;
+					}, path);
+					Assert.Equal("Connected: Sending to TelneTia N% Complete|True|True|False", WaitFor(client, static () => Tray(), "Connected: Sending to TelneTia N% Complete|True|True|False"));
+					Assert.Equal(TransferState.Pausing, client.Call(static () =>
+					{
+						Ui.Click(Ui.Main, "itemTrayPauseAll");
+						return Transfer.State;
+					}));
+					Assert.Equal("Connected to TelneTia|True|False|True", WaitFor(client, static () => Tray(), "Connected to TelneTia|True|False|True"));
+					long sent = client.Call(static () => Transfer.State == TransferState.Paused ? Transfer.TransferedSize : -1);
+					Thread.Sleep(500);
+					Assert.Equal(sent, client.Call(static () => Transfer.TransferedSize));
+					Assert.InRange(sent, 1, (24 << 20) - 1);
+					Assert.Equal(TransferState.Active, client.Call(static () =>
+					{
+						Ui.Click(Ui.Main, "itemTrayResumeAll");
+						return Transfer.State;
+					}));
+					Assert.Equal(TransferState.Completed + "|Connected to TelneTia|True|False|False", WaitFor(client, static () => Transfer.State + "|" + Tray(), TransferState.Completed + "|Connected to TelneTia|True|False|False"));
+				}
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+
+		[Fact]
+		public void TestConnectionWithALogonStartsAndEndsASessionOrShowsTheLoginError()
+		{
+			using (ClientApp client = ClientApp.Start())
+				Assert.Equal("Connection successful.|Login Failed|Your TelneTia Account Has Been Disabled|Connection successful.", client.Call(static url =>
+				{
+					List<string> seen = new List<string>();
+					Ui.Answer<ConnectionOptionsForm>(f =>
+					{
+						Ui.Get<RadioButton>(f, "radioLocal").Checked = true;
+						foreach (string[] logon in new[] { new[] { "admin", "admin1" }, new[] { "admin", "wrong" }, new[] { "disabled", "disabled1" }, new[] { "newpass", "newpass1" } })
+						{
+							Ui.Get<TextBox>(f, "textSeverUrl").Text = url;
+							Ui.Get<TextBox>(f, "textUserName").Text = logon[0];
+							Ui.Get<TextBox>(f, "textPassword").Text = Ui.Get<TextBox>(f, "textConfirmPassword").Text = logon[1];
+							Reply reply = Ui.AnswerMessageBox();
+							Ui.Click(f, "buttonTest");
+							seen.Add(reply.Caption == "Information" ? reply.Text : reply.Caption);
+						}
+						Ui.Click(f, "buttonCancel");
+					});
+					Ui.Click(Ui.Main, "itemConnection");
+					return string.Join("|", seen);
+				}, server.Url));
+		}
+
+		[Fact]
+		public void LogonStopsAtTheLicenceCheckOrShowsTheLoginErrorOfTheAccount()
+		{
+			using (ClientApp client = ClientApp.Start(Options(server.Url, "admin", "admin1")))
+				Assert.Equal("System Not Activated|System Not Activated|Login Failed|Your TelneTia Account Has Been Disabled|Your TelneTia Account Has Expired|Your Password Has Expired"
+					+ "|Your TelneTia Account Has No Groups Assigned|Warning: Maximum User Sessions Have been reached|You Have Exceeded Allowed Logon Attempts|Not Connected", client.Call(static () =>
+					{
+						List<string> seen = new List<string>();
+						foreach (string login in new[] { "admin", null, "admin:wrong", "disabled", "expired", "pwexpired", "nogroups", "nolicence", "locked" })
+						{
+							Connection.Options.LoginWindows = login == null;
+							Connection.Options.LoginUserName = login?.Split(':')[0];
+							Connection.Options.LoginPassword = login?.Contains(":") == true ? "wrong" : login + "1";
+							Reply reply = Ui.AnswerMessageBox();
+							Ui.Click(Ui.Main, "itemLogon");
+							seen.Add(reply.Caption);
+						}
+						seen.Add(Status());
+						return string.Join("|", seen);
+					}));
+		}
+
+		[Fact]
+		public void LogonAsTakesAUserOrADomainUser()
+		{
+			using (ClientApp client = ClientApp.Start(Options(server.Url, "admin", "admin1")))
+				Assert.Equal("Logon As|TelneTia,EXAMPLE|No value entered|Login Failed|System Not Activated|Login Failed|System Not Activated|True", client.Call(static () =>
+				{
+					List<string> seen = new List<string>();
+					Ui.Answer<LoginForm>(f =>
+					{
+						ComboBox domain = Ui.Get<ComboBox>(f, "comboDomain");
+						seen.Add(f.Text + "|" + string.Join(",", domain.Items.Cast<object>()));
+						Ui.Click(f, "buttonOK");
+						seen.Add(Ui.Get<ErrorProvider>(f, "errorProvider").GetError(Ui.Get<TextBox>(f, "textUserName")));
+						foreach (string logon in new[] { "reader:wrong:0", "reader:reader1:0", "dora:dora1:0", "dora:dora1:1" })
+						{
+							Ui.Get<TextBox>(f, "textUserName").Text = logon.Split(':')[0];
+							Ui.Get<TextBox>(f, "textPassword").Text = logon.Split(':')[1];
+							domain.SelectedIndex = int.Parse(logon.Split(':')[2]);
+							Reply reply = Ui.AnswerMessageBox();
+							Ui.Click(f, "buttonOK");
+							seen.Add(reply.Caption);
+						}
+						seen.Add(f.Visible.ToString());
+						Ui.Click(f, "buttonCancel");
+					});
+					Ui.Click(Ui.Main, "itemLogonAs");
+					return string.Join("|", seen);
+				}));
+		}
+
+		[Fact]
+		public void LogoffClearsTheWindowAndKeepsTheExpandedNodesOnTheServer()
+		{
+			using (ClientApp client = ClientApp.Start())
+			{
+				server.SignIn(client, "admin", "admin1");
+				Assert.Equal("Connected|User: admin|Not Connected|0|False|False", client.Call(static () =>
+				{
+					Node(Tree.Nodes, "Library").Expand();
+					Node(Tree.Nodes, "My TelneTia").Collapse();
+					string before = Status() + "|" + Ui.Get<ToolStripLabel>(Ui.Main, "menuLabelUser").Text;
+					Ui.Click(Ui.Main, "itemLogoff");
+					return before + "|" + Status() + "|" + Tree.Nodes.Count + "|" + Ui.Get<Panel>(Ui.Main, "panelFolder").Visible + "|" + Ui.Get<ToolStripLabel>(Ui.Main, "menuLabelUser").Visible;
+				}));
+				server.SignIn(client, "admin", "admin1");
+				Assert.Equal("True|False", client.Call(static () => Node(Tree.Nodes, "Library").IsExpanded + "|" + Node(Tree.Nodes, "My TelneTia").IsExpanded));
+			}
+		}
+
+		[Fact]
+		public void SessionCheckDropsQuietlyToNotConnectedWhenTheServerSessionIsGone()
+		{
+			using (ClientApp client = ClientApp.Start())
+			{
+				server.SignIn(client, "admin", "admin1");
+				client.Call(static () => Ui.Get<System.Windows.Forms.Timer>(Ui.Main, "sessionTimer").Interval = 100);
+				Thread.Sleep(1000);
+				Func<string> look = static () => Status() + "|" + Tree.Nodes.Count + "|" + Application.OpenForms.Count;
+				Assert.Matches("^Connected\\|[1-9]\\d*\\|1$", client.Call(look));
+				client.Call(static () => EndOnServer());
+				Assert.Equal("Not Connected|0|1", WaitFor(client, look, "Not Connected|0|1"));
+			}
+		}
+
+		[Fact]
+		public void EveryServiceIsRebasedOntoTheConfiguredServerWithTheSessionCookie()
+		{
+			using (ClientApp client = ClientApp.Start(Options(server.Url.TrimEnd('/'), "admin", "admin1")))
+			{
+				// Each proxy, as the client authenticates it: its URL, timeout and session cookie.
+				Func<string[]> proxies = static () => typeof(Program).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(System.Web.Services.Protocols.SoapHttpClientProtocol))).Select(t =>
+				{
+					System.Web.Services.Protocols.SoapHttpClientProtocol proxy = (System.Web.Services.Protocols.SoapHttpClientProtocol)Activator.CreateInstance(t);
+					Connection.AuthenticateService(proxy);
+					return proxy.Url + " " + proxy.Timeout + " " + proxy.CookieContainer?.GetCookieHeader(new Uri(proxy.Url)).Replace(Connection.IsConnected ? SessionId : "-", "ID");
+				}).OrderBy(p => p).ToArray();
+				string[] names = { "DocumentFinder", "DocumentManager", "DocumentSchemaManager", "LibraryStructureManager", "RepositoryController", "SessionManager", "UserGroupManager", "UserPreferences", "VirtualFolderManager", "WindowsLogin" };
+				Assert.Equal(names.Select(n => server.Url + "WebServices/" + n + ".asmx 100000 "), client.Call(proxies));
+				server.SignIn(client, "admin", "admin1");
+				Assert.Equal(names.Select(n => server.Url + "WebServices/" + n + ".asmx 100000 FHLSID=ID"), client.Call(proxies));
+				Assert.Equal(server.Url + "Help/index.html|True", client.Call(static () =>
+				{
+					TORRIVAN.LibraryStructureManagerService.LibraryStructureManager service = new TORRIVAN.LibraryStructureManagerService.LibraryStructureManager();
+					Connection.AuthenticateService(service);
+					return Connection.MakeAbsoluteUrl("Help/index.html") + "|" + (service.GetTreeStructure().Length > 0);
+				}));
+			}
+		}
+
 		// A second launch of the exe, in another domain of the process (the named mutex is per process under Mono).
 		public class Launch : MarshalByRefObject
 		{
