@@ -114,38 +114,51 @@ namespace Tests.Client
 		}
 
 		[Theory]
-		[InlineData("admin")]
-		[InlineData(null)]
-		public void AutoLogonAtStartEndsAtTheLicenceCheck(string user)
+		[InlineData("admin", true)]
+		[InlineData(null, true)]
+		[InlineData("admin", false)]
+		public void AutoLogonAtStartEndsAtTheLicenceCheckOrInTheGlobalHandler(string user, bool serverUp)
 		{
-			using (ClientApp client = ClientApp.Start(Options(server.Url, user, user + "1", true)))
+			using (ClientApp client = ClientApp.Start(Options(serverUp ? server.Url : FreeUrl(), user, user + "1", true)))
 			{
-				Assert.Equal(NotActivated, WaitForBox(client));
+				Assert.Equal(serverUp ? NotActivated : "Connection Error: Cannot connect to the TelneTia server. Please try again or check your network settings.", WaitForBox(client));
 				Assert.Equal("Not Connected", client.Call(static () => Status()));
 			}
 		}
 
-		[Fact]
-		public void SecondLaunchBringsTheRunningWindowToTheFront()
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void SecondLaunchBringsTheRunningWindowToTheFrontOrShowsWhyNot(bool unreachable)
 		{
 			using (ClientApp client = ClientApp.Start())
 			{
-				string registry = client.Call(static () =>
+				string registry = client.Call(static unreachable =>
 				{
 					Ui.Main.WindowState = FormWindowState.Minimized;
 					Ui.Main.Close();
+					if (unreachable)
+						using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\TelneTia\TORRIVAN"))
+							key.SetValue("FocService", FreeUrl().Replace("http:", "tcp:").Replace("/tel", "/FocService"));
 					return (string)typeof(RegistryKey).Assembly.GetType("Microsoft.Win32.KeyHandler").GetField("user_store", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-				});
+				}, unreachable);
 				AppDomain second = AppDomain.CreateDomain("second", null, AppDomain.CurrentDomain.BaseDirectory, null, false);
 				try
 				{
-					Assert.True(((Launch)second.CreateInstanceAndUnwrap(typeof(Launch).Assembly.FullName, typeof(Launch).FullName)).Run(registry));
+					string box = ((Launch)second.CreateInstanceAndUnwrap(typeof(Launch).Assembly.FullName, typeof(Launch).FullName)).Run(registry);
+					if (unreachable)
+						Assert.Contains("Exception", box);
+					else
+						Assert.Null(box);
 				}
 				finally
 				{
 					AppDomain.Unload(second);
 				}
-				Assert.Equal("True|Normal", WaitFor(client, static () => Ui.Main.Visible + "|" + Ui.Main.WindowState, "True|Normal"));
+				if (unreachable)
+					Assert.False(client.Call(static () => Ui.Main.Visible));
+				else
+					Assert.Equal("True|Normal", WaitFor(client, static () => Ui.Main.Visible + "|" + Ui.Main.WindowState, "True|Normal"));
 				Assert.False(client.Ended(0));
 			}
 		}
@@ -402,17 +415,93 @@ namespace Tests.Client
 			}
 		}
 
-		// A second launch of the exe, in another domain of the process (the named mutex is per process under Mono).
+		// A second launch of the exe, in another domain of the process (the named mutex is per process under Mono); the
+		// text of the message box it shows, or null.
 		public class Launch : MarshalByRefObject
 		{
-			public bool Run(string registry)
+			public string Run(string registry)
 			{
 				typeof(RegistryKey).Assembly.GetType("Microsoft.Win32.KeyHandler").GetField("user_store", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, registry);
-				Thread thread = new Thread(() => Program.Main(new string[0]));
+				Reply reply = null;
+				Thread thread = new Thread(() =>
+				{
+					reply = Ui.AnswerMessageBox();
+					Program.Main(new string[0]);
+				});
 				thread.SetApartmentState(ApartmentState.STA);
 				thread.Start();
-				return thread.Join(20000);
+				return thread.Join(20000) ? reply.Text : "still running";
 			}
+		}
+	}
+
+	// Password changes, with a server of their own (they change its accounts).
+	public class PasswordChangeTests : IClassFixture<Support.Server>
+	{
+		readonly Support.Server server;
+
+		public PasswordChangeTests(Support.Server server)
+		{
+			this.server = server;
+		}
+
+		// Works the password dialog: a confirmation that differs, then the new password (the old one first, if asked).
+		static void SetPassword(List<string> seen, string oldPassword, string newPassword)
+		{
+			Ui.Answer<SetPasswordForm>(f =>
+			{
+				TextBox old = Ui.Get<TextBox>(f, "textOldPassword");
+				seen.Add(f.Text + "|" + old.Visible);
+				if (old.Visible)
+					old.Text = oldPassword;
+				Ui.Get<TextBox>(f, "textNewPassword").Text = newPassword;
+				Ui.Get<TextBox>(f, "textConfirmPassword").Text = "other";
+				Ui.Click(f, "buttonOK");
+				seen.Add(Ui.Get<ErrorProvider>(f, "errorProvider").GetError(Ui.Get<TextBox>(f, "textConfirmPassword")));
+				Ui.Get<TextBox>(f, "textConfirmPassword").Text = newPassword;
+				Reply reply = Ui.AnswerMessageBox();
+				Ui.Click(f, "buttonOK");
+				seen.Add(reply.ToString());
+				if (!f.IsDisposed)
+					Ui.Click(f, "buttonCancel");
+			});
+		}
+
+		[Fact]
+		public void LogonThatMustChangeThePasswordSetsANewOne()
+		{
+			using (ClientApp client = ClientApp.Start(SessionJobsTests.Options(server.Url, "newpass", "newpass1")))
+				Assert.Equal("Your Password Must Be Changed|False|Password confirmation failed|" + SessionJobsTests.NotActivated + "|Not Connected", client.Call(static () =>
+				{
+					List<string> seen = new List<string>();
+					SetPassword(seen, null, "changed3");
+					Ui.Click(Ui.Main, "itemLogon");
+					seen.Add(SessionJobsTests.Status());
+					return string.Join("|", seen);
+				}));
+			Assert.NotNull(server.SessionManager().StartSession("newpass", "changed3", true));
+		}
+
+		[Fact]
+		public void MyUserPreferencesChangesThePassword()
+		{
+			using (ClientApp client = ClientApp.Start(SessionJobsTests.Options(server.Url, "reader", "reader1")))
+			{
+				server.SignIn(client, "reader", "reader1");
+				Assert.Equal("Change Password|True|Password confirmation failed|" + SessionJobsTests.NotActivated + "|Not Connected", client.Call(static () =>
+				{
+					List<string> seen = new List<string>();
+					Ui.Answer<UserPreferencesForm>(f =>
+					{
+						SetPassword(seen, "reader1", "reader2");
+						Ui.Click(f, "buttonPassword");
+					});
+					Ui.Click(Ui.Main, "itemPreferences");
+					seen.Add(SessionJobsTests.Status());
+					return string.Join("|", seen);
+				}));
+			}
+			Assert.NotNull(server.SessionManager().StartSession("reader", "reader2", true));
 		}
 	}
 }
