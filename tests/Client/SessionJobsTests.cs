@@ -259,8 +259,9 @@ namespace Tests.Client
 						Ui.Click(Ui.Main, "itemTrayPauseAll");
 						return Transfer.State;
 					}));
-					Assert.Equal("Connected to TelneTia|True|False|True", WaitFor(client, static () => Tray(), "Connected to TelneTia|True|False|True"));
-					long sent = client.Call(static () => Transfer.State == TransferState.Paused ? Transfer.TransferedSize : -1);
+					// Paused once the chunk in flight is in.
+					Assert.Equal(TransferState.Paused + "|Connected to TelneTia|True|False|True", WaitFor(client, static () => Transfer.State + "|" + Tray(), TransferState.Paused + "|Connected to TelneTia|True|False|True"));
+					long sent = client.Call(static () => Transfer.TransferedSize);
 					Thread.Sleep(500);
 					Assert.Equal(sent, client.Call(static () => Transfer.TransferedSize));
 					Assert.InRange(sent, 1, (24 << 20) - 1);
