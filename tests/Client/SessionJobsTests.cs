@@ -195,23 +195,29 @@ namespace Tests.Client
 		[Fact]
 		public void LogonWhereNothingListensShowsConnectionErrorAndWhereHtmlAnswersUnexpectedError()
 		{
-			HttpListener html = new HttpListener();
-			string htmlUrl = FreeUrl() + "/";
-			html.Prefixes.Add(htmlUrl);
+			// A web server that answers the one request with a page.
+			TcpListener html = new TcpListener(IPAddress.Loopback, 0);
 			html.Start();
-			new Thread(() =>
+			string htmlUrl = "http://127.0.0.1:" + ((IPEndPoint)html.LocalEndpoint).Port + "/tel";
+			Thread serve = new Thread(() =>
 			{
-				while (html.IsListening)
-					try
+				try
+				{
+					using (TcpClient client = html.AcceptTcpClient())
+					using (StreamReader request = new StreamReader(client.GetStream(), Encoding.ASCII))
 					{
-						HttpListenerResponse response = html.GetContext().Response;
-						response.ContentType = "text/html";
-						byte[] page = Encoding.UTF8.GetBytes("<html><body>Welcome</body></html>");
-						response.OutputStream.Write(page, 0, page.Length);
-						response.Close();
+						int length = 0;
+						for (string line; (line = request.ReadLine()) != "";)
+							if (line.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase))
+								length = int.Parse(line.Substring(15));
+						request.ReadBlock(new char[length], 0, length);
+						byte[] page = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/html\r\nContent-Length: 33\r\nConnection: close\r\n\r\n<html><body>Welcome</body></html>");
+						client.GetStream().Write(page, 0, page.Length);
 					}
-					catch (Exception) { }
-			}) { IsBackground = true }.Start();
+				}
+				catch (Exception) { }
+			});
+			serve.Start();
 			try
 			{
 				foreach (string[] url in new[] { new[] { FreeUrl(), "Connection Error: Cannot connect to the TelneTia server. Please try again or check your network settings." },
@@ -225,7 +231,8 @@ namespace Tests.Client
 			}
 			finally
 			{
-				html.Close();
+				html.Stop();
+				Assert.True(serve.Join(5000));
 			}
 		}
 
