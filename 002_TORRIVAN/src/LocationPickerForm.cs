@@ -125,6 +125,16 @@ namespace TORRIVAN
             Cursor.Current = Cursors.Default;
         }
 
+        /// <summary>
+        /// Mono's TreeView forgets its selection with its handle, which ShowDialog destroys on close.
+        /// </summary>
+        protected override void DestroyHandle()
+        {
+            string location = libraryTree.SelectedNodeLocation;
+            base.DestroyHandle();
+            libraryTree.GotoLocation(location);
+        }
+
         protected override bool Save()
         {
             if (GetSelectedNodeId(required) == -1)
