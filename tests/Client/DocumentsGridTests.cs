@@ -15,7 +15,7 @@ namespace Tests.Client
 	public class DocumentsGridTests : IClassFixture<Support.Server>
 	{
 		const string General = "Library,0/Cabinet,1/Drawer,1/Folder,3", Agreements = "Library,0/Cabinet,1/Drawer,1/Category,1/Folder,1",
-			Drafts = "Library,0/Cabinet,2/Drawer,2/Folder,4", Invoices = "Library,0/Cabinet,2/Drawer,3/Category,3/Folder,6";
+			Drafts = "Library,0/Cabinet,1/Drawer,2/Folder,4", Letters = "Library,0/Cabinet,1/Drawer,1/Category,2/Folder,2";
 		readonly Support.Server server;
 
 		public DocumentsGridTests(Support.Server server)
@@ -50,12 +50,10 @@ namespace Tests.Client
 		static void SelectIn(string grid, params string[] names)
 		{
 			DataGridView view = View(grid);
-			view.ClearSelection();
-			foreach (DataGridViewRow row in view.Rows.Cast<DataGridViewRow>().Where(r => names.Contains(r.Cells.Cast<DataGridViewCell>().First(c => c.OwningColumn.HeaderText == "Document Name").FormattedValue)).OrderBy(r => Array.IndexOf(names, r.Cells.Cast<DataGridViewCell>().First(c => c.OwningColumn.HeaderText == "Document Name").FormattedValue)).Reverse())
-			{
-				view.CurrentCell = row.Cells[2];
+			DataGridViewRow[] rows = names.Select(n => view.Rows.Cast<DataGridViewRow>().First(r => r.Cells.Cast<DataGridViewCell>().First(c => c.OwningColumn.HeaderText == "Document Name").FormattedValue.Equals(n))).ToArray();
+			view.CurrentCell = rows[0].Cells[2];
+			foreach (DataGridViewRow row in rows)
 				row.Selected = true;
-			}
 		}
 
 		static void Select(params string[] names) => SelectIn("documentsGrid", names);
@@ -113,6 +111,259 @@ namespace Tests.Client
 				Raise("grid_CellMouseDoubleClick", 2, View().CurrentRow.Index);
 				DetailsPanel details = Ui.Get<DetailsPanel>(Ui.Main, "detailsPanel");
 				return string.Join("|", seen, details.Visible, Ui.Get<Label>(details, "labelName").Text, details.PreviousFileEnabled, details.NextFileEnabled);
+			}));
+		}
+
+		// G7, G8: links from the toolbar, the linked pane from the row menu, removal from the pane.
+		[Fact]
+		public void LinkDocumentsThenViewAndRemoveTheLink()
+		{
+			Assert.Equal("Warning: You have to select at least two different documents to link.|Links created successfully: \n - Project Plan.txt\n - Archive Box 12|Documents Linked to Archive Box 12|Project Plan.txt|Remove document links|", Run(General, static () =>
+			{
+				Select("Project Plan.txt");
+				Reply one = Ui.AnswerMessageBox();
+				Ui.Click(Ui.Main, "toolLink");
+				Select("Archive Box 12", "Project Plan.txt");
+				Ui.Answer<LinkForm>(f => Ui.Click(f, "buttonOK"));
+				Reply linked = AnswerBox();
+				Ui.Click(Ui.Main, "toolLink");
+				RowMenu("Archive Box 12", "itemViewLinked");
+				string seen = string.Join("|", one, linked.Caption + ": " + linked.Text.Substring(linked.Text.IndexOf('\n') + 1), Ui.Get<Label>(Ui.Main, "labelLinked").Text, Names("linkedDocumentsGrid"));
+				SelectIn("linkedDocumentsGrid", "Project Plan.txt");
+				Reply remove = AnswerBox();
+				Ui.Click(Ui.Main, "buttonClearLinked");
+				return string.Join("|", seen, remove.Caption, Names("linkedDocumentsGrid"));
+			}));
+		}
+
+		// G13: TransferForm copies to a folder picked in the library; the views refresh (G23).
+		[Fact]
+		public void CopyToAnotherFolder()
+		{
+			Assert.Equal("Supply Agreement.txt|Drafts Folder|Project Plan.txt,Supply Agreement.txt", Run(Agreements, static () =>
+			{
+				Select("Supply Agreement.txt");
+				Ui.Answer<TransferForm>(f =>
+				{
+					Ui.Get<RadioButton>(f, "radioCopy").Checked = true;
+					Pick(Drafts);
+					Ui.Click(f, "buttonBrowse");
+					Ui.Click(f, "buttonOK");
+				});
+				Ui.Click(Ui.Main, "toolTransfer");
+				string seen = Names();
+				Go(Drafts);
+				return string.Join("|", seen, Header, Names());
+			}));
+		}
+
+		// G10: a shortcut alone is deleted in Shortcuts mode, without the all-versions choice.
+		[Fact]
+		public void DeleteAShortcut()
+		{
+			Assert.Equal("The selected shortcuts will be deleted. The documents they refer to are kept.|False|", Run(Drafts, static () =>
+			{
+				Select("Project Plan.txt");
+				string seen = null;
+				Ui.Answer<DeleteForm>(f =>
+				{
+					seen = Ui.Get<Label>(f, "labelInfo").Text + "|" + Ui.Get<CheckBox>(f, "checkAllVersions").Visible;
+					Ui.Click(f, "buttonOK");
+				});
+				Ui.Click(Ui.Main, "toolDelete");
+				return seen + "|" + Names().Replace("Supply Agreement.txt", "");
+			}));
+		}
+
+		// G14: the row menu's shortcut goes to a picked folder, and the tree follows it.
+		[Fact]
+		public void ShortcutInAnotherFolder()
+		{
+			Assert.Equal("Letters Folder|True", Run(Agreements, static () =>
+			{
+				Pick(Letters);
+				RowMenu("Supply Agreement.txt", "itemShortcut");
+				return Header + "|" + Names().Contains("Supply Agreement.txt");
+			}));
+		}
+
+		// G11: add to the tray, then remove the tray's own selection.
+		[Fact]
+		public void TrayAddAndRemove()
+		{
+			Assert.Equal("True|Project Plan.txt|", Run(General, static () =>
+			{
+				Select("Project Plan.txt");
+				Ui.Click(Ui.Main, "toolAddToTray");
+				// The stand-in lists the shortcut in Drafts with its document.
+				string seen = Grid("documentTrayGrid").Visible + "|" + Names("documentTrayGrid").Split(',').Distinct().Single();
+				SelectIn("documentTrayGrid", "Project Plan.txt");
+				Ui.Click(Ui.Main, "buttonClearTray");
+				return seen + "|" + Names("documentTrayGrid");
+			}));
+		}
+
+		// G12: a new virtual folder made from the selection appears in the tree and holds it.
+		[Fact]
+		public void AddToNewVirtualFolder()
+		{
+			Assert.Equal("Picks|Picks Virtual Folder|Project Plan.txt", Run(General, static () =>
+			{
+				Select("Project Plan.txt");
+				Ui.Answer<AddVirtualForm>(f =>
+				{
+					Ui.Get<RadioButton>(f, "radioNew").Checked = true;
+					Ui.Get<TextBox>(f, "textName").Text = "Picks";
+					Ui.Click(f, "buttonOK");
+				});
+				Ui.Click(Ui.Main, "toolAddToVirtual");
+				TreeView tree = Ui.Get<TreeView>(Ui.Get<LibraryTree>(Ui.Main, "libraryTree"), "tree");
+				TreeNode node = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).First(n => n.Text == "Picks");
+				Go(string.Join("/", new[] { node.Parent, node }.Select(n => ((NodeTag)n.Tag).Type + "," + ((NodeTag)n.Tag).Id)));
+				return node.Text + "|" + Header + "|" + Names().Split(',').Distinct().Single();
+			}));
+		}
+
+		// G15, G16: alert on and off, and a reminder, from the row menu.
+		[Fact]
+		public void AlertAndReminderFromTheRowMenu()
+		{
+			Assert.Equal("You have subscribed to be alerted when this file changes|Disable Alert|You have disabled the alert for this file|Project Plan.txt|Project Plan.txt", Run(General, static () =>
+			{
+				Reply on = AnswerBox();
+				RowMenu("Project Plan.txt", "itemAlert");
+				Reply off = AnswerBox();
+				string items = RowMenu("Project Plan.txt", "itemAlert");
+				string document = null;
+				Ui.Answer<ReminderPropertiesForm>(f =>
+				{
+					document = Ui.Get<TextBox>(f, "textDocument").Text;
+					Ui.Get<TextBox>(f, "textNote").Text = "Review";
+					Ui.Click(f, "buttonOK");
+				});
+				RowMenu("Project Plan.txt", "itemSetReminder");
+				Go("MyTelneTia,0/Reminders,0");
+				return string.Join("|", on.Caption, items.Split('/').First(i => i.Contains("Alert")), off.Caption, document, Names());
+			}));
+		}
+
+		// G17: the star cell flips and the document joins Favourites.
+		[Fact]
+		public void StarMarksAFavourite()
+		{
+			Assert.Equal("Archive Box 12,Project Plan.txt", Run(General, static () =>
+			{
+				Select("Archive Box 12");
+				Array fields = Ui.Get<Array>(Grid(), "fields");
+				int star = Enumerable.Range(0, fields.Length).First(i => ((TORRIVAN.DocumentFinderService.FieldDefinition)fields.GetValue(i)).IsSystem
+					&& ((TORRIVAN.DocumentFinderService.FieldDefinition)fields.GetValue(i)).SystemFieldId == (int)global::SyvaZo.TelneTia.DataObjects.SystemFieldType.Starred);
+				Raise("grid_CellContentClick", star, View().CurrentRow.Index);
+				Go("MyTelneTia,0/Favourites,0");
+				return Names();
+			}));
+		}
+
+		// G18, G19, G20: version history, then its metadata edits and usage log, and back to the folder.
+		[Fact]
+		public void HistoryMetadataEditsUsageLogAndBack()
+		{
+			Assert.Equal("Metadata && File Properties/View Linked Documents/Alert Me Of Changes/Set a Reminder/Create Shortcut in Folder/History of Changes|History of Document Versions for Supply Agreement.txt|2,1|MetaData Change History for Supply Agreement.txt|3|File Usage for Supply Agreement.txt|History of Document Versions for Supply Agreement.txt|Agreements Folder", Run(Agreements, static () =>
+			{
+				string items = RowMenu("Supply Agreement.txt", "itemHistory");
+				string seen = items + "|" + Header + "|" + Column("Ver");
+				View().SelectAll();
+				Ui.Click(Ui.Main, "buttonAction2");
+				seen += "|" + Header + "|" + View().Rows.Count;
+				Ui.Click(Ui.Main, "buttonAction1");
+				View().SelectAll();
+				Ui.Click(Ui.Main, "buttonAction3");
+				seen += "|" + Header;
+				Ui.Click(Ui.Main, "buttonAction1");
+				seen += "|" + Header;
+				Ui.Click(Ui.Main, "buttonAction1");
+				return seen + "|" + Header;
+			}));
+		}
+
+		// G6: the Edit link opens the row, Save sends the values; an illegal sequence keeps the row in edit.
+		[Fact]
+		public void EditARowInPlace()
+		{
+			Assert.Equal("The text you entered contains an illegal character sequence. Illegal sequences are: <a - <z, <! and <?.|1|-1|Internal,Umbrella", Run(General, static () =>
+			{
+				Select("Project Plan.txt");
+				int row = View().CurrentRow.Index, edit = Ui.Get<Array>(Grid(), "fields").Length, customer = ColumnIndex("Customer");
+				Raise("grid_CellContentClick", edit, row);
+				View().Rows[row].Cells[customer].Value = "<b>";
+				Reply bad = Ui.AnswerMessageBox();
+				Raise("grid_CellContentClick", edit, row);
+				string seen = bad.Text + "|" + Ui.Get<int>(Grid(), "editRow");
+				View().Rows[row].Cells[customer].Value = "Umbrella";
+				Raise("grid_CellContentClick", edit, row);
+				Go(Drafts);
+				Go(General);
+				return seen + "|" + Ui.Get<int>(Grid(), "editRow") + "|" + Column("Customer");
+			}));
+		}
+
+		// G9: e-mail through EmailForm; an offline document stops it.
+		[Fact]
+		public void EmailDocuments()
+		{
+			string folder = Path.Combine(server.FileFolder, "mail");
+			Assert.Equal("Warning|Project Plan.txt", Run(General, static () =>
+			{
+				Select("Archive Box 12", "Project Plan.txt");
+				Reply offline = Ui.AnswerMessageBox();
+				Ui.Click(Ui.Main, "toolEmail");
+				Select("Project Plan.txt");
+				string files = null;
+				Ui.Answer<EmailForm>(f =>
+				{
+					files = string.Join(",", Ui.Get<ListBox>(f, "listFiles").Items.Cast<string>());
+					Ui.Get<TextBox>(f, "textTo").Text = "someone@example.test";
+					Ui.Get<TextBox>(f, "textSubject").Text = "The plan";
+					Ui.Click(f, "buttonSend");
+				});
+				Ui.Click(Ui.Main, "toolEmail");
+				return offline.Caption + "|" + files;
+			}));
+			string mail = File.ReadAllText(Assert.Single(Directory.GetFiles(folder)));
+			Assert.Contains("To: someone@example.test", mail);
+			Assert.Contains("filename=\"Project Plan.txt\"", mail);
+		}
+
+		// G5: multi-edit opens the panel; a checked-out document in the selection stops it.
+		[Fact]
+		public void EditMetadataOfTheSelection()
+		{
+			Assert.Equal("True|You are attempting to edit metadata of files that have been checked out of the library.", Run(General, static () =>
+			{
+				Select("Project Plan.txt");
+				Ui.Click(Ui.Main, "toolEdit");
+				string seen = Ui.Get<Control>(Ui.Main, "multiEditPanel").Visible.ToString();
+				Go(Letters);
+				Select("Welcome Letter.txt");
+				Reply checkedOut = Ui.AnswerMessageBox();
+				Ui.Click(Ui.Main, "toolEdit");
+				return seen + "|" + checkedOut.Text.Split('\n')[0];
+			}));
+		}
+
+		// G22: the header menu opens the column editor on this view.
+		[Fact]
+		public void EditColumnsOfTheView()
+		{
+			Assert.Equal("My Global View Preferences|Folder List", Run(General, static () =>
+			{
+				string seen = null;
+				Ui.Answer<GlobalViewForm>(f =>
+				{
+					seen = f.Text + "|" + Ui.Get<ComboBox>(f, "comboView").Text;
+					Ui.Click(f, "buttonCancel");
+				});
+				Ui.Click(Grid(), "itemEditColumns");
+				return seen;
 			}));
 		}
 	}
