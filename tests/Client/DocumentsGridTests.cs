@@ -24,13 +24,15 @@ namespace Tests.Client
 		}
 
 		// Signs in as admin, opens location and runs f on the client's UI thread.
-		string Run(string location, Func<string> f)
+		string Run(string location, Func<string> f) => Run(location, static (Func<string> g) => g(), f);
+
+		string Run<A>(string location, Func<A, string> f, A arg)
 		{
 			using (ClientApp client = ClientApp.Start())
 			{
 				server.SignIn(client, "admin", "admin1");
 				client.Call(static (string l) => { Go(l); return 0; }, location);
-				return client.Call(f);
+				return client.Call(f, arg);
 			}
 		}
 
@@ -365,6 +367,66 @@ namespace Tests.Client
 				Ui.Click(Grid(), "itemEditColumns");
 				return seen;
 			}));
+		}
+
+		// Opens the folder browser at Options.DownloadPath (dir) and answers it with OK.
+		static void BrowseTo(string dir)
+		{
+			Connection.Options.DownloadPath = dir;
+			Ui.When(f => f is Form && f.GetType().Name == "DialogForm", f => f.DialogResult = DialogResult.OK);
+		}
+
+		// Waits on the UI thread, letting the transfers run, for the downloaded file.
+		static string WaitForFile(string path)
+		{
+			for (int i = 0; i < 150 && !File.Exists(path); i++)
+			{
+				Application.DoEvents();
+				Thread.Sleep(100);
+			}
+			return File.Exists(path) ? File.ReadAllText(path) : null;
+		}
+
+		// G2: a copy of the electronic document lands in the chosen folder; the paper one is listed and skipped.
+		[Fact]
+		public void GetCopySkipsOfflineDocuments()
+		{
+			string dir = Path.Combine(server.FileFolder, "copies");
+			Directory.CreateDirectory(dir);
+			Assert.Equal("Download Documents|True|Project plan: phase one, phase two.", Run(General, static (string d) =>
+			{
+				Select("Archive Box 12", "Project Plan.txt");
+				Reply offline = Ui.AnswerMessageBox();
+				BrowseTo(d);
+				Ui.Click(Ui.Main, "toolGetCopy");
+				return string.Join("|", offline.Caption, offline.Text.EndsWith("\n - Archive Box 12"), WaitForFile(Path.Combine(d, "Project Plan.txt")));
+			}, dir));
+			Assert.Single(Directory.GetFiles(dir));
+		}
+
+		// G3, G4: check out to a folder, then undo the check-out from the row menu's Check In (MultiCheckInForm).
+		[Fact]
+		public void CheckOutThenUndoFromTheRowMenu()
+		{
+			string dir = Path.Combine(server.FileFolder, "out");
+			Directory.CreateDirectory(dir);
+			Assert.Equal("Project plan: phase one, phase two.|Checked Out|Checked In", Run(General, static (string d) =>
+			{
+				Select("Project Plan.txt");
+				BrowseTo(d);
+				Ui.Click(Ui.Main, "toolCheckOut");
+				string file = WaitForFile(Path.Combine(d, "Project Plan.txt"));
+				Select("Project Plan.txt");
+				string seen = View().CurrentRow.Cells.Cast<DataGridViewCell>().First(c => c.OwningColumn.HeaderText == "Status").FormattedValue.ToString();
+				Ui.Answer<MultiCheckInForm>(f =>
+				{
+					Ui.Get<RadioButton>(f, "radioUndo").Checked = true;
+					Ui.Click(f, "buttonOK");
+				});
+				RowMenu("Project Plan.txt", "itemCheckIn");
+				Select("Project Plan.txt");
+				return string.Join("|", file, seen, View().CurrentRow.Cells.Cast<DataGridViewCell>().First(c => c.OwningColumn.HeaderText == "Status").FormattedValue);
+			}, dir));
 		}
 	}
 }
