@@ -14,7 +14,7 @@ namespace Tests.Client
 	// Archive Box 12, Agreements (1) Supply Agreement.txt with two versions, Drafts (4) a shortcut to Project Plan.
 	public class DocumentsGridTests : IClassFixture<Support.Server>
 	{
-		const string General = "Library,0/Cabinet,1/Drawer,1/Folder,3", Agreements = "Library,0/Cabinet,1/Drawer,1/Category,1/Folder,1",
+		internal const string General = "Library,0/Cabinet,1/Drawer,1/Folder,3", Agreements = "Library,0/Cabinet,1/Drawer,1/Category,1/Folder,1",
 			Drafts = "Library,0/Cabinet,1/Drawer,2/Folder,4", Letters = "Library,0/Cabinet,1/Drawer,1/Category,2/Folder,2";
 		readonly Support.Server server;
 
@@ -41,9 +41,9 @@ namespace Tests.Client
 		static string Header => Ui.Get<Label>(Ui.Main, "labelHeader").Text;
 
 		// Opens a library node as a click on it does.
-		static void Go(string location) => Ui.Get<LibraryTree>(Ui.Main, "libraryTree").GotoLocation(location);
+		internal static void Go(string location) => Ui.Get<LibraryTree>(Ui.Main, "libraryTree").GotoLocation(location);
 
-		static string Column(string header, string grid = "documentsGrid") => string.Join(",", View(grid).Rows.Cast<DataGridViewRow>()
+		internal static string Column(string header, string grid = "documentsGrid") => string.Join(",", View(grid).Rows.Cast<DataGridViewRow>()
 			.Select(r => r.Cells.Cast<DataGridViewCell>().First(c => c.OwningColumn.HeaderText == header).FormattedValue));
 
 		static string Names(string grid = "documentsGrid") => Column("Document Name", grid);
@@ -58,10 +58,10 @@ namespace Tests.Client
 				row.Selected = true;
 		}
 
-		static void Select(params string[] names) => SelectIn("documentsGrid", names);
+		internal static void Select(params string[] names) => SelectIn("documentsGrid", names);
 
 		// Opens the row menu of the named row and clicks item; returns the menu's visible items.
-		static string RowMenu(string name, string item, string grid = "documentsGrid")
+		internal static string RowMenu(string name, string item, string grid = "documentsGrid")
 		{
 			SelectIn(grid, name);
 			ContextMenuStrip menu = Ui.Get<ContextMenuStrip>(Grid(grid), "standardMenu");
@@ -372,14 +372,14 @@ namespace Tests.Client
 		}
 
 		// Opens the folder browser at Options.DownloadPath (dir) and answers it with OK.
-		static void BrowseTo(string dir)
+		internal static void BrowseTo(string dir)
 		{
 			Connection.Options.DownloadPath = dir;
 			Ui.When(f => f is Form && f.GetType().Name == "DialogForm", f => f.DialogResult = DialogResult.OK);
 		}
 
 		// Waits on the UI thread, letting the transfers run, for the downloaded file.
-		static string WaitForFile(string path)
+		internal static string WaitForFile(string path)
 		{
 			for (int i = 0; i < 150 && !File.Exists(path); i++)
 			{
@@ -429,6 +429,47 @@ namespace Tests.Client
 				Select("Project Plan.txt");
 				return string.Join("|", file, seen, View().CurrentRow.Cells.Cast<DataGridViewCell>().First(c => c.OwningColumn.HeaderText == "Status").FormattedValue);
 			}, dir));
+		}
+	}
+	// G4 (c), G23: a real check-in uploads the changed local file as a new version and the folder refreshes.
+	// A server of its own, as it changes Project Plan.txt.
+	public class DocumentsGridCheckInTests : IClassFixture<Support.Server>
+	{
+		readonly Support.Server server;
+
+		public DocumentsGridCheckInTests(Support.Server server)
+		{
+			this.server = server;
+		}
+
+		[Fact]
+		public void CheckInUploadsANewVersion()
+		{
+			using (ClientApp client = ClientApp.Start())
+			{
+				server.SignIn(client, "admin", "admin1");
+				Assert.Equal("1|2|Checked In", client.Call(static (string d) =>
+				{
+					Directory.CreateDirectory(d);
+					DocumentsGridTests.Go(DocumentsGridTests.General);
+					DocumentsGridTests.Select("Project Plan.txt");
+					DocumentsGridTests.BrowseTo(d);
+					Ui.Click(Ui.Main, "toolCheckOut");
+					string file = Path.Combine(d, "Project Plan.txt");
+					DocumentsGridTests.WaitForFile(file);
+					File.WriteAllText(file, "Project plan: phase three.");
+					string before = DocumentsGridTests.Column("Ver");
+					Ui.Answer<MultiCheckInForm>(f => Ui.Click(f, "buttonOK"));
+					DocumentsGridTests.RowMenu("Project Plan.txt", "itemCheckIn");
+					for (int i = 0; i < 150 && DocumentsGridTests.Column("Ver") == before; i++)
+					{
+						Application.DoEvents();
+						Thread.Sleep(100);
+					}
+					return string.Join("|", before.Split(',')[1], DocumentsGridTests.Column("Ver").Split(',')[1], DocumentsGridTests.Column("Status").Split(',')[1]);
+				}, Path.Combine(server.FileFolder, "out")));
+				Assert.Contains(Directory.GetFiles(server.FileFolder, "*", SearchOption.AllDirectories), f => !f.Contains("/out/") && File.ReadAllText(f) == "Project plan: phase three.");
+			}
 		}
 	}
 }
