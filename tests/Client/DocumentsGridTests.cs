@@ -73,9 +73,9 @@ namespace Tests.Client
 		}
 
 		// A user's click on a grid cell or header, through the grid's own handler.
-		static void Raise(string method, int column, int row, MouseButtons button = MouseButtons.Left, string grid = "documentsGrid") =>
-			typeof(DocumentsGrid).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Grid(grid), new object[] { View(grid),
-				method.Contains("Mouse") ? new DataGridViewCellMouseEventArgs(column, row, 0, 0, new MouseEventArgs(button, 1, 0, 0, 0)) : new DataGridViewCellEventArgs(column, row) });
+		static void Raise(string method, int column, int row) =>
+			typeof(DocumentsGrid).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Grid(), new object[] { View(),
+				method.Contains("Mouse") ? new DataGridViewCellMouseEventArgs(column, row, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) : new DataGridViewCellEventArgs(column, row) });
 
 		static int ColumnIndex(string header) => View().Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == header).Index;
 
@@ -99,6 +99,7 @@ namespace Tests.Client
 			Ui.Click(f, "buttonOK");
 		});
 
+		// G1, G21: the folder's rows by name; the header click sorts and a second click reverses; a double-click shows details.
 		[Fact]
 		public void FolderShowsRowsSortsByHeaderAndShowsDetails()
 		{
