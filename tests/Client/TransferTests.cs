@@ -275,7 +275,7 @@ namespace Tests.Client
 				foreach (string name in new[] { "g.exe", "H.EXE", "i.txt" })
 					File.WriteAllText(Path.Combine(dir, name), name);
 				File.Delete(Path.Combine(dir, "f.pdf"));
-				Assert.Equal("H,i", Until(client, static (string l) => string.Join(",", Outboxed.Select(f => f.DocumentName).OrderBy(n => n)), null, "H,i"));
+				Assert.Equal("|H,i", Until(client, static (string l) => "|" + string.Join(",", Outboxed.Select(f => f.DocumentName).OrderBy(n => n)), null, "|H,i"));
 			}
 		}
 
@@ -351,6 +351,23 @@ namespace Tests.Client
 			}
 		}
 
+		// Sends each Outbox entry (with metadata) and pauses it before its first chunk.
+		static int SendPaused()
+		{
+			Array.ForEach(Outboxed, Describe);
+			foreach (FileInformation info in Outboxed)
+			{
+				TransferManager.Instance.RemoveFromOutbox(info.FileId);
+				TransferManager.Instance.AddDocument(info);
+				TransferManager.Instance.Pause(info.FileId);
+			}
+			return 0;
+		}
+
+		// The transfers' states, read without a web call: on Mono a call made while the upload tokens are still
+		// being answered may wait for a connection that only the UI thread frees.
+		static string States() => string.Join("|", Ui.Get<System.Collections.Generic.List<TransferedFile>>(TransferManager.Instance, "transferedFiles").Select(f => f.State));
+
 		static string State(string name) => Grid.Rows.Cast<DataGridViewRow>().Where(r => name.Equals(r.Cells[0].FormattedValue)).Select(r => r.Cells[1].FormattedValue).FirstOrDefault() as string;
 		static void SelectNamed(string name) => Select(Grid.Rows.Cast<DataGridViewRow>().First(r => name.Equals(r.Cells[0].FormattedValue)).Index);
 
@@ -361,22 +378,20 @@ namespace Tests.Client
 			string dir = Local("Paused.pdf", "Cancelled.pdf");
 			using (ClientApp client = Start())
 			{
-				Assert.Equal("All Files in Transfer|Paused|Paused|Sending to Library|2", client.Call(static (string d) =>
+				client.Call(static (string d) =>
 				{
 					Confirm();
 					DropOnTree(General, new[] { d });
-					Array.ForEach(Outboxed, Describe);
-					foreach (FileInformation info in Outboxed)
-					{
-						TransferManager.Instance.RemoveFromOutbox(info.FileId);
-						TransferManager.Instance.AddDocument(info);
-						TransferManager.Instance.Pause(info.FileId);
-					}
+					return SendPaused();
+				}, dir);
+				Assert.Equal("Paused|Paused", Until(client, static (string l) => States(), null, "Paused|Paused"));
+				Assert.Equal("All Files in Transfer|Paused|Paused|Sending to Library|2", client.Call(static () =>
+				{
 					Ui.Click(Ui.Main, "itemAllFiles");
 					string all = Header + "|" + State("Paused") + "|" + State("Cancelled");
 					Ui.Get<CheckBox>(Ui.Main, "checkBox").Checked = true;
 					return all + "|" + Header + "|" + Grid.Rows.Count;
-				}, dir));
+				}));
 				Assert.Equal("Cancelled|Completed", Until(client, static (string l) =>
 				{
 					SelectNamed("Cancelled");
@@ -391,6 +406,43 @@ namespace Tests.Client
 					return Grid.Rows.Count.ToString();
 				}));
 				Assert.Contains("|Paused|", Until(client, static (string l) => Folder(l), General, "|Paused|"));
+			}
+		}
+
+		// A17: paused transfers are saved at logoff and come back at logon; one whose file is gone fails.
+		[Fact]
+		public void TransfersComeBackAfterLogoffAndLogon()
+		{
+			string dir = Local("Kept.pdf", "Lost.pdf");
+			using (ClientApp client = Start())
+			{
+				client.Call(static (string d) =>
+				{
+					Confirm();
+					DropOnTree(General, new[] { d });
+					return SendPaused();
+				}, dir);
+				Assert.Equal("Paused|Paused", Until(client, static (string l) => States(), null, "Paused|Paused"));
+				File.Delete(Path.Combine(dir, "Lost.pdf"));
+				Assert.Equal("0", client.Call(static () =>
+				{
+					Ui.Click(Ui.Main, "itemLogoff");
+					return TransferManager.Instance.GetTransferedDocuments(new TORRIVAN.DocumentFinderService.FieldDefinition[0], false).Length.ToString();
+				}));
+				server.SignIn(client, "admin", "admin1");
+				Assert.Equal("Paused|Failed", client.Call(static () =>
+				{
+					Ui.Click(Ui.Main, "itemAllFiles");
+					string before = State("Kept") + "|" + State("Lost");
+					SelectNamed("Kept");
+					Ui.Click(Ui.Main, "toolResume");
+					return before;
+				}));
+				Assert.Equal("Completed", Until(client, static (string l) =>
+				{
+					Docs.RefreshTransfered();
+					return State("Kept");
+				}, null, "Completed"));
 			}
 		}
 
@@ -432,6 +484,29 @@ namespace Tests.Client
 				Assert.Equal(header, view[0]);
 				Assert.Contains("|" + document + "|", view[1]);
 			}
+		}
+
+		// L20: a smart folder (saved as Save Search does) runs its search again.
+		[Fact]
+		public void SmartFolderRunsItsSavedSearch()
+		{
+			using (ClientApp client = Start())
+				Assert.Matches(@"^Search Results 1-1 of 1\|True\|.*\|Project Plan.txt\|", client.Call(static () =>
+				{
+					SearchBar bar = Ui.Get<SearchBar>(Ui.Main, "searchBar");
+					bar.NewSimpleSearch();
+					Ui.Get<TextBox>(bar, "textSearch").Text = "plan";
+					TORRIVAN.VirtualFolderManagerService.VirtualFolderManager folders = new TORRIVAN.VirtualFolderManagerService.VirtualFolderManager();
+					Connection.AuthenticateService(folders);
+					int id = folders.AddSmartFolder(new TORRIVAN.VirtualFolderManagerService.SmartFolder { Name = "Plans" });
+					TORRIVAN.DocumentFinderService.DocumentFinder finder = new TORRIVAN.DocumentFinderService.DocumentFinder();
+					Connection.AuthenticateService(finder);
+					finder.SaveSmartFolder(id, bar.SearchCriteria);
+					bar.NewSimpleSearch();
+					Tree.ReloadSmartFolders();
+					Go("Search,0/SmartFolder," + id);
+					return Header + "|" + bar.Visible + "|" + Rows().Replace("\n", "|");
+				}));
 		}
 
 		// L27: Request a Document ID offers the schemas and tells the new number.
