@@ -47,6 +47,8 @@ namespace TORRIVAN
             libraryTree.AddDocumentMode = true;
             AddContent(libraryTree, 396, 420);
             Load += new EventHandler(this.LocationPickerForm_Load);
+            // Mono destroys a closed modal form's handles, and a TreeView without one forgets its selection.
+            FormClosed += delegate { Controls.Remove(libraryTree); };
         }
 
         public string Caption

@@ -301,22 +301,29 @@ namespace Tests.Client
 				}, dir));
 		}
 
-		// A9, A12: Send uploads the selected entries that have metadata and a destination; the others stay.
+		// A8, A9, A12: the destination picked for entries without metadata brings the cabinet's schema; Send uploads
+		// the selected entries that have metadata and a destination, the others stay.
 		[Fact]
-		public void SendUploadsReadyEntriesOnly()
+		public void DestinationThenSendUploadsReadyEntriesOnly()
 		{
 			string dir = Local("Sent.pdf", "Unready.pdf");
 			using (ClientApp client = Start())
 			{
-				Assert.Equal("Unready", client.Call(static (string d) =>
+				Assert.Equal("Projects / Alpha / General:3:1,Projects / Alpha / General:3:1|Unready", client.Call(static (string d) =>
 				{
-					Confirm();
-					DropOnTree(General, new[] { d });
-					Go(Outbox);
+					DropOnTree(Outbox, new[] { d });
+					Select(0, 1);
+					Ui.Answer<LocationPickerForm>(f =>
+					{
+						Ui.Get<LibraryTree>(f, "libraryTree").GotoLocation(General);
+						Ui.Click(f, "buttonOK");
+					});
+					Ui.Click(Ui.Main, "toolDestination");
+					string placed = string.Join(",", Outboxed.Select(f => f.ServerLocation + ":" + f.FolderId + ":" + f.DocumentSchemaId));
 					Describe(Outboxed.First(f => f.DocumentName == "Sent"));
 					Select(0, 1);
 					Ui.Click(Ui.Main, "toolSend");
-					return string.Join(",", Outboxed.Select(f => f.DocumentName));
+					return placed + "|" + string.Join(",", Outboxed.Select(f => f.DocumentName));
 				}, dir));
 				Assert.Contains("|Sent|", Until(client, static (string l) => Folder(l), General, "|Sent|"));
 			}
