@@ -51,19 +51,6 @@ namespace TORRIVAN
             FormClosed += delegate { Controls.Remove(libraryTree); };
         }
 
-        /// <summary>
-        /// Mono destroys a closed dialog's handles, and a tree view without one forgets its selection,
-        /// which callers read after the dialog closes; a new handle brings it back.
-        /// </summary>
-        private LibraryTree Tree
-        {
-            get
-            {
-                IntPtr handle = libraryTree.Controls[0].Handle;
-                return libraryTree;
-            }
-        }
-
         public string Caption
         {
             set { labelName.Text = value; }
@@ -79,32 +66,32 @@ namespace TORRIVAN
 
         public int SelectedItemId
         {
-            get { return Tree.SelectedNodeId; }
+            get { return libraryTree.SelectedNodeId; }
         }
 
         public NodeType SelectedItemType
         {
-            get { return Tree.SelectedNodeType; }
+            get { return libraryTree.SelectedNodeType; }
         }
 
         public string SelectedItemName
         {
-            get { return Tree.SelectedNodeName; }
+            get { return libraryTree.SelectedNodeName; }
         }
 
         public string SelectedItemPath
         {
-            get { return Tree.SelectedNodePath; }
+            get { return libraryTree.SelectedNodePath; }
         }
 
         public string SelectedItemLocation
         {
-            get { return Tree.SelectedNodeLocation; }
+            get { return libraryTree.SelectedNodeLocation; }
         }
 
         public int ParentItemId
         {
-            get { return Tree.ParentNodeId; }
+            get { return libraryTree.ParentNodeId; }
         }
 
         /// <summary>
@@ -112,7 +99,7 @@ namespace TORRIVAN
         /// </summary>
         public int GetSelectedNodeId(NodeType type)
         {
-            return Tree.GetSelectedNodeId(type);
+            return libraryTree.GetSelectedNodeId(type);
         }
 
         public int GetDefaultSchemaForCabinet()
@@ -138,16 +125,6 @@ namespace TORRIVAN
 
             libraryTree.ExpandRootNodes();
             Cursor.Current = Cursors.Default;
-        }
-
-        /// <summary>
-        /// Mono's TreeView forgets its selection with its handle, which ShowDialog destroys on close.
-        /// </summary>
-        protected override void DestroyHandle()
-        {
-            string location = libraryTree.SelectedNodeLocation;
-            base.DestroyHandle();
-            libraryTree.GotoLocation(location);
         }
 
         protected override bool Save()
