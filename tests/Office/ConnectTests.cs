@@ -20,15 +20,15 @@ namespace Tests.Office
 	public class ConnectTests
 	{
 		const string NotRunning = "TelneTia Desktop Application is not running.";
-		static readonly Connect addIn = new Connect();
+		internal static readonly Connect addIn = new Connect();
 		static readonly string[] toolbar = { "Browse TelneTia", "Add to TelneTia", "Check-In to TelneTia" };
 
-		static OfficeApplication Start(string name, Document document = null)
+		internal static OfficeApplication Start(string name, Document document = null)
 		{
 			return Start(new OfficeApplication(name) { Document = document });
 		}
 
-		static OfficeApplication Start(OfficeApplication app)
+		internal static OfficeApplication Start(OfficeApplication app)
 		{
 			Array custom = null;
 			addIn.OnConnection(app, ext_ConnectMode.ext_cm_Startup, addIn, ref custom);
@@ -36,7 +36,7 @@ namespace Tests.Office
 			return app;
 		}
 
-		static void Tick()
+		internal static void Tick()
 		{
 			typeof(Connect).GetMethod("timer_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(addIn, new object[] { null, EventArgs.Empty });
 		}
@@ -47,7 +47,7 @@ namespace Tests.Office
 		}
 
 		// The File menu's Browse, Send to and its two items, then the toolbar's three buttons.
-		static CommandBarControl[] Controls(CommandBars bars)
+		internal static CommandBarControl[] Controls(CommandBars bars)
 		{
 			CommandBarPopup file = Popup(bars["Menu Bar"].Controls, "File"), send = Popup(file.Controls, "Send to TelneTia");
 			return new[] { file.Controls["Browse TelneTia"], send, send.Controls["Add Document"], send.Controls["Check In Document"] }
@@ -55,7 +55,7 @@ namespace Tests.Office
 		}
 
 		// Clicks a TelneTia item (Browse: the menu's) and answers the add-in's boxes in turn; returns their texts.
-		static List<string> Click(CommandBars bars, string caption, params DialogResult[] answers)
+		internal static List<string> Click(CommandBars bars, string caption, params DialogResult[] answers)
 		{
 			List<string> texts = new List<string>();
 			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
@@ -67,12 +67,12 @@ namespace Tests.Office
 			return texts;
 		}
 
-		static List<string> Click(OfficeApplication app, string caption, params DialogResult[] answers)
+		internal static List<string> Click(OfficeApplication app, string caption, params DialogResult[] answers)
 		{
 			return Click(app.CommandBars, caption, answers);
 		}
 
-		static void Until(Func<bool> condition)
+		internal static void Until(Func<bool> condition)
 		{
 			for (int i = 0; i < 200 && !condition(); i++)
 				Thread.Sleep(50);
@@ -97,7 +97,7 @@ namespace Tests.Office
 			}
 		}
 
-		static Document Saved(string text)
+		internal static Document Saved(string text)
 		{
 			string path = Path.GetTempFileName();
 			File.WriteAllText(path, text);
