@@ -330,7 +330,7 @@ namespace TORRIVAN
             ChangeServiceUrl(service);
             // The setting is in seconds and the proxy timeout is in milliseconds, so a value of 60
             // gives 60000. A missing or non-numeric setting throws here, before any call is made.
-            service.Timeout = Int32.Parse(callTimeoutSec) * 1000;
+            service.Timeout = Int32.Parse(ConfigurationManager.AppSettings.Get("WebServiceCallTimeoutSec")) * 1000;
 
             if(sessionInfo != null)
             {
@@ -374,8 +374,6 @@ namespace TORRIVAN
 
         // Base URL the web service references were generated against
         private static string baseServerUrl = "http://localhost/CH/TelneTia-Dratelio/";
-        // Read before the first web call: Mono's System.Web then swaps the config system and AppSettings no longer read the exe's config.
-        private static readonly string callTimeoutSec = ConfigurationManager.AppSettings.Get("WebServiceCallTimeoutSec");
 
         /// <summary>
         /// Creates an absolute URL to the TelneTia server.
