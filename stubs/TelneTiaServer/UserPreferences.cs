@@ -212,10 +212,7 @@ namespace TelneTiaServer
 			}
 			if ( !Store.Data.Cabinets.Any( c => c.Drawers.Any( d => d.Folders.Any( f => f.Id == alert.Id ) ) ) )
 				return null;
-			LibraryDrawer drawer;
-			LibraryCabinet cabinet;
-			LibraryFolder folder = Library.Folder( alert.Id, out drawer, out cabinet );
-			return Library.Path( cabinet, drawer, folder );
+			return Catalog.Location( alert.Id );
 		}
 
 		static ViewColumn Column( int id )
