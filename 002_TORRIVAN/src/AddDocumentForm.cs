@@ -8,7 +8,8 @@ namespace TORRIVAN
 {
     /// <summary>
     /// Adds a file open in an Office application as a new document: the user chooses the folder
-    /// and the document type and fills in the metadata, and the temp copy is sent.
+    /// and one of his document numbers (which gives the document type) and fills in the metadata,
+    /// and the temp copy is sent.
     /// </summary>
     public class AddDocumentForm : NameForm
     {
@@ -27,7 +28,7 @@ namespace TORRIVAN
             this.tempPath = tempPath;
             this.appName = appName;
             InitializeComponent();
-            ShowChoice("Document Type");
+            ShowChoice("Document Number");
 
             EnteredName = Path.GetFileName(filePath);
             textName.ReadOnly = true;
@@ -36,7 +37,8 @@ namespace TORRIVAN
             Connection.AuthenticateService(service);
             comboChoice.DisplayMember = "Name";
             comboChoice.ValueMember = "Id";
-            comboChoice.DataSource = service.GetElectronicSchemaList();
+            // As on the desktop, a file that is not a PDF or ZIP takes the numbers for all file types.
+            comboChoice.DataSource = TransferManager.Instance.FilterAlreadyUsedDCC(service.GetAllFileTypesDCCListWithSchemas());
             comboChoice.SelectedIndexChanged += new EventHandler(this.comboChoice_SelectedIndexChanged);
             comboChoice_SelectedIndexChanged(this, EventArgs.Empty);
         }
@@ -51,7 +53,7 @@ namespace TORRIVAN
 
         /// <summary>
         /// As for files added on the desktop, choosing the folder selects its cabinet's default
-        /// document type.
+        /// document type, and with it the first number of that type.
         /// </summary>
         private void buttonBrowse_Click(object sender, EventArgs e)
         {
@@ -71,7 +73,7 @@ namespace TORRIVAN
         {
             if (folderId == 0 || comboChoice.SelectedValue == null)
             {
-                MessageBox.Show(this, "Please select the folder and the document type.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(this, "Please select the folder and the document number.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
 
@@ -89,8 +91,11 @@ namespace TORRIVAN
             info.CabinetId = cabinetId;
             info.ServerLocation = textFolder.Text;
             info.HasLocation = true;
+            info.DCC = comboChoice.Text;
             info.DocumentSchemaId = (int)comboChoice.SelectedValue;
-            info.TypeName = comboChoice.Text;
+            DocumentSchemaManager service = new DocumentSchemaManager();
+            Connection.AuthenticateService(service);
+            info.TypeName = Array.Find(service.GetSchemaList(false), i => i.Id == info.DocumentSchemaId).Name;
             info.Metadata = details.DocumentMetadata;
             info.HasMetadata = true;
 
