@@ -236,7 +236,7 @@ namespace Tests.Client
 			using (ClientApp client = ClientApp.Start())
 			{
 				SignIn(client);
-				Assert.Equal("General Document|Customer==Notes=|Review Date=today=Region=North|Topics==="
+				Assert.Equal("GEN-0003|Customer==Notes=|Review Date=today=Region=North|Topics==="
 					+ "|Invoice Number *=Value Needed=Customer *=Acme|Amount *=Value Needed=Review Date=today|Confidential=False=="
 					+ "|False Missing value for field Invoice Number|False " + Illegal + "|True 9=77 1=Acme 3=5 5= 6=False", client.Call(static () =>
 				{
@@ -249,7 +249,7 @@ namespace Tests.Client
 						Func<string> rows = () => Rows(grid).Replace(DateTime.Now.ToString("MM/dd/yyyy"), "today");
 						List<string> seen = new List<string> { combo.Text, rows() };
 						Set(grid, "Customer", "Acme");
-						combo.Text = "Invoice";
+						combo.Text = "INV-0002";
 						seen.Add(rows());
 						foreach (string number in new[] { null, "<b", "77" })
 						{
