@@ -21,7 +21,7 @@ namespace Tests.Client
 		internal static DocumentsGrid Documents => Ui.Get<DocumentsGrid>(Ui.Main, "documentsGrid");
 		internal static DataGridView Grid => Ui.Get<DataGridView>(Documents, "grid");
 		static DetailsPanel Panel => Ui.Get<DetailsPanel>(Ui.Main, "detailsPanel");
-		static DataGridView Metadata(Control panel) => Ui.Get<DataGridView>(Ui.Get<Control>(panel, "details"), "grid");
+		internal static DataGridView Metadata(Control panel) => Ui.Get<DataGridView>(Ui.Get<Control>(panel, "details"), "grid");
 		static string Name => Ui.Get<Label>(Panel, "labelName").Text;
 
 		internal static void Open(string location) => Ui.Get<LibraryTree>(Ui.Main, "libraryTree").GotoLocation(location);
@@ -52,7 +52,7 @@ namespace Tests.Client
 		static string Summary(string name) => Rows(Ui.Get<DataGridView>(Ui.Get<PropertiesGrid>(Panel, name), "grid"));
 
 		// Sets the value cell beside the header that starts with field, as the cell's editor would.
-		static void Set(DataGridView grid, string field, object value)
+		internal static void Set(DataGridView grid, string field, object value)
 		{
 			DataGridViewCell header = grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).First(c => Convert.ToString(c.FormattedValue).StartsWith(field));
 			grid.Rows[header.RowIndex].Cells[header.ColumnIndex + 1].Value = value;

@@ -73,7 +73,7 @@ namespace Tests.Client
 		}
 
 		// A user's click on a grid cell or header, through the grid's own handler.
-		static void Raise(string method, int column, int row) =>
+		internal static void Raise(string method, int column, int row) =>
 			typeof(DocumentsGrid).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Grid(), new object[] { View(),
 				method.Contains("Mouse") ? new DataGridViewCellMouseEventArgs(column, row, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) : new DataGridViewCellEventArgs(column, row) });
 

@@ -27,7 +27,7 @@ namespace Tests.Client
 		}
 
 		// A fresh local folder holding the named files (each with its name as content).
-		static string Local(params string[] names)
+		internal static string Local(params string[] names)
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "tAdd-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
@@ -73,10 +73,10 @@ namespace Tests.Client
 			(dialog is FolderBrowserDialog ? typeof(FolderBrowserDialog).GetMethod("OnClickOKButton", own) : typeof(FileDialog).GetMethod("OnClickOpenSaveButton", own)).Invoke(dialog, new object[] { null, EventArgs.Empty });
 		});
 
-		const string Outbox = "Outbox,0", General = "Library,0/Cabinet,1/Drawer,1/Folder,3", Signed = "Library,0/Cabinet,1/Drawer,2/Category,1/Folder,5";
+		internal const string Outbox = "Outbox,0", General = "Library,0/Cabinet,1/Drawer,1/Folder,3", Signed = "Library,0/Cabinet,1/Drawer,2/Category,1/Folder,5";
 
 		// Answers the next confirmation (DontShowMessageBox) with result.
-		static Reply Confirm(DialogResult result = DialogResult.OK)
+		internal static Reply Confirm(DialogResult result = DialogResult.OK)
 		{
 			Reply reply = new Reply();
 			Ui.Answer<DontShowMessageBox>(b =>
@@ -88,14 +88,20 @@ namespace Tests.Client
 			return reply;
 		}
 
-		// Drops local files on a tree node, as the mouse would at its label.
+		// Drops local files on a tree node, opened first, as the mouse would at its label.
 		static string DropOnTree(string location, string[] files)
 		{
-			TreeView tree = Ui.Get<TreeView>(Tree, "tree");
 			Tree.GotoLocation(location);
-			System.Drawing.Rectangle r = tree.SelectedNode.Bounds;
+			return DropOnTree(location, new DataObject(DataFormats.FileDrop, files), 0);
+		}
+
+		// Drops data on a tree node as the mouse would at its label; keys: the KeyState (8 with Ctrl).
+		internal static string DropOnTree(string location, DataObject data, int keys)
+		{
+			TreeView tree = Ui.Get<TreeView>(Tree, "tree");
+			System.Drawing.Rectangle r = ((TreeNode)typeof(LibraryTree).GetMethod("FindLocation", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Tree, new object[] { location })).Bounds;
 			System.Drawing.Point at = tree.PointToScreen(new System.Drawing.Point(r.X + 2, r.Y + r.Height / 2));
-			DragEventArgs e = new DragEventArgs(new DataObject(DataFormats.FileDrop, files), 0, at.X, at.Y, DragDropEffects.Copy, DragDropEffects.None);
+			DragEventArgs e = new DragEventArgs(data, keys, at.X, at.Y, DragDropEffects.Copy | DragDropEffects.Move, DragDropEffects.None);
 			typeof(LibraryTree).GetMethod("tree_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Tree, new object[] { tree, e });
 			return e.Effect.ToString();
 		}
@@ -103,7 +109,7 @@ namespace Tests.Client
 		static void DropOnGrid(string[] files) => typeof(DocumentsGrid).GetMethod("grid_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
 			.Invoke(Docs, new object[] { Grid, new DragEventArgs(new DataObject(DataFormats.FileDrop, files), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
 
-		static FileInformation[] Outboxed => TransferManager.Instance.GetOutboxFiles();
+		internal static FileInformation[] Outboxed => TransferManager.Instance.GetOutboxFiles();
 
 		// Metadata as the details panel saves it, with a number the server hands out.
 		static void Describe(FileInformation info)
