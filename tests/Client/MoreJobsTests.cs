@@ -20,11 +20,11 @@ namespace Tests.Client
 			this.server = server;
 		}
 
-		string Run(Func<string, string> f, string arg)
+		string Run(Func<string, string> f, string arg, string login = "admin")
 		{
 			using (ClientApp client = ClientApp.Start())
 			{
-				server.SignIn(client, "admin", "admin1");
+				server.SignIn(client, login, login + "1");
 				return client.Call(f, arg);
 			}
 		}
@@ -71,6 +71,19 @@ namespace Tests.Client
 			}, TransferTests.Local("Minutes.pdf"));
 			Assert.Matches(@"^Select Existing Document Number Assigned to You\|GEN-0003\|Set Metadata=Projects / Alpha / General=Minutes=Info Required=.*"
 				+ @"\|(GEN-\d{4})=\1\|\|\1 1\|Set Metadata=Projects / Alpha / General=Minutes=Ready To Send=.*=General Document=pdf===$", seen);
+		}
+
+		// D3: with no number assigned to choose from (windows has no paper-record number), Save is refused.
+		[Fact]
+		public void EntryWithoutANumberToChooseCannotBeSaved()
+		{
+			Assert.Equal("|You have to select a document number before adding a document|False", Run(static (string l) =>
+			{
+				G.Go(TransferTests.Outbox);
+				Ui.Click(Ui.Main, "itemAddOffline");
+				EditEntry("Offline Document");
+				return Ui.Get<ComboBox>(Panel, "comboSchema").Text + "|" + DetailsTests.Message(() => Ui.Click(Panel, "buttonEdit")) + "|" + TransferTests.Outboxed.Single().HasMetadata;
+			}, null, "windows"));
 		}
 
 		// G4 "edit metadata first", D5: the checked-out document goes to the Outbox with its metadata instead of
