@@ -364,6 +364,18 @@ namespace Tests.Client
 			}
 		}
 
+		// Drops the folder's two files on General, sends them and waits until both are paused.
+		static void SendPaused(ClientApp client, string dir)
+		{
+			client.Call(static (string d) =>
+			{
+				Confirm();
+				DropOnTree(General, new[] { d });
+				return SendPaused();
+			}, dir);
+			Assert.Equal("Paused|Paused", Until(client, static (string l) => States(), null, "Paused|Paused"));
+		}
+
 		// Sends each Outbox entry (with metadata) and pauses it before its first chunk.
 		static int SendPaused()
 		{
@@ -391,13 +403,7 @@ namespace Tests.Client
 			string dir = Local("Paused.pdf", "Cancelled.pdf");
 			using (ClientApp client = Start())
 			{
-				client.Call(static (string d) =>
-				{
-					Confirm();
-					DropOnTree(General, new[] { d });
-					return SendPaused();
-				}, dir);
-				Assert.Equal("Paused|Paused", Until(client, static (string l) => States(), null, "Paused|Paused"));
+				SendPaused(client, dir);
 				Assert.Equal("All Files in Transfer|Paused|Paused|Sending to Library|2", client.Call(static () =>
 				{
 					Ui.Click(Ui.Main, "itemAllFiles");
@@ -429,13 +435,7 @@ namespace Tests.Client
 			string dir = Local("Kept.pdf", "Lost.pdf");
 			using (ClientApp client = Start())
 			{
-				client.Call(static (string d) =>
-				{
-					Confirm();
-					DropOnTree(General, new[] { d });
-					return SendPaused();
-				}, dir);
-				Assert.Equal("Paused|Paused", Until(client, static (string l) => States(), null, "Paused|Paused"));
+				SendPaused(client, dir);
 				File.Delete(Path.Combine(dir, "Lost.pdf"));
 				Assert.Equal("0", client.Call(static () =>
 				{
