@@ -18,7 +18,6 @@ namespace OfficeHost
 		static void Main(string[] args)
 		{
 			string name = args.Length > 0 ? args[0] : "Word";
-			StartClient(args.Skip(1).ToArray());
 
 			OfficeApplication app = new OfficeApplication(name == "Outlook" ? name : "Microsoft " + name);
 			HostWindow window = null;
@@ -51,6 +50,8 @@ namespace OfficeHost
 			addIn.OnStartupComplete(ref custom);
 
 			window = new HostWindow(name, app.CommandBars);
+			// The client starts once this window is created: two domains setting up Mono's native toolkit at once can crash.
+			window.Load += delegate { StartClient(args.Skip(1).ToArray()); };
 			if (name == "Outlook")
 			{
 				window.Content.Text = "File > New Mail Message opens an item window.";
@@ -102,6 +103,8 @@ namespace OfficeHost
 				if (app.Inspector == inspector)
 					app.Inspector = null;
 			};
+			// As in Outlook, the item window just opened is the active one (without a window manager Activated never comes).
+			app.Inspector = inspector;
 			window.Show();
 		}
 
