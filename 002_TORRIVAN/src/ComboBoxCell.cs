@@ -1,5 +1,6 @@
 namespace TORRIVAN
 {
+	using System;
 	using System.ComponentModel;
 	using System.Drawing;
 	using System.Windows.Forms;
@@ -89,6 +90,22 @@ namespace TORRIVAN
 			cell.fieldDefinition = fieldDefinition;
 			cell.highlightMissing = highlightMissing;
 			return cell;
+		}
+
+		public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
+		{
+			// Mono's combo box cell takes every editing control to be a ComboBox and throws on the date
+			// and multi-choice editors; their cells set them up after this call.
+			try { base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle); }
+			catch (NullReferenceException) { return; }
+			// Mono's combo box cell also clears its ComboBox's DisplayMember and ValueMember, and selects no choice.
+			ComboBox comboBox = DataGridView.EditingControl as ComboBox;
+			if (comboBox != null)
+			{
+				comboBox.DisplayMember = DisplayMember;
+				comboBox.ValueMember = ValueMember;
+				comboBox.Text = (string) initialFormattedValue;
+			}
 		}
 
 		#endregion Public Methods

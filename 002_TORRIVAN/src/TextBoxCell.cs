@@ -487,8 +487,8 @@ namespace TORRIVAN
 
 		public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
 		{
-			// Mono's text box cell would put its own text box in place of the numeric editor.
-			if (EditType != typeof(MaskedTextBoxEditingControl))
+			// Mono's text box cell would put its own text box in place of the numeric and check box editors.
+			if (EditType == base.EditType)
 				base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 
 			//Sets the decimal places and initial value of the numeric editing control

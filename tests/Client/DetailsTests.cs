@@ -80,6 +80,18 @@ namespace Tests.Client
 
 		static string Save(Control panel) => Message(() => Ui.Click(panel, "buttonEdit"));
 
+		static DataGridViewCell Cell(DataGridView grid, string name) => grid.Rows.Cast<DataGridViewRow>().First(r => Rows(r).StartsWith(name)).Cells[1];
+
+		// Ends the edit under way and enters the named field's cell, as a click on it does; returns the cell's editor.
+		static Control Edit(DataGridView grid, string name)
+		{
+			grid.EndEdit();
+			grid.CurrentCell = Cell(grid, name);
+			Application.DoEvents();
+			grid.BeginEdit(false);
+			return grid.EditingControl;
+		}
+
 		void SignIn(ClientApp client) => server.SignIn(client, "admin", "admin1");
 
 		[Fact]
@@ -265,6 +277,31 @@ namespace Tests.Client
 			}
 		}
 
+		// D12: the date, multi-choice, check box and drop-down cells open their editors on the cell's value and store what they hold.
+		[Fact]
+		public void MetadataCellEditorsKeepUntouchedValuesAndStoreNewOnes()
+		{
+			using (ClientApp client = ClientApp.Start())
+			{
+				SignIn(client);
+				Assert.Equal("Review Date=06/30/2026|Confidential=False|Region=West|Topics=Finance, Legal", client.Call(static () =>
+				{
+					Open("Library,0/Cabinet,1/Drawer,1/Category,1/Folder,1");
+					Details("Supply Agreement.txt");
+					Ui.Click(Panel, "buttonEdit");
+					DataGridView grid = Metadata(Panel);
+					Edit(grid, "Review Date");
+					Edit(grid, "Topics");
+					((CheckBox)Edit(grid, "Confidential")).CheckState = CheckState.Unchecked;
+					Edit(grid, "Region").Text = "West";
+					grid.EndEdit();
+					Save(Panel);
+					Details("Supply Agreement.txt");
+					return string.Join("|", Rows(Metadata(Panel)).Split('|').Skip(4));
+				}));
+			}
+		}
+
 		[Fact]
 		public void MetadataCellsLimitWhatIsTypedAndParseByTheirFormat()
 		{
@@ -277,17 +314,9 @@ namespace Tests.Client
 					Details("Supply Agreement.txt");
 					Ui.Click(Panel, "buttonEdit");
 					DataGridView grid = Metadata(Panel);
-					Func<string, DataGridViewCell> cell = name => grid.Rows.Cast<DataGridViewRow>().First(r => Rows(r).StartsWith(name)).Cells[1];
-					Func<string, Control> edit = name =>
-					{
-						grid.EndEdit();
-						grid.CurrentCell = cell(name);
-						Application.DoEvents();
-						grid.BeginEdit(false);
-						return grid.EditingControl;
-					};
-					List<string> seen = new List<string> { ((TextBox)edit("Customer")).MaxLength.ToString() };
-					TextBox amount = (TextBox)edit("Amount");
+					Func<string, DataGridViewCell> cell = name => Cell(grid, name);
+					List<string> seen = new List<string> { ((TextBox)Edit(grid, "Customer")).MaxLength.ToString() };
+					TextBox amount = (TextBox)Edit(grid, "Amount");
 					amount.Text = "12.3";
 					amount.SelectionStart = 4;
 					seen.Add(string.Join(" ", "a4.".Select(c =>
