@@ -1151,6 +1151,12 @@ namespace TORRIVAN
                         OnCaptureSelection(this, EventArgs.Empty);
                     }
                     grid.ContextMenuStrip = null;
+                    // Mono's DataGridView never raises RowContextMenuStripNeeded (nor does its rows'
+                    // GetContextMenuStrip), so the menu it picks for the row shows here, at the mouse.
+                    DataGridViewRowContextMenuStripNeededEventArgs menuNeeded = new DataGridViewRowContextMenuStripNeededEventArgs(e.RowIndex);
+                    grid_RowContextMenuStripNeeded(grid, menuNeeded);
+                    if (menuNeeded.ContextMenuStrip != null)
+                        menuNeeded.ContextMenuStrip.Show(grid, grid.PointToClient(Control.MousePosition));
                 }
                 else if (e.Button == MouseButtons.Left && e.RowIndex == editRow && e.ColumnIndex < fields.Length)
                 {

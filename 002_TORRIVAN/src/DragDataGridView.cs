@@ -76,6 +76,13 @@ namespace TORRIVAN
             }
             else if ((hit.Type == DataGridViewHitTestType.Cell))
             {
+                // Mono's grid selects the pressed row on a right press too, undoing the multi-row
+                // selection the row menu acts on: a right press on a selected row only raises CellMouseDown.
+                if (e.Button == MouseButtons.Right && Rows[hit.RowIndex].Selected)
+                {
+                    OnCellMouseDown(new DataGridViewCellMouseEventArgs(hit.ColumnIndex, hit.RowIndex, e.X - hit.ColumnX, e.Y - hit.RowY, e));
+                    return;
+                }
                 if (hit.ColumnIndex == DragColumn)
                 {
                     if (Rows[hit.RowIndex].Cells[hit.ColumnIndex].ContentBounds.Contains(e.X - hit.ColumnX, e.Y - hit.RowY))

@@ -188,7 +188,8 @@ namespace Tests.Client
 				{
 					Open(General);
 					Select("Project Plan.txt", "Archive Box 12");
-					Ui.Click(Ui.Main, "toolEdit");
+					DocumentsGridTests.RightPress("documentsGrid", "batchMenu").Close();
+					Ui.Click(Documents, "itemBatchEdit");
 					MultiEditPanel panel = Ui.Get<MultiEditPanel>(Ui.Main, "multiEditPanel");
 					DataGridView grid = Metadata(panel);
 					List<string> seen = new List<string> { panel.Visible.ToString() };

@@ -60,16 +60,27 @@ namespace Tests.Client
 
 		internal static void Select(params string[] names) => SelectIn("documentsGrid", names);
 
-		// Opens the row menu of the named row and clicks item; returns the menu's visible items.
+		// Opens the row menu of the named row with a right press on it and clicks item; returns the menu's visible items.
 		internal static string RowMenu(string name, string item, string grid = "documentsGrid")
 		{
 			SelectIn(grid, name);
-			ContextMenuStrip menu = Ui.Get<ContextMenuStrip>(Grid(grid), "standardMenu");
-			menu.Show(View(grid), 0, 0);
+			ContextMenuStrip menu = RightPress(grid, "standardMenu");
 			string items = string.Join("/", menu.Items.Cast<ToolStripItem>().Where(i => i.Visible && i is ToolStripMenuItem).Select(i => i.Text));
 			menu.Close();
 			Ui.Click(Grid(grid), item);
 			return items;
+		}
+
+		// A right press on the current row's cell, through the grid's own mouse handling; returns the named menu, which must have opened.
+		internal static ContextMenuStrip RightPress(string grid, string menuName)
+		{
+			DataGridView view = View(grid);
+			System.Drawing.Rectangle cell = view.GetCellDisplayRectangle(2, view.CurrentCell.RowIndex, false);
+			DetailsTests.Invoke(view, typeof(DataGridView), "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0));
+			ContextMenuStrip menu = Ui.Get<ContextMenuStrip>(Grid(grid), menuName);
+			if (!menu.Visible)
+				throw new InvalidOperationException("The row menu did not open: " + menuName);
+			return menu;
 		}
 
 		// A user's click on a grid cell or header, through the grid's own handler.
