@@ -479,6 +479,10 @@ namespace TORRIVAN {
         /// </summary>
         /// <param name="rowIndex">Row of the cell to edit.</param>
         private void EditCell(int rowIndex) {
+            // Mono raises CellClick in the same press as CellEnter, so one click queues two calls.
+            if (this.multilineEditShown) {
+                return;
+            }
             this.inEditCell = true;
 
             this.grid.CurrentCell = this.grid.Rows[rowIndex].Cells[checkBoxes ? 2 : 1];

@@ -1174,9 +1174,9 @@ namespace TORRIVAN
                             // don't implement IFieldCell never use the multiline form.
                             if (fieldCell is IFieldCell)
                             {
-                                if (fieldCell.FieldDefinition.Type == TORRIVAN.DocumentFinderService.FieldTypes.String)
+                                if (fieldCell.FieldDefinition.Type == TORRIVAN.DocumentFinderService.FieldTypes.Text)
                                 {
-                                    // String fields formatted with more than one row are edited in
+                                    // Text fields formatted with more than one row are edited in
                                     // a separate form instead of the in-cell editor.
                                     if (fieldCell.FieldDefinition.DisplayFormat.Rows > 1)
                                     {
@@ -1471,6 +1471,11 @@ namespace TORRIVAN
             {
                 if (fields[i].AllowEdit && IsFieldInSchema(fields[i], schema))
                 {
+                    // Mono keeps every cell of a read-only column read-only, so the column opens and
+                    // the cells of the other rows stay closed one by one.
+                    grid.Columns[i].ReadOnly = false;
+                    foreach (DataGridViewRow other in grid.Rows)
+                        other.Cells[i].ReadOnly = true;
                     row.Cells[i].ReadOnly = false;
                     row.Cells[i].Style = editableCellStyle;
                 }
@@ -1516,6 +1521,7 @@ namespace TORRIVAN
             {
                 if (fields[i].AllowEdit)
                 {
+                    grid.Columns[i].ReadOnly = true;
                     row.Cells[i].ReadOnly = true;
                     row.Cells[i].Style = null;
                 }

@@ -7,10 +7,10 @@ namespace TORRIVAN
 {
     /// <summary>
     /// MultilineEditForm is the pop-up editor for text fields shown on more than one row. The
-    /// caller places it under the cell and shows it modeless; it closes when it loses focus and
-    /// then raises EndEdit so the caller can take the Value.
+    /// caller places it under the cell and shows it modeless; it closes when it loses focus or a
+    /// mouse press lands outside it, and then raises EndEdit so the caller can take the Value.
     /// </summary>
-    public class MultilineEditForm : Form
+    public class MultilineEditForm : Form, IMessageFilter
     {
         /// <summary>
         /// Raised once the form closes, with the form as sender.
@@ -20,6 +20,21 @@ namespace TORRIVAN
         public MultilineEditForm()
         {
             InitializeComponent();
+            // Under Mono the pop-up never becomes the active form, so Deactivate never comes, and
+            // without a window manager the focus never leaves it: a mouse press outside it ends the edit too.
+            Application.AddMessageFilter(this);
+        }
+
+        public bool PreFilterMessage(ref Message m)
+        {
+            // WM_LBUTTONDOWN, WM_RBUTTONDOWN, WM_MBUTTONDOWN and their non-client forms.
+            if (m.Msg == 0x201 || m.Msg == 0x204 || m.Msg == 0x207 || m.Msg == 0xA1 || m.Msg == 0xA4 || m.Msg == 0xA7)
+            {
+                Control target = Control.FromHandle(m.HWnd);
+                if (target != this && !Contains(target))
+                    Close();
+            }
+            return false;
         }
 
         public int MaxLength
@@ -40,6 +55,7 @@ namespace TORRIVAN
 
         private void MultilineEditForm_FormClosed(object sender, FormClosedEventArgs e)
         {
+            Application.RemoveMessageFilter(this);
             if (EndEdit != null)
                 EndEdit(this, EventArgs.Empty);
         }

@@ -132,7 +132,7 @@ namespace Tests.Client
 				SignIn(client);
 				Assert.Equal("Document Title *=Archive box 12|Document Date *=11/20/2025|Pages *=350"
 					+ "|Missing metadata value for field Document Title.|Missing metadata value for field Pages.|" + Illegal
-					+ "||Edit|Archive box 13|Customer=Lot <5", client.Call(static () =>
+					+ "|1 0||Edit|Archive box 13|Customer=Lot <5|Notes=Moved to shelf 3", client.Call(static () =>
 				{
 					Open(General);
 					Details("Archive Box 12");
@@ -148,11 +148,20 @@ namespace Tests.Client
 					Set(grid, "Customer", "Box <b");
 					seen.Add(Save(Panel));
 					Set(grid, "Customer", "Lot <5");
+					// One press on Notes opens one pop-up; a press outside it puts its text into the cell.
+					System.Drawing.Rectangle notes = grid.GetCellDisplayRectangle(1, Cell(grid, "Notes").RowIndex, false);
+					Invoke(grid, typeof(DataGridView), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, notes.X + 2, notes.Y + 2, 0));
+					Application.DoEvents();
+					MultilineEditForm[] popups = Application.OpenForms.OfType<MultilineEditForm>().ToArray();
+					popups[0].Value = "Moved to shelf 3";
+					System.Windows.Forms.Message press = System.Windows.Forms.Message.Create(Ui.Get<Button>(Panel, "buttonEdit").Handle, 0x201, IntPtr.Zero, IntPtr.Zero);
+					Application.FilterMessage(ref press);
+					seen.Add(popups.Length + " " + Application.OpenForms.OfType<MultilineEditForm>().Count());
 					seen.Add(Save(Panel));
 					seen.Add(Ui.Get<Button>(Panel, "buttonEdit").Text);
 					Details("Archive Box 12");
 					seen.Add(Summary("summaryDCC").Split('|')[1].Split('=')[1]);
-					seen.Add(Rows(Metadata(Panel)).Split('|')[1]);
+					seen.Add(string.Join("|", Rows(Metadata(Panel)).Split('|').Skip(1).Take(2)));
 					return string.Join("|", seen);
 				}));
 			}

@@ -301,11 +301,11 @@ namespace Tests.Client
 			}));
 		}
 
-		// G6: the Edit link opens the row, Save sends the values; an illegal sequence keeps the row in edit.
+		// G6: the Edit link opens the row, a press on a cell edits it, Save sends the values; an illegal sequence keeps the row in edit.
 		[Fact]
 		public void EditARowInPlace()
 		{
-			Assert.Equal("The text you entered contains an illegal character sequence. Illegal sequences are: <a - <z, <! and <?.|1|-1|Internal,Umbrella", Run(General, static () =>
+			Assert.Equal("The text you entered contains an illegal character sequence. Illegal sequences are: <a - <z, <! and <?.|1|-1|Internal,Umbrella|,Phase two first", Run(General, static () =>
 			{
 				Select("Project Plan.txt");
 				int row = View().CurrentRow.Index, edit = Ui.Get<Array>(Grid(), "fields").Length, customer = ColumnIndex("Customer");
@@ -314,11 +314,17 @@ namespace Tests.Client
 				Reply bad = Ui.AnswerMessageBox();
 				Raise("grid_CellContentClick", edit, row);
 				string seen = bad.Text + "|" + Ui.Get<int>(Grid(), "editRow");
-				View().Rows[row].Cells[customer].Value = "Umbrella";
+				Raise("grid_CellMouseDown", customer, row);
+				View().EditingControl.Text = "Umbrella";
+				View().EndEdit();
+				Raise("grid_CellMouseDown", ColumnIndex("Notes"), row);
+				MultilineEditForm notes = Application.OpenForms.OfType<MultilineEditForm>().Single();
+				notes.Value = "Phase two first";
+				notes.Close();
 				Raise("grid_CellContentClick", edit, row);
 				Go(Drafts);
 				Go(General);
-				return seen + "|" + Ui.Get<int>(Grid(), "editRow") + "|" + Column("Customer");
+				return seen + "|" + Ui.Get<int>(Grid(), "editRow") + "|" + Column("Customer") + "|" + Column("Notes");
 			}));
 		}
 

@@ -1104,8 +1104,6 @@ namespace TORRIVAN.DocumentFinderService {
         Checkbox,
         
         DropdownMenu,
-        
-        String,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.42")]
