@@ -125,10 +125,7 @@ namespace TORRIVAN
         public override void PositionEditingControl(bool setLocation, bool setSize, Rectangle cellBounds, Rectangle cellClip, DataGridViewCellStyle cellStyle, bool singleVerticalBorderAdded, bool singleHorizontalBorderAdded, bool isFirstDisplayedColumn, bool isFirstDisplayedRow)
         {
             // First, have the base class position the editing panel.
-            Rectangle editingControlBounds;
-            // Mono has no PositionEditingPanel: the control then takes the cell's bounds.
-            try { editingControlBounds = this.PositionEditingPanel(cellBounds, cellClip, cellStyle, singleVerticalBorderAdded, singleHorizontalBorderAdded, isFirstDisplayedColumn, isFirstDisplayedRow); }
-            catch (NotImplementedException) { editingControlBounds = cellBounds; }
+            Rectangle editingControlBounds = this.PositionEditingPanel(cellBounds, cellClip, cellStyle, singleVerticalBorderAdded, singleHorizontalBorderAdded, isFirstDisplayedColumn, isFirstDisplayedRow);
             
             // The control keeps its preferred height and is centred vertically in the panel, so it
             // does not stretch to the row height.

@@ -510,13 +510,17 @@ namespace TORRIVAN
 
 		public override void PositionEditingControl(bool setLocation, bool setSize, Rectangle cellBounds, Rectangle cellClip, DataGridViewCellStyle cellStyle, bool singleVerticalBorderAdded, bool singleHorizontalBorderAdded, bool isFirstDisplayedColumn, bool isFirstDisplayedRow)
 		{
-			Rectangle bounds;
-			// Mono has no PositionEditingPanel: the control then takes the cell's bounds.
-			try { bounds = PositionEditingPanel(cellBounds, cellClip, cellStyle, singleVerticalBorderAdded, singleHorizontalBorderAdded, isFirstDisplayedColumn, isFirstDisplayedRow); }
-			catch (NotImplementedException) { bounds = cellBounds; }
+			Rectangle bounds = PositionEditingPanel(cellBounds, cellClip, cellStyle, singleVerticalBorderAdded, singleHorizontalBorderAdded, isFirstDisplayedColumn, isFirstDisplayedRow);
 			bounds = GetAdjustedEditingControlBounds(bounds, cellStyle);
 			DataGridView.EditingControl.Location = new Point(bounds.X, bounds.Y);
 			DataGridView.EditingControl.Size = new Size(bounds.Width, bounds.Height);
+		}
+
+		public override Rectangle PositionEditingPanel(Rectangle cellBounds, Rectangle cellClip, DataGridViewCellStyle cellStyle, bool singleVerticalBorderAdded, bool singleHorizontalBorderAdded, bool isFirstDisplayedColumn, bool isFirstDisplayedRow)
+		{
+			// Mono has no PositionEditingPanel: the editing control then takes the cell's bounds.
+			try { return base.PositionEditingPanel(cellBounds, cellClip, cellStyle, singleVerticalBorderAdded, singleHorizontalBorderAdded, isFirstDisplayedColumn, isFirstDisplayedRow); }
+			catch (NotImplementedException) { return cellBounds; }
 		}
 
 		private Rectangle GetAdjustedEditingControlBounds(Rectangle bounds, DataGridViewCellStyle cellStyle)
