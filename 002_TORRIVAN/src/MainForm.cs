@@ -22,6 +22,9 @@ namespace TORRIVAN {
          // component setup.
          instance = this;
          InitializeComponent();
+         // Mono makes a form's BindingContext only when something first asks for it, as a drop-down
+         // cell's editor may in a grid's row edit, and its grids then end the edit in progress.
+         BindingContext = new BindingContext();
          UpdateDefaultUserName();
 
          menuLabelUser = new ToolStripLabel { Alignment = ToolStripItemAlignment.Right };

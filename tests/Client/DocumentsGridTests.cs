@@ -301,11 +301,11 @@ namespace Tests.Client
 			}));
 		}
 
-		// G6: the Edit link opens the row, a press on a cell edits it, Save sends the values; an illegal sequence keeps the row in edit.
+		// G6: the Edit link opens the row, a press on a cell edits it, Save sends and shows the values; an illegal sequence keeps the row in edit.
 		[Fact]
 		public void EditARowInPlace()
 		{
-			Assert.Equal("The text you entered contains an illegal character sequence. Illegal sequences are: <a - <z, <! and <?.|1|-1|Internal,Umbrella|,Phase two first", Run(General, static () =>
+			Assert.Equal("The text you entered contains an illegal character sequence. Illegal sequences are: <a - <z, <! and <?.|1|North|-1|Internal,Umbrella|,Phase two first|East,South", Run(General, static () =>
 			{
 				Select("Project Plan.txt");
 				int row = View().CurrentRow.Index, edit = Ui.Get<Array>(Grid(), "fields").Length, customer = ColumnIndex("Customer");
@@ -321,10 +321,18 @@ namespace Tests.Client
 				MultilineEditForm notes = Application.OpenForms.OfType<MultilineEditForm>().Single();
 				notes.Value = "Phase two first";
 				notes.Close();
+				// The first press on a drop-down, through the grid's own mouse handling, opens it on the cell's choice.
+				int region = ColumnIndex("Region");
+				View().FirstDisplayedScrollingColumnIndex = region;
+				System.Drawing.Rectangle cell = View().GetCellDisplayRectangle(region, row, false);
+				DetailsTests.Invoke(View(), typeof(DataGridView), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0));
+				ComboBox choices = (ComboBox)View().EditingControl;
+				seen += "|" + choices.Text;
+				choices.SelectedIndex = choices.FindStringExact("South");
+				View().EndEdit();
 				Raise("grid_CellContentClick", edit, row);
-				Go(Drafts);
-				Go(General);
-				return seen + "|" + Ui.Get<int>(Grid(), "editRow") + "|" + Column("Customer") + "|" + Column("Notes");
+				// The saved values show without reopening the folder.
+				return seen + "|" + Ui.Get<int>(Grid(), "editRow") + "|" + Column("Customer") + "|" + Column("Notes") + "|" + Column("Region");
 			}));
 		}
 
