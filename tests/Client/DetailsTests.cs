@@ -45,6 +45,13 @@ namespace Tests.Client
 		internal static void Invoke(object target, Type type, string method, params object[] args) =>
 			type.GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(target, args);
 
+		// A press on a cell, through the grid's own mouse handling.
+		internal static void Press(DataGridView grid, int column, int row, MouseButtons button = MouseButtons.Left)
+		{
+			System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+			Invoke(grid, typeof(DataGridView), "OnMouseDown", new MouseEventArgs(button, 1, cell.X + 2, cell.Y + 2, 0));
+		}
+
 		internal static string Rows(DataGridViewRow r) => string.Join("=", r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)));
 
 		internal static string Rows(DataGridView grid) => string.Join("|", grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).Select(Rows));
@@ -149,8 +156,7 @@ namespace Tests.Client
 					seen.Add(Save(Panel));
 					Set(grid, "Customer", "Lot <5");
 					// One press on Notes opens one pop-up; a press outside it puts its text into the cell.
-					System.Drawing.Rectangle notes = grid.GetCellDisplayRectangle(1, Cell(grid, "Notes").RowIndex, false);
-					Invoke(grid, typeof(DataGridView), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, notes.X + 2, notes.Y + 2, 0));
+					Press(grid, 1, Cell(grid, "Notes").RowIndex);
 					Application.DoEvents();
 					MultilineEditForm[] popups = Application.OpenForms.OfType<MultilineEditForm>().ToArray();
 					popups[0].Value = "Moved to shelf 3";

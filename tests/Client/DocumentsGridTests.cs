@@ -75,8 +75,7 @@ namespace Tests.Client
 		internal static ContextMenuStrip RightPress(string grid, string menuName)
 		{
 			DataGridView view = View(grid);
-			System.Drawing.Rectangle cell = view.GetCellDisplayRectangle(2, view.CurrentCell.RowIndex, false);
-			DetailsTests.Invoke(view, typeof(DataGridView), "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0));
+			DetailsTests.Press(view, 2, view.CurrentCell.RowIndex, MouseButtons.Right);
 			ContextMenuStrip menu = Ui.Get<ContextMenuStrip>(Grid(grid), menuName);
 			if (!menu.Visible)
 				throw new InvalidOperationException("The row menu did not open: " + menuName);
@@ -324,8 +323,7 @@ namespace Tests.Client
 				// The first press on a drop-down, through the grid's own mouse handling, opens it on the cell's choice.
 				int region = ColumnIndex("Region");
 				View().FirstDisplayedScrollingColumnIndex = region;
-				System.Drawing.Rectangle cell = View().GetCellDisplayRectangle(region, row, false);
-				DetailsTests.Invoke(View(), typeof(DataGridView), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0));
+				DetailsTests.Press(View(), region, row);
 				ComboBox choices = (ComboBox)View().EditingControl;
 				seen += "|" + choices.Text;
 				choices.SelectedIndex = choices.FindStringExact("South");
