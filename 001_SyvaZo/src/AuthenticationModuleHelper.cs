@@ -17,10 +17,8 @@ public class AuthenticationModuleHelper
 
 	public static bool ValidateSSLCertificate( object sender, X509Certificate cert, X509Chain chain, SslPolicyErrors policyErrors )
 	{
-		bool ignoreNameMismatch = true;
-		X509ChainStatusFlags[] ignoredChainStatuses = { X509ChainStatusFlags.UntrustedRoot,
-                                                        X509ChainStatusFlags.PartialChain
-                                                      };
+		bool ignoreNameMismatch = false;
+		X509ChainStatusFlags[] ignoredChainStatuses = { };
 
 		// Return true if there are no errors with the certificate
 		if ( policyErrors == SslPolicyErrors.None )

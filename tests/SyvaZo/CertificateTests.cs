@@ -36,7 +36,7 @@ namespace Tests.SyvaZo
 			+ "MCEwCQYFKw4DAhoFAAQUJ+4E9ZCF/1DG9EEGrbaj40ZS9goECLI6PNq0pQAJAgIIAA==" ), "" );
 
 		[Fact]
-		public async Task SelfSignedHttpsServerIsAccepted()
+		public async Task SelfSignedHttpsServerIsRefused()
 		{
 			TcpListener listener = new TcpListener( IPAddress.Loopback, 0 );
 			listener.Start();
@@ -45,19 +45,23 @@ namespace Tests.SyvaZo
 				using ( TcpClient client = listener.AcceptTcpClient() )
 				using ( SslStream ssl = new SslStream( client.GetStream() ) )
 				{
-					ssl.AuthenticateAsServer( SelfSigned );
-					StreamReader reader = new StreamReader( ssl );
-					while ( reader.ReadLine() != "" ) { }
-					StreamWriter writer = new StreamWriter( ssl );
-					writer.Write( "HTTP/1.0 200 OK\r\nContent-Length: 2\r\n\r\nok" );
-					writer.Flush();
+					try
+					{
+						ssl.AuthenticateAsServer( SelfSigned );
+						StreamReader reader = new StreamReader( ssl );
+						while ( reader.ReadLine() != "" ) { }
+						StreamWriter writer = new StreamWriter( ssl );
+						writer.Write( "HTTP/1.0 200 OK\r\nContent-Length: 2\r\n\r\nok" );
+						writer.Flush();
+					}
+					catch ( IOException ) { } // the client broke off the handshake
 				}
 			} );
 			try
 			{
 				AuthenticationModuleHelper.InstallSSLErrorHandler();
 				string url = "https://127.0.0.1:" + ( ( IPEndPoint )listener.LocalEndpoint ).Port + "/";
-				Assert.Equal( "ok", await new WebClient().DownloadStringTaskAsync( url ) );
+				await Assert.ThrowsAsync<WebException>( () => new WebClient().DownloadStringTaskAsync( url ) );
 				await server;
 			}
 			finally
@@ -77,14 +81,15 @@ namespace Tests.SyvaZo
 		}
 
 		[Fact]
-		public void OnlyNameMismatchAndUntrustedRootsAreForgiven()
+		public void OnlyCertificatesWithoutErrorsAreAccepted()
 		{
 			SslPolicyErrors chainErrors = SslPolicyErrors.RemoteCertificateChainErrors;
 			X509Chain untrusted = Chain( DateTime.Now ), expired = Chain( DateTime.Now.AddYears( 200 ) );
 			Assert.Contains( expired.ChainStatus, s => s.Status == X509ChainStatusFlags.NotTimeValid );
 
 			Assert.True( AuthenticationModuleHelper.ValidateSSLCertificate( null, SelfSigned, untrusted, SslPolicyErrors.None ) );
-			Assert.True( AuthenticationModuleHelper.ValidateSSLCertificate( null, SelfSigned, untrusted, chainErrors | SslPolicyErrors.RemoteCertificateNameMismatch ) );
+			Assert.False( AuthenticationModuleHelper.ValidateSSLCertificate( null, SelfSigned, untrusted, SslPolicyErrors.RemoteCertificateNameMismatch ) );
+			Assert.False( AuthenticationModuleHelper.ValidateSSLCertificate( null, SelfSigned, untrusted, chainErrors ) );
 			Assert.False( AuthenticationModuleHelper.ValidateSSLCertificate( null, SelfSigned, expired, chainErrors ) );
 			Assert.False( AuthenticationModuleHelper.ValidateSSLCertificate( null, null, new X509Chain(), SslPolicyErrors.RemoteCertificateNotAvailable ) );
 		}

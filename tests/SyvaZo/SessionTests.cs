@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using Common;
 using Xunit;
 
@@ -76,6 +78,36 @@ namespace Tests.SyvaZo
 			Assert.Null( SessionCache.Instance.GetSession( expired ) );
 			Assert.NotNull( SessionCache.Instance.GetSession( live ) );
 			SessionCache.Instance.RemoveSession( live );
+		}
+
+		[Fact]
+		public void SessionCacheSweepsWhileSessionsComeAndGo()
+		{
+			MethodInfo sweep = typeof( SessionCache ).GetMethod( "CleanExpiredSessions", BindingFlags.NonPublic | BindingFlags.Instance );
+			string[] ids = Enumerable.Range( 0, 1000 ).Select( i => Guid.NewGuid().ToString() ).ToArray();
+			foreach ( string id in ids )
+				SessionCache.Instance.AddSession( id, NewPrincipal() );
+			bool done = false;
+			Task requests = Task.Run( () =>
+			{
+				for ( int i = 0; !done; i++ )
+				{
+					SessionCache.Instance.RemoveSession( ids[ i % ids.Length ] );
+					SessionCache.Instance.AddSession( ids[ i % ids.Length ], NewPrincipal() );
+				}
+			} );
+			try
+			{
+				for ( int i = 0; i < 200; i++ )
+					sweep.Invoke( SessionCache.Instance, null );
+			}
+			finally
+			{
+				done = true;
+				requests.Wait();
+				foreach ( string id in ids )
+					SessionCache.Instance.RemoveSession( id );
+			}
 		}
 
 		[Fact]

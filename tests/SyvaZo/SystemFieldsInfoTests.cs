@@ -71,6 +71,10 @@ namespace Tests.SyvaZo
 			Assert.Contains( DatabaseTables.UserIdParameterName, Tables( SystemFieldType.ReminderDate, false, out added ).Single() );
 			Assert.True( added );
 
+			// The usage log's user joins on the usage log's alias.
+			Assert.EndsWith( "= UsageLogValues.UserId ", Tables( SystemFieldType.LogActionPerformer, false, out added ).Last() );
+			Assert.EndsWith( "= UsageLogSearch.UserId ", DatabaseTables.GetTablePath( TableName.AdamObjectsUsageLogSearch, ref added ).Last() );
+
 			Assert.Empty( Tables( SystemFieldType.DocumentName, true, out added ) );
 			Assert.True( added );
 			Assert.Empty( Tables( SystemFieldType.Permission, false, out added ) );

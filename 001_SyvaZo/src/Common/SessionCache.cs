@@ -30,8 +30,8 @@ namespace Common
             get { return instance; }
         }
         /// <summary>
-        /// A plain Dictionary is shared by request threads and the timer thread without any
-        /// locking, so all callers touch it concurrently.
+        /// A plain Dictionary is shared by request threads and the timer thread, so every access
+        /// locks it.
         /// </summary>
         private Dictionary<string, Item> cache = new Dictionary<string, Item>();
 
@@ -82,13 +82,17 @@ namespace Common
             item.expires = DateTime.Now.AddMinutes(ExpirationTime);
 
             // replace or add
-            cache.Remove(sessionId);
-            cache.Add(sessionId, item);
+            lock (cache)
+            {
+                cache.Remove(sessionId);
+                cache.Add(sessionId, item);
+            }
         }
 
         public void RemoveSession(string sessionId)
         {
-            cache.Remove(sessionId);
+            lock (cache)
+                cache.Remove(sessionId);
         }
 
         /// <summary>
@@ -98,13 +102,16 @@ namespace Common
         public Principal GetSession(string sessionId)
         {
             Item item;
-            if (cache.TryGetValue(sessionId, out item))
+            lock (cache)
             {
-                item.expires = DateTime.Now.AddMinutes(ExpirationTime);
-                return item.principal;
+                if (cache.TryGetValue(sessionId, out item))
+                {
+                    item.expires = DateTime.Now.AddMinutes(ExpirationTime);
+                    return item.principal;
+                }
+                else
+                    return null;
             }
-            else
-                return null;
         }
 
 		/// <summary>
@@ -114,14 +121,17 @@ namespace Common
 		public bool NeedsRefresh(string sessionId)
 		{
 			Item item;
-			if (cache.TryGetValue(sessionId, out item) && (item.refresh <= DateTime.Now))
+			lock (cache)
 			{
-				// try to extend
-				item.refresh = DateTime.Now.AddMinutes(RefreshInterval);
-				return true;
+				if (cache.TryGetValue(sessionId, out item) && (item.refresh <= DateTime.Now))
+				{
+					// try to extend
+					item.refresh = DateTime.Now.AddMinutes(RefreshInterval);
+					return true;
+				}
+				else
+					return false;
 			}
-			else
-                return false;
 		}
 
         /// <summary>
@@ -131,7 +141,10 @@ namespace Common
         public void AddSessionStateToContext(string sessionId, HttpContext context)
         {
             Item item;
-            if (cache.TryGetValue(sessionId, out item))
+            bool found;
+            lock (cache)
+                found = cache.TryGetValue(sessionId, out item);
+            if (found)
             {
                 if (item.sessionItems == null)
                     item.sessionItems = new SessionStateItemCollection();
@@ -167,18 +180,21 @@ namespace Common
             DateTime now = DateTime.Now;
             // Expired keys are collected first and removed afterwards because removing from a
             // Dictionary while enumerating it throws.
-            foreach (KeyValuePair<string, Item> item in cache)
+            lock (cache)
             {
-                if (item.Value.expires <= now)
+                foreach (KeyValuePair<string, Item> item in cache)
                 {
-                    removeList.Add(item.Key);
+                    if (item.Value.expires <= now)
+                    {
+                        removeList.Add(item.Key);
+                    }
                 }
-            }
 
-            // remove all expired
-            foreach (string key in removeList)
-            {
-                cache.Remove(key);
+                // remove all expired
+                foreach (string key in removeList)
+                {
+                    cache.Remove(key);
+                }
             }
         }
         #endregion Expiration

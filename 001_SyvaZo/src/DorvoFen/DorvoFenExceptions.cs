@@ -163,7 +163,7 @@ namespace DorvoFen
 		/// </summary>
 		/// <param name="message">A custom message that will be displayed.</param>
         public InsufficientPermissionException(string message)
-		    : base(ErrorCode.ObjectChanged, message) {}
+		    : base(ErrorCode.Unknown, message) {}
        
         /// <summary>
         /// Create a new instance of this object.

@@ -141,14 +141,14 @@ namespace SyvaZo.TelneTia.DatabaseTools
         {
             get
             {
-                return " LEFT OUTER JOIN dbo.AdamObjects AS AdamObjectsUsageLogSearch ON AdamObjectsUsageLogSearch.ObjectId = dbo.UsageLogSearch.UserId ";
+                return " LEFT OUTER JOIN dbo.AdamObjects AS AdamObjectsUsageLogSearch ON AdamObjectsUsageLogSearch.ObjectId = UsageLogSearch.UserId ";
             }
         }
         private static string AdamObjectsUsageLogValues
         {
             get
             {
-                return " LEFT OUTER JOIN dbo.AdamObjects AS AdamObjectsUsageLogValues ON AdamObjectsUsageLogValues.ObjectId = dbo.UsageLogValues.UserId ";
+                return " LEFT OUTER JOIN dbo.AdamObjects AS AdamObjectsUsageLogValues ON AdamObjectsUsageLogValues.ObjectId = UsageLogValues.UserId ";
             }
         }
         private static string Favourites
