@@ -120,6 +120,7 @@ namespace FOC
             Bitmap mask = CreateMaskImage(bitmap, Color.Magenta);
             button.Picture = AccessAxHost.AccessGetIPictureDispFromPicture(bitmap);
             button.Mask = AccessAxHost.AccessGetIPictureDispFromPicture(mask);
+            mask.Dispose();
         }
 
         /// <summary>

@@ -198,7 +198,11 @@ namespace FOC
                 // The mail item is saved under the temp file name, but the service receives a
                 // subject-based .msg name as filePath; that named file is not created here.
                 tempPath = Path.GetTempFileName();
-                SaveAs_Outlook(document, tempPath);
+                if (!SaveAs_Outlook(document, tempPath))
+                {
+                    File.Delete(tempPath);
+                    return;
+                }
 
                 // Workaround for Outlook: change the .TMP extension to .MSG and name the file after the message's subject
                 string subject = (string)ReadProperty(document, "Subject");
@@ -236,6 +240,7 @@ namespace FOC
                     tempPath = Path.GetTempFileName();
                     if (!SaveAs_Outlook(mailItem, tempPath))
                     {
+                        File.Delete(tempPath);
                         return;
                     }
 
@@ -291,6 +296,7 @@ namespace FOC
                     }
                     catch
                     {
+                        File.Delete(tempPath);
                         MessageBox.Show("Failed to create a temporary copy of the file to send.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
@@ -383,6 +389,7 @@ namespace FOC
                     }
                 }
             }
+            EventMutex.Close();
 
             if (this.service != null)
             {

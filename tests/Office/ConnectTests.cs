@@ -163,6 +163,20 @@ namespace Tests.Office
 			Assert.Equal(new[] { "There is no opened document that can be sent to TelneTia." }, Click(inspector.CommandBars, "Add to TelneTia"));
 			outlook.Inspector = inspector;
 			Assert.Equal(new[] { NotRunning }, Click(inspector.CommandBars, "Check In Document"));
+
+			// An item that fails to save is not sent.
+			outlook.Inspector = outlook.Inspectors.Add(new UnsavableItem { Subject = "Locked" });
+			Assert.Empty(Click(outlook.Inspector.CommandBars, "Add to TelneTia"));
+		}
+
+		public class UnsavableItem
+		{
+			public string Subject { get; set; }
+
+			public void SaveAs(string Path, object Type)
+			{
+				throw new IOException("The item can't be saved.");
+			}
 		}
 
 		[Fact]
