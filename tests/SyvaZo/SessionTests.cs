@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
@@ -98,7 +99,7 @@ namespace Tests.SyvaZo
 			} );
 			try
 			{
-				for ( int i = 0; i < 200; i++ )
+				for ( Stopwatch clock = Stopwatch.StartNew(); clock.ElapsedMilliseconds < 1000; )
 					sweep.Invoke( SessionCache.Instance, null );
 			}
 			finally
