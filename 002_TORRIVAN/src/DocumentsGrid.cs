@@ -695,7 +695,7 @@ namespace TORRIVAN
                 {
                     if (field.SystemFieldId == (int)SystemFieldType.DocumentName)
                     {
-                        grid.DragColumn = field.ColumnIndex;
+                        grid.DragColumn = column.Index;
                     }
                 }
             }
@@ -1037,7 +1037,7 @@ namespace TORRIVAN
             {
                 if (fields[i].IsSystem && fields[i].SystemFieldId == (int)field)
                 {
-                    return data.DataColumns[i];
+                    return data.DataColumns[fields[i].ColumnIndex];
                 }
             }
 
@@ -1053,7 +1053,7 @@ namespace TORRIVAN
             {
                 if (fields[i].IsSystem && fields[i].SystemFieldId == (int)field)
                 {
-                    data.DataColumns[i] = value;
+                    data.DataColumns[fields[i].ColumnIndex] = value;
                     return;
                 }
             }
@@ -1531,11 +1531,12 @@ namespace TORRIVAN
         }
 
         /// <summary>
-        /// Holds pushed values until Save. editData is non-null only while a row is in edit.
+        /// Holds pushed values until Save. editData is non-null only while a row is in edit, and is
+        /// indexed, as DataColumns is, by the field's ColumnIndex.
         /// </summary>
         private void grid_CellValuePushed(object sender, DataGridViewCellValueEventArgs e)
         {
-            editData[e.ColumnIndex] = e.Value;
+            editData[fields[e.ColumnIndex].ColumnIndex] = e.Value;
         }
 
         /// <summary>
@@ -1683,6 +1684,7 @@ namespace TORRIVAN
             contextMenu = ContextMenu.Standard;
             viewCommands = ViewCommands.EditInline;
             grid.ContextMenuStrip = null;
+            maxCount = int.MaxValue;
             CreateNewSnapshot();
         }
 
@@ -1762,6 +1764,8 @@ namespace TORRIVAN
 
         private void UpdateUsageLog()
         {
+            grid.Rows.Clear();
+            grid.Columns.Clear();
             DocumentFinderService.DocumentFinder service = new DocumentFinderService.DocumentFinder();
             Connection.AuthenticateService(service);
             fields = service.GetUserViewFields(viewType);

@@ -276,11 +276,11 @@ namespace Tests.Client
 			}));
 		}
 
-		// G18, G19, G20: version history, its metadata edits (a row's changes in the panel) and usage log, and back to the folder.
+		// G18, G19, G20: version history, its metadata edits (a row's changes in the panel) and usage log (a refresh keeps its columns), and back to the folder.
 		[Fact]
 		public void HistoryMetadataEditsUsageLogAndBack()
 		{
-			Assert.Equal("Metadata && File Properties/View Linked Documents/Alert Me Of Changes/Set a Reminder/Create Shortcut in Folder/History of Changes|History of Document Versions for Supply Agreement.txt|2,1|MetaData Change History for Supply Agreement.txt|3|True|File Usage for Supply Agreement.txt|History of Document Versions for Supply Agreement.txt|Agreements Folder", Run(Agreements, static () =>
+			Assert.Equal("Metadata && File Properties/View Linked Documents/Alert Me Of Changes/Set a Reminder/Create Shortcut in Folder/History of Changes|History of Document Versions for Supply Agreement.txt|2,1|MetaData Change History for Supply Agreement.txt|3|True|File Usage for Supply Agreement.txt|0|History of Document Versions for Supply Agreement.txt|Agreements Folder", Run(Agreements, static () =>
 			{
 				string items = RowMenu("Supply Agreement.txt", "itemHistory");
 				string seen = items + "|" + Header + "|" + Column("Ver");
@@ -292,7 +292,9 @@ namespace Tests.Client
 				Ui.Click(Ui.Main, "buttonAction1");
 				View().SelectAll();
 				Ui.Click(Ui.Main, "buttonAction3");
-				seen += "|" + Header;
+				int columns = View().Columns.Count;
+				Ui.Click(Ui.Main, "itemRefresh");
+				seen += "|" + Header + "|" + (View().Columns.Count - columns);
 				Ui.Click(Ui.Main, "buttonAction1");
 				seen += "|" + Header;
 				Ui.Click(Ui.Main, "buttonAction1");
