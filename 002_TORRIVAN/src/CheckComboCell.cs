@@ -132,7 +132,8 @@ namespace TORRIVAN
 
                 foreach (var item in items)
                 {
-                    var nodes = treeView.Nodes.Find(item, false);
+                    // Find refuses the empty token that empty text gives; that token checks nothing.
+                    var nodes = item.Length > 0 ? treeView.Nodes.Find(item, false) : new TreeNode[0];
 
                     if (nodes.Length > 0)
                     {

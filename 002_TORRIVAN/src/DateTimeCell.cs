@@ -109,9 +109,10 @@ namespace TORRIVAN
             if (ctl != null)
             {
                 ctl.Format = DateTimePickerFormat.Custom;
-                // The picker uses the unescaped format. In DateTimePicker custom formats,
-                // separators such as "/" are shown as typed.
-                ctl.CustomFormat = this.FieldDefinition.DisplayFormat.DateOrNegativeFormat;
+                // The picker uses the unescaped format, with the same fallback as the parsing. In
+                // DateTimePicker custom formats, separators such as "/" are shown as typed.
+                string format = this.FieldDefinition.DisplayFormat.DateOrNegativeFormat;
+                ctl.CustomFormat = string.IsNullOrEmpty(format) ? "MM/dd/yyyy" : format;
                 // The checkbox stands for a null value: it is unchecked when the cell has no date.
                 ctl.ShowCheckBox = true;
                 if (this.Value != null)

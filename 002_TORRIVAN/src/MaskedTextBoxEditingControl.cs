@@ -292,10 +292,12 @@ namespace TORRIVAN
                 // time.
                 valid = Pattern.IsMatch(fullNewValue);
             }
-            else if (e.KeyChar == (char)Keys.Back)
+            else if (char.IsControl(e.KeyChar))
             {
                 // Backspace only shortens the text, so it is always let through. Any result is a
-                // prefix-free deletion that the pattern still accepts or leaves empty.
+                // prefix-free deletion that the pattern still accepts or leaves empty. The other
+                // control characters, such as Ctrl+C, Ctrl+V, Ctrl+X, Ctrl+A and Ctrl+Z, are the
+                // text box's own clipboard, select-all and undo commands, and pass too.
                 valid = true;
             }
             if (valid)

@@ -324,7 +324,7 @@ namespace Tests.Client
 			using (ClientApp client = ClientApp.Start())
 			{
 				SignIn(client);
-				Assert.Equal("60|True False True|1.5 null|06/30/2026 FormatException|500 First plan of the project.", client.Call(static () =>
+				Assert.Equal("60|True False True False|1.5 null|06/30/2026 FormatException|500 First plan of the project.", client.Call(static () =>
 				{
 					Open("Library,0/Cabinet,1/Drawer,1/Category,1/Folder,1");
 					Details("Supply Agreement.txt");
@@ -335,7 +335,8 @@ namespace Tests.Client
 					TextBox amount = (TextBox)Edit(grid, "Amount");
 					amount.Text = "12.3";
 					amount.SelectionStart = 4;
-					seen.Add(string.Join(" ", "a4.".Select(c =>
+					// A letter and a second point are dropped; Ctrl+V's character passes to the text box's paste.
+					seen.Add(string.Join(" ", "a4.\u0016".Select(c =>
 					{
 						KeyPressEventArgs key = new KeyPressEventArgs(c);
 						Invoke(amount, typeof(TextBox), "OnKeyPress", key);
