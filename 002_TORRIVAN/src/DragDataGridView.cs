@@ -99,12 +99,6 @@ namespace TORRIVAN
                                                           e.Y - dragSize.Height / 2), dragSize);
 
                             dragging = true;
-
-                            // Returning before base keeps a multi-row selection intact when the
-                            // press lands on an already selected row; an unselected row goes to
-                            // base so it becomes selected first.
-                            if (Rows[hit.RowIndex].Selected)
-                                return;
                         }
 
                         // Every content press in the drag column, including the second of a pair,
@@ -115,6 +109,12 @@ namespace TORRIVAN
                         Size doubleClickSize = SystemInformation.DoubleClickSize;
                         doubleClickBox = new Rectangle(new Point(e.X - doubleClickSize.Width / 2,
                                                           e.Y - doubleClickSize.Height / 2), doubleClickSize);
+
+                        // Returning before base keeps a multi-row selection intact when a press
+                        // that starts a drag lands on an already selected row; an unselected row
+                        // goes to base so it becomes selected first.
+                        if (dragging && Rows[hit.RowIndex].Selected)
+                            return;
                     }
                 }
             }
