@@ -26,10 +26,10 @@ namespace TORRIVAN
         {
             if ((paintParts & DataGridViewPaintParts.ContentForeground) != 0)
             {
-                // The base paints background, border and its own text, without the error icon; the
+                // The base paints background, border and error icon, without its own text; the
                 // path text is then drawn over it.
                 base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText,
-                    cellStyle, advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ErrorIcon);
+                    cellStyle, advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ContentForeground);
 
                 string path = (string)formattedValue;
 

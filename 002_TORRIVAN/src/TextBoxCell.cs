@@ -124,16 +124,18 @@ namespace TORRIVAN
 
 		protected override Size GetPreferredSize(Graphics graphics, DataGridViewCellStyle cellStyle, int rowIndex, Size constraintSize)
 		{
+			Font bold = null;
 			if (fieldDefinition.IsSystem)
 			{
 				// Red and dark red values are painted bold, so the preferred size is measured with
 				// the bold font too; otherwise auto-sized columns would clip the text.
 				if (IsHighlightRed(rowIndex) || IsHighlightDarkRed(rowIndex))
 				{
-					cellStyle = new DataGridViewCellStyle(cellStyle) { Font = new Font(cellStyle.Font, FontStyle.Bold) };
+					cellStyle = new DataGridViewCellStyle(cellStyle) { Font = bold = new Font(cellStyle.Font, FontStyle.Bold) };
 				}
 			}
 			var size = base.GetPreferredSize(graphics, cellStyle, rowIndex, constraintSize);
+			bold?.Dispose();
 			// Two extra pixels leave room so the measured text is not clipped at the cell edge.
 			size.Width += 2;
 			return size;
@@ -391,6 +393,7 @@ namespace TORRIVAN
 
 		protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex, DataGridViewElementStates cellState, object value, object formattedValue, string errorText, DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
 		{
+			Font bold = null;
 			//The cell will appear orange if it is read-only
 			//and a required field (if options are set to highlight required
 			//fields that are missing.
@@ -401,12 +404,12 @@ namespace TORRIVAN
 			//Transfer status
 			else if (IsHighlightRed(rowIndex))
 			{
-                    cellStyle = new DataGridViewCellStyle(cellStyle) { ForeColor = Color.Red, SelectionForeColor = Color.Red, Font = new Font(cellStyle.Font, FontStyle.Bold) };
+                    cellStyle = new DataGridViewCellStyle(cellStyle) { ForeColor = Color.Red, SelectionForeColor = Color.Red, Font = bold = new Font(cellStyle.Font, FontStyle.Bold) };
 			}
 			//checked out
 			else if (IsHighlightDarkRed(rowIndex))
 			{
-					cellStyle = new DataGridViewCellStyle(cellStyle) { ForeColor = Color.DarkRed, SelectionForeColor = Color.DarkRed, Font = new Font(cellStyle.Font, FontStyle.Bold) };
+					cellStyle = new DataGridViewCellStyle(cellStyle) { ForeColor = Color.DarkRed, SelectionForeColor = Color.DarkRed, Font = bold = new Font(cellStyle.Font, FontStyle.Bold) };
 			}
 			//negative number currency color
 			else if (fieldDefinition.Type == DocumentFinderService.FieldTypes.Number || fieldDefinition.Type == DocumentFinderService.FieldTypes.Currency)
@@ -466,6 +469,7 @@ namespace TORRIVAN
 				//default painting of other cells
 				base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
 			}
+			bold?.Dispose();
 		}
 
 		#region Methods and properties for cell editing
