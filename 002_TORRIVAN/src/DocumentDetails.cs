@@ -845,6 +845,7 @@ namespace TORRIVAN {
             this.checkBoxes = false;
             this.checkData = null;
             this.highlight = true;
+            this.withTitleDate = false;
             PopulateRowsAndColumns();
         }
 
