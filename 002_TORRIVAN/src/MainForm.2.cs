@@ -1220,13 +1220,13 @@ namespace TORRIVAN
       
       documentsGrid.OpenSearch(criteria);
       int res = documentsGrid.Results;
-      // The header set above is always replaced by the result count. For example, 25 results gives
-      // "Search Results 1-25 of 25".
-      if (res != 0)
+      // An ad-hoc search's header is replaced by the result count; a smart folder keeps its name.
+      // For example, 25 results gives "Search Results 1-25 of 25".
+      if (folderName == null && res != 0)
       {
         labelHeader.Text = string.Format("Search Results 1-{0} of {1}", res, res);
       }
-      else
+      else if (folderName == null)
       {
         labelHeader.Text = "No Search Results";
       }

@@ -159,7 +159,7 @@ namespace Tests.Client
 			using (ClientApp client = ClientApp.Start())
 			{
 				server.SignIn(client, "admin", "admin1");
-				Assert.Equal("No Search Results File or Metadata Contains ; Library Location Equals General,... False\n Search Results 1-1 of 1\nSave Search True\nPlans\nSearch Results 1-1 of 1 File or Metadata Contains plan; Library Location Equals General,...", client.Call(static () =>
+				Assert.Equal("No Search Results File or Metadata Contains ; Library Location Equals General,... False\n Search Results 1-1 of 1\nSave Search True\nPlans\nPlans Smart Folder File or Metadata Contains plan; Library Location Equals General,...", client.Call(static () =>
 				{
 					LibraryTree tree = Ui.Get<LibraryTree>(Ui.Main, "libraryTree");
 					Open(General);

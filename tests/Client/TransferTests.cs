@@ -504,7 +504,7 @@ namespace Tests.Client
 		public void SmartFolderRunsItsSavedSearch()
 		{
 			using (ClientApp client = Start())
-				Assert.Matches(@"^Search Results 1-1 of 1\|True\|.*\|Project Plan.txt\|", client.Call(static () =>
+				Assert.Matches(@"^Plans Smart Folder\|True\|.*\|Project Plan.txt\|", client.Call(static () =>
 				{
 					SearchBar bar = Ui.Get<SearchBar>(Ui.Main, "searchBar");
 					bar.NewSimpleSearch();
