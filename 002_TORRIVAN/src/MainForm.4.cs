@@ -331,6 +331,7 @@ namespace TORRIVAN
 			if(files.Length == 0)
 			{
 				this.WarnNoFilesToDrop();
+				return;
 			}
 
 			// folders are special

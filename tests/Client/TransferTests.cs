@@ -222,7 +222,7 @@ namespace Tests.Client
 		}
 
 		// A4, L4: drops on the Outbox node need no confirmation; on a folder they take its location and schema;
-		// an empty folder dropped on the grid warns and still goes on to the confirmation.
+		// an empty folder dropped on the grid warns and adds nothing.
 		[Fact]
 		public void DroppedFilesGoToTheOutboxWithTheFolderAsDestination()
 		{
@@ -235,13 +235,12 @@ namespace Tests.Client
 					Reply confirm = Confirm();
 					return DropOnTree(General, new[] { d }) + "|" + confirm.Caption + "|" + string.Join(",", Outboxed.Select(f => f.ServerLocation + ":" + f.DocumentSchemaId));
 				}, dir));
-				Assert.Equal("You have dragged an empty folder|Add Files to Outbox|2", client.Call(static (string d) =>
+				Assert.Equal("You have dragged an empty folder|2", client.Call(static (string d) =>
 				{
 					Go(General);
 					Reply warned = Ui.AnswerMessageBox();
-					Reply confirm = Confirm();
 					DropOnGrid(new[] { d });
-					return warned.Caption + "|" + confirm.Caption + "|" + Outboxed.Length;
+					return warned.Caption + "|" + Outboxed.Length;
 				}, empty));
 			}
 		}
