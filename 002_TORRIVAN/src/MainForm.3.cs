@@ -714,7 +714,7 @@ namespace TORRIVAN
 				FolderBrowserDialog fbd = new FolderBrowserDialog();
 				fbd.Description = "Select the folder to download the selected files to:";
 				fbd.SelectedPath = Connection.Options.DownloadPath;
-				if (fbd.ShowDialog(owner) != DialogResult.OK) { return; }
+				if (fbd.ShowDialog(owner) != DialogResult.OK) { documentManager.RemoveSelection(selectedGuid); return; }
 				localPath = fbd.SelectedPath;
 				if (owner == this) { Busy = true; }
 			}
@@ -817,7 +817,7 @@ namespace TORRIVAN
 					msg += String.Format("\n - (and {0} more documents)", totalCount - 10 );
 				}
 				if( MessageBox.Show( owner, msg, "Check Out Documents", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning ) != DialogResult.OK )
-					return;
+					{ documentManager.RemoveSelection( selectedGuid ); return; }
 
                 if (owner == this) { Busy = true; }
 			}
@@ -837,7 +837,7 @@ namespace TORRIVAN
 					msg += String.Format("\n - (and {0} more documents)", totalCount - 10 );
 				}
 				if( MessageBox.Show( owner, msg, "Check Out Documents", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning ) != DialogResult.OK )
-					return;
+					{ documentManager.RemoveSelection( selectedGuid ); return; }
                 
                 if (owner == this) { Busy = true; }
 			}
@@ -857,7 +857,7 @@ namespace TORRIVAN
 					msg += String.Format("\n - (and {0} more documents)", totalCount - 10 );
 				}
 				if( DontShowMessageBox.Show( owner, "CheckOutShortcuts", msg, "Check Out Documents", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning ) != DialogResult.OK )
-					return;
+					{ documentManager.RemoveSelection( selectedGuid ); return; }
 
 				if (owner == this) { Busy = true; }
 			}
@@ -877,7 +877,7 @@ namespace TORRIVAN
 					msg += String.Format("\n - (and {0} more documents)", totalCount - 10 );
 				}
 				if( DontShowMessageBox.Show( owner, "CheckOutOffline", msg, "Check Out Documents", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning ) != DialogResult.OK )
-					return;
+					{ documentManager.RemoveSelection( selectedGuid ); return; }
 
                 if (owner == this) { Busy = true; }
 			}
@@ -902,7 +902,7 @@ namespace TORRIVAN
 				FolderBrowserDialog fbd = new FolderBrowserDialog();
 				fbd.Description = "Select the folder to check out the selected files to:";
 				fbd.SelectedPath = Connection.Options.DownloadPath;
-				if (fbd.ShowDialog(owner) != DialogResult.OK) { return; }
+				if (fbd.ShowDialog(owner) != DialogResult.OK) { documentManager.RemoveSelection( selectedGuid ); return; }
 				localPath = fbd.SelectedPath;
 				if (owner == this) { Busy = true; }
 			}
@@ -910,18 +910,21 @@ namespace TORRIVAN
 			try
 			{
 				// The check-out runs on the whole server selection, after every warning has been
-				// accepted. Permission and state errors are only shown to the user. The download
-				// below still runs for the versions gathered earlier.
+				// accepted. Permission and state errors are shown to the user, and then nothing is
+				// downloaded as checked out.
 				documentManager.CheckOutDocuments( selectedGuid, true );
 			}
 			catch( DorvoFen.InsufficientPermissionException )
 			{
 				MessageBox.Show( owner, "Insufficient permissions for requested action.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error );
+				localPath = null;
 			}
 			catch( DorvoFen.ObjectInaccessibleException )
 			{
 				MessageBox.Show( owner, "Requested object has changed it's state and is now inaccessible.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error );
+				localPath = null;
 			}
+			documentManager.RemoveSelection( selectedGuid );
 
 			//Download:
 			if (localPath != null)
