@@ -190,6 +190,7 @@ namespace TORRIVAN
                 // update path
                 textDownloadPath.Text = dlg.SelectedPath;
             }
+            dlg.Dispose();
         }
 
         /// <summary>

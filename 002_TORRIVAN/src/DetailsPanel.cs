@@ -902,6 +902,7 @@ namespace TORRIVAN
                     this.comboSchema.SelectedItem = dcc;
                 }
             }
+            form.Dispose();
         }
         #endregion
     }

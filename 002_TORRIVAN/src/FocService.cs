@@ -109,6 +109,7 @@ namespace TORRIVAN
 						// so CloseForm can reach it while it is open.
 						dialogForm = addDocument;
 						addDocument.ShowDialog();
+						addDocument.Dispose();
 					}
 					else
 					{
@@ -153,6 +154,7 @@ namespace TORRIVAN
 						CheckInDocumentForm checkInDocument = new CheckInDocumentForm(filePath, tempPath, appName);
 						dialogForm = checkInDocument;
 						checkInDocument.ShowDialog();
+						checkInDocument.Dispose();
 					}
 					else
 					{
@@ -195,6 +197,7 @@ namespace TORRIVAN
 						GetDocumentForm getDocument = new GetDocumentForm(appName);
 						dialogForm = getDocument;
 						getDocument.ShowDialog();
+						getDocument.Dispose();
 					}
 					else
 					{

@@ -377,6 +377,7 @@ namespace TORRIVAN {
          if (CheckConnectionOptions()) {
             LoginForm loginForm = new LoginForm { Owner = this };
             loginForm.ShowDialog(this);
+            loginForm.Dispose();
          }
       }
 
@@ -387,9 +388,10 @@ namespace TORRIVAN {
       private bool CheckConnectionOptions() {
          if (string.IsNullOrEmpty(Connection.Options.ServerUrl)) {
             if (MessageBox.Show(this, "The TelneTia server URL is not configured yet. Do you want to set it now?", "Warning", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.OK) {
-               ConnectionOptionsForm connectionOptionsForm = new ConnectionOptionsForm { Owner = this };
-               if (connectionOptionsForm.ShowDialog(this) == DialogResult.OK && !string.IsNullOrEmpty(Connection.Options.ServerUrl)) {
-                  return true;
+               using (ConnectionOptionsForm connectionOptionsForm = new ConnectionOptionsForm { Owner = this }) {
+                  if (connectionOptionsForm.ShowDialog(this) == DialogResult.OK && !string.IsNullOrEmpty(Connection.Options.ServerUrl)) {
+                     return true;
+                  }
                }
             }
             return false;

@@ -635,6 +635,7 @@ namespace TORRIVAN
             // this form.
             var form = new SetPasswordForm { Owner = this };
             form.ShowDialog(this);
+            form.Dispose();
         }
 
         protected override void Dispose(bool disposing)
