@@ -444,7 +444,7 @@ namespace TORRIVAN
 		private void buttonRemove_Click(object sender, System.EventArgs e)
 		{
 			if( listMembers.SelectedItems.Count > 0 ){
-				Cursor.Current = Cursors.Default;
+				Cursor.Current = Cursors.WaitCursor;
 				// SelectedItems changes as items are removed, so it is copied first rather than
 				// removed while enumerating.
 				List<ListItem> itemsToRemove = new List<ListItem>();
