@@ -183,8 +183,14 @@ namespace TORRIVAN
             ChannelServices.RegisterChannel(channel, false);
 
             RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\TelneTia\TORRIVAN");
+            // The running copy may not have published its endpoint yet; then there is nothing to
+            // reach.
+            if (key == null)
+                return;
             string uri = (string)key.GetValue("FocService");
             key.Close();
+            if (uri == null)
+                return;
 
             // After this registration, new FocService() below yields a proxy to the running
             // instance, not a local object.
