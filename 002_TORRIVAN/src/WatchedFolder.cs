@@ -22,7 +22,7 @@ namespace TORRIVAN
             get
             {
                 // A new array is built on every access. Entries are lowercase and compared
-                // exactly, so an extension written in another case does not match any entry.
+                // without regard to case, so ".EXE" matches ".exe".
                 return new string[] { ".asp", ".asx", ".bas", ".bat", ".cer", ".chm", ".cmd", ".com", ".cpl", ".crt", ".csh", ".exe", ".fxp", ".hlp", ".hta", ".inf", ".ins", ".isp", ".js", ".jse", ".ksh", ".lnk", ".mda", ".mdb", ".mdt", ".mdw", ".mde", ".mdz", ".msc", ".msi", ".msp", ".mst", ".ops", ".pif", ".prf", ".prg", ".reg", ".scf", ".scr", ".sct", ".shb", ".shs", ".tmp", ".vb", ".vbe", ".vbs", ".vsmacros", ".vss", ".vst", ".vsw", ".ws", ".wsc", ".wsf", ".wsh" };
             }
         }
@@ -286,7 +286,7 @@ namespace TORRIVAN
             {
                 foreach (string e in ExcludedExtensions)
                 {
-                    if (extension == e) return true;
+                    if (String.Equals(extension, e, StringComparison.OrdinalIgnoreCase)) return true;
                 }
             }
             return false;

@@ -258,7 +258,7 @@ namespace Tests.Client
 			}
 		}
 
-		// A5: files put into a watched folder enter the Outbox, excluded extensions (case-sensitive) aside; deleted ones leave it.
+		// A5: files put into a watched folder enter the Outbox, excluded extensions (in any case) aside; deleted ones leave it.
 		[Fact]
 		public void WatchedFolderFeedsTheOutbox()
 		{
@@ -281,7 +281,7 @@ namespace Tests.Client
 				foreach (string name in new[] { "g.exe", "H.EXE", "i.txt" })
 					File.WriteAllText(Path.Combine(dir, name), name);
 				File.Delete(Path.Combine(dir, "f.pdf"));
-				Assert.Equal("|H,i", Until(client, static (string l) => "|" + string.Join(",", Outboxed.Select(f => f.DocumentName).OrderBy(n => n)), null, "|H,i"));
+				Assert.Equal("|i", Until(client, static (string l) => "|" + string.Join(",", Outboxed.Select(f => f.DocumentName).OrderBy(n => n)), null, "|i"));
 			}
 		}
 
