@@ -2584,8 +2584,8 @@ public class LibraryTree : UserControl
 			}
 			else if (e.Data.GetDataPresent(typeof(FileInformation[])))
 			{
-				// Outbox file lists are accepted only on a node whose type is Sending.
-				if (nodeType == NodeType.Sending)
+				// Outbox file lists are accepted only on the Outbox node, which sends them.
+				if (nodeType == NodeType.Outbox)
 				{
 					e.Effect = DragDropEffects.Move;
 				}

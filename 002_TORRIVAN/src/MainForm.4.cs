@@ -234,7 +234,7 @@ namespace TORRIVAN
 
 			// Every file is checked before any is removed from the outbox, so one incomplete file
 			// leaves the whole outbox unchanged.
-			if (e.NodeType == NodeType.Sending && e.OutboxFiles != null)
+			if (e.NodeType == NodeType.Outbox && e.OutboxFiles != null)
 			{
 				foreach (FileInformation file in e.OutboxFiles) 
 				{

@@ -335,6 +335,24 @@ namespace Tests.Client
 			}
 		}
 
+		// A9: Outbox entries dragged onto the Outbox node are sent.
+		[Fact]
+		public void OutboxEntriesDroppedOnTheOutboxNodeAreSent()
+		{
+			string dir = Local("Dragged.pdf");
+			using (ClientApp client = Start())
+			{
+				Assert.Equal("Move|0", client.Call(static (string d) =>
+				{
+					Confirm();
+					DropOnTree(General, new[] { d });
+					Describe(Outboxed[0]);
+					return DropOnTree(Outbox, new DataObject(Outboxed), 0) + "|" + Outboxed.Length;
+				}, dir));
+				Assert.Contains("|Dragged|", Until(client, static (string l) => Folder(l), General, "|Dragged|"));
+			}
+		}
+
 		static Reply warned, failed;
 
 		// A10, A12: Send All asks first; a file that can't be read once its upload starts is reported and goes back to the Outbox.
