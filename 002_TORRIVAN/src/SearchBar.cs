@@ -1245,7 +1245,7 @@ namespace TORRIVAN
                     break;
                 case DocumentSchemaManagerService.FieldTypes.Number:
                 case DocumentSchemaManagerService.FieldTypes.Currency:
-                    ((MaskedTextBoxEditingControl)control).DecimalValue = (decimal?)operands[0];
+                    ((MaskedTextBoxEditingControl)control).DecimalValue = operands[0] == null ? (decimal?)null : Convert.ToDecimal(operands[0]);
                     break;
                 default: //text
                     control.Text = operands[0].ToString();

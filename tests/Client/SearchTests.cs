@@ -159,7 +159,7 @@ namespace Tests.Client
 			using (ClientApp client = ClientApp.Start())
 			{
 				server.SignIn(client, "admin", "admin1");
-				Assert.Equal("No Search Results File or Metadata Contains ; Library Location Equals General,... False\n Search Results 1-1 of 1\nSave Search True\nPlans\nSearch Results 1-1 of 1 File or Metadata Contains plan; Library Location Equals General,...", client.Call(static () =>
+				Assert.Equal("No Search Results File or Metadata Contains ; Library Location Equals General,... False\n Search Results 1-1 of 1\nSave Search True\nPlans\nSearch Results 1-1 of 1 File or Metadata Contains plan; Library Location Equals General,...; Document ID >= 1", client.Call(static () =>
 				{
 					LibraryTree tree = Ui.Get<LibraryTree>(Ui.Main, "libraryTree");
 					Open(General);
@@ -167,6 +167,10 @@ namespace Tests.Client
 					Ui.Click(tree, "itemFolderSearch");
 					List<string> seen = new List<string> { Header + " " + Look() + " " + Ui.Get<CheckBox>(Bar, "checkArchive").Checked };
 					Operand(0).Text = "plan";
+					Ui.Click(Bar, "buttonAdd");
+					Choose(0, 2, "Special Fields", "Document ID");
+					Choose(1, 2, ">=");
+					Operand(2).Text = "1";
 					seen.Add(Click(Bar, "buttonSearch") + " " + Header);
 					Ui.Answer<SaveSearchForm>(f =>
 					{
