@@ -1101,6 +1101,10 @@ namespace TORRIVAN
         private void comboSchemaId_SelectedIndexChanged(object sender, EventArgs e)
         {
             int row = panelCriteria.GetPositionFromControl((Control)sender).Row;
+            // The combo first selects a schema while InitializeRow adds it to the grid, before it
+            // has a row; SetOperand then sets the row's schema.
+            if (row < 0)
+                return;
             // For a single Document Type row the chosen schema is kept only here, in operands[0].
             // GetOperand returns no values for that row, and ParseRow rebuilds the mask from this
             // value through GetFieldFromCondition. operands[0] exists because CreateCondition adds
@@ -1122,6 +1126,10 @@ namespace TORRIVAN
             {
                 if (oper == DocumentFinderService.Operator.InList)
                     SetMultiComboValues(control, operands);
+                // A row coming back from In the List has schema 0, which the combo does not list;
+                // it keeps the combo's own choice instead.
+                else if (field.SchemaId == 0)
+                    comboSchemaId_SelectedIndexChanged(control, EventArgs.Empty);
                 else
                     ((ComboBox)control).SelectedValue = field.SchemaId;
             }

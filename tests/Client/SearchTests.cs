@@ -153,6 +153,25 @@ namespace Tests.Client
 			}
 		}
 
+		// A Document Type row switched to In the List and back to Equals keeps the type its list shows and searches by it.
+		[Fact]
+		public void DocumentTypeRowBackFromInTheListSearchesByTheShownType()
+		{
+			using (ClientApp client = ClientApp.Start())
+			{
+				server.SignIn(client, "admin", "admin1");
+				Assert.Equal("Document Type Equals Invoice  Search Results 1-1 of 1", client.Call(static () =>
+				{
+					Open("Search,0");
+					Link("linkAdvanced");
+					Choose(0, 0, "Invoice", "Document Type");
+					Choose(1, 0, "In the List");
+					Choose(1, 0, "Equals");
+					return Look() + " " + Click(Bar, "buttonSearch") + " " + Header;
+				}));
+			}
+		}
+
 		[Fact]
 		public void NodeSearchSetsTheLocationAndSaveMakesASmartFolder()
 		{
