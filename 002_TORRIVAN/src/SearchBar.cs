@@ -1096,6 +1096,7 @@ namespace TORRIVAN
                 panel.Controls[0].Text = form.SelectedItemName;
                 panel.Tag = operands.ToArray();
             }
+            form.Dispose();
         }
 
         private void comboSchemaId_SelectedIndexChanged(object sender, EventArgs e)
@@ -1633,7 +1634,10 @@ namespace TORRIVAN
             // The operand control is replaced on every field or operator change, since its kind
             // depends on both.
             if (operand != null)
+            {
                 panelCriteria.Controls.Remove(operand);
+                operand.Dispose();
+            }
             Control control = CreateOperandControl(f, condition.operatorType);
             if (control != null)
             {
