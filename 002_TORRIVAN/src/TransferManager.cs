@@ -590,6 +590,10 @@ namespace TORRIVAN
                 }
             }
 
+            // A file paused at shutdown may end here instead of in ContinueProcessing.
+            if (shuttingDown && CanShutdown)
+                waitForm.Close();
+
             ProccessQueuedTransfers();
         }
 
@@ -1906,6 +1910,10 @@ namespace TORRIVAN
                 catch { }
             }    
 
+            // A file paused at shutdown may end here instead of in ContinueProcessing.
+            if (shuttingDown && CanShutdown)
+                waitForm.Close();
+
             ProccessQueuedTransfers();
         }
 
@@ -2135,8 +2143,8 @@ namespace TORRIVAN
 
         /// <summary>
         /// Pauses every Active transfer and blocks in a modal wait dialog until their in-flight
-        /// chunks complete. ContinueProcessing closes the dialog when no file is Pausing. When
-        /// nothing is in flight, no dialog is shown.
+        /// requests complete. ContinueProcessing, FinishTransfer or CancelFile closes the dialog
+        /// when no file is Pausing. When nothing is in flight, no dialog is shown.
         /// </summary>
         public void ShutdownTransfers()
         {
@@ -2165,10 +2173,11 @@ namespace TORRIVAN
             }
 
             // Marked Active again so the saved state and ResumeTransfers restart these transfers
-            // rather than leave them paused.
+            // rather than leave them paused. One that completed or failed meanwhile keeps its state.
             foreach (TransferedFile file in activeFiles)
             {
-                file.State = TransferState.Active;
+                if (file.State == TransferState.Paused)
+                    file.State = TransferState.Active;
             }
 
             // Every handle is released so the temp files can be reopened by ResumeTransfers.

@@ -477,6 +477,30 @@ namespace Tests.Client
 			}
 		}
 
+		// A17: an upload whose last call is in flight at logoff ends the wait when it finishes, and stays finished at the next logon.
+		[Fact]
+		public void UploadFinishingWhileLogoffWaitsStaysCompleted()
+		{
+			using (ClientApp client = Start())
+			{
+				client.Call(static () =>
+				{
+					Go(Outbox);
+					Ui.Click(Ui.Main, "itemAddOffline");
+					Outboxed[0].FolderId = 3;
+					Outboxed[0].CabinetId = 1;
+					Outboxed[0].HasLocation = true;
+					Describe(Outboxed[0]);
+					Select(0);
+					Ui.Click(Ui.Main, "toolSend");
+					Ui.Click(Ui.Main, "itemLogoff");
+					return 0;
+				});
+				server.SignIn(client, "admin", "admin1");
+				Assert.Equal("Completed", client.Call(static () => States()));
+			}
+		}
+
 		// A13, L23: Get Copy downloads into the chosen folder, a second copy beside the first; the download is logged.
 		[Fact]
 		public void GetCopyDownloadsIntoTheChosenFolderWithoutOverwriting()
