@@ -303,6 +303,10 @@ namespace TORRIVAN
                 return;
             }
 
+            // A cancel may arrive while the token request is in flight; the file is then not opened.
+            if (file.State == TransferState.Cancelled || file.State == TransferState.Failed)
+                return;
+
             file.Token = e.Result;
 
             try
@@ -396,7 +400,7 @@ namespace TORRIVAN
                             Path.GetFileName(info.LocalPath),
                             info.DocumentName,
                             info.MetadataVersionId,
-                            false,
+                            info.EmailNotify,
                             file);
                     }
                     else
@@ -569,7 +573,8 @@ namespace TORRIVAN
 
             // Entries without LocalPath had no local file. A sent file with AutoDelete has its
             // TempPath removed, and a download has its '.part' file renamed to the final path. A
-            // failure of either is ignored, and the transfer stays Completed.
+            // failed removal is ignored; a failed rename leaves the '.part' file and the download
+            // Failed.
             if (file.FileInformation.LocalPath != null)
             {
                 if (file.Sending && file.FileInformation.AutoDelete)
@@ -586,7 +591,10 @@ namespace TORRIVAN
                     {
                         File.Move(file.FileInformation.TempPath, file.FileInformation.LocalPath);
                     }
-                    catch { }
+                    catch
+                    {
+                        file.State = TransferState.Failed;
+                    }
                 }
             }
 
@@ -624,14 +632,14 @@ namespace TORRIVAN
             double total;
             // The rate is measured over a window of at least one second, after which the window
             // restarts. Before the first full window, a provisional rate is taken from the partial
-            // one; the total >= 0 test skips this if the clock went backwards. Example: 196608
-            // bytes in 1.5 s gives 131072 bytes per second.
+            // one; the total > 0 test skips this if no time has passed or the clock went backwards.
+            // Example: 196608 bytes in 1.5 s gives 131072 bytes per second.
             if ((total = (DateTime.Now - file.SpeedDate).TotalSeconds) >= 1)
             {
                 file.BytesPerSecond = (int)(file.SpeedSize / (DateTime.Now - file.SpeedDate).TotalSeconds);
                 file.SpeedSize = 0;
             }
-            else if (file.BytesPerSecond == 0 && total >= 0)
+            else if (file.BytesPerSecond == 0 && total > 0)
                 file.BytesPerSecond = (int)(file.SpeedSize / (DateTime.Now - file.SpeedDate).TotalSeconds);
 
             if (file.TransferedSize == file.TotalSize)
@@ -640,7 +648,7 @@ namespace TORRIVAN
                 // opens the final path.
                 FinishTransfer(file);
 
-                if (file.OpenAfterDownload)
+                if (file.OpenAfterDownload && file.State == TransferState.Completed)
                 {
                     try
                     {
@@ -691,7 +699,7 @@ namespace TORRIVAN
                 file.BytesPerSecond = (int)(file.SpeedSize / (DateTime.Now - file.SpeedDate).TotalSeconds);
                 file.SpeedSize = 0;
             }
-            else if (file.BytesPerSecond == 0 && total >= 0)
+            else if (file.BytesPerSecond == 0 && total > 0)
                 file.BytesPerSecond = (int)(file.SpeedSize / (DateTime.Now - file.SpeedDate).TotalSeconds);
 
             ContinueProcessing(file);
@@ -1399,7 +1407,7 @@ namespace TORRIVAN
             {
                 TORRIVAN.DocumentManagerService.FieldWithValue oldValue = merged.Find(fwv => fwv.FieldId == newValue.FieldId);
                 if (oldValue != null)
-                    oldValue.FieldValue = newValue.FieldValue;
+                    merged[merged.IndexOf(oldValue)] = newValue;
                 else
                     merged.Add(newValue);
             }
