@@ -245,9 +245,15 @@ namespace TORRIVAN
                 ChangeServiceUrl(manager);
                 // ChangeServiceUrl runs before this while currentServerUrl still holds the URL of
                 // the ending session, so EndSession reaches the same server the session was
-                // started on.
-                manager.EndSession(sessionInfo.SessionId);
-                sessionInfo = null;
+                // started on. The session is dropped here even when the server cannot be reached.
+                try
+                {
+                    manager.EndSession(sessionInfo.SessionId);
+                }
+                finally
+                {
+                    sessionInfo = null;
+                }
             }
             // This runs even when no session was active. Changes to options.ServerUrl made while a
             // session is live only take effect after the next EndSession. It also requires
