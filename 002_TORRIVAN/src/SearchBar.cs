@@ -1096,11 +1096,16 @@ namespace TORRIVAN
                 panel.Controls[0].Text = form.SelectedItemName;
                 panel.Tag = operands.ToArray();
             }
+            form.Dispose();
         }
 
         private void comboSchemaId_SelectedIndexChanged(object sender, EventArgs e)
         {
             int row = panelCriteria.GetPositionFromControl((Control)sender).Row;
+            // The combo first selects a schema while InitializeRow adds it to the grid, before it
+            // has a row; SetOperand then sets the row's schema.
+            if (row < 0)
+                return;
             // For a single Document Type row the chosen schema is kept only here, in operands[0].
             // GetOperand returns no values for that row, and ParseRow rebuilds the mask from this
             // value through GetFieldFromCondition. operands[0] exists because CreateCondition adds
@@ -1122,6 +1127,10 @@ namespace TORRIVAN
             {
                 if (oper == DocumentFinderService.Operator.InList)
                     SetMultiComboValues(control, operands);
+                // A row coming back from In the List has schema 0, which the combo does not list;
+                // it keeps the combo's own choice instead.
+                else if (field.SchemaId == 0)
+                    comboSchemaId_SelectedIndexChanged(control, EventArgs.Empty);
                 else
                     ((ComboBox)control).SelectedValue = field.SchemaId;
             }
@@ -1245,7 +1254,7 @@ namespace TORRIVAN
                     break;
                 case DocumentSchemaManagerService.FieldTypes.Number:
                 case DocumentSchemaManagerService.FieldTypes.Currency:
-                    ((MaskedTextBoxEditingControl)control).DecimalValue = (decimal?)operands[0];
+                    ((MaskedTextBoxEditingControl)control).DecimalValue = operands[0] == null ? (decimal?)null : Convert.ToDecimal(operands[0]);
                     break;
                 default: //text
                     control.Text = operands[0].ToString();
@@ -1625,7 +1634,10 @@ namespace TORRIVAN
             // The operand control is replaced on every field or operator change, since its kind
             // depends on both.
             if (operand != null)
+            {
                 panelCriteria.Controls.Remove(operand);
+                operand.Dispose();
+            }
             Control control = CreateOperandControl(f, condition.operatorType);
             if (control != null)
             {

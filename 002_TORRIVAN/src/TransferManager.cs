@@ -303,6 +303,10 @@ namespace TORRIVAN
                 return;
             }
 
+            // A cancel may arrive while the token request is in flight; the file is then not opened.
+            if (file.State == TransferState.Cancelled || file.State == TransferState.Failed)
+                return;
+
             file.Token = e.Result;
 
             try
@@ -396,7 +400,7 @@ namespace TORRIVAN
                             Path.GetFileName(info.LocalPath),
                             info.DocumentName,
                             info.MetadataVersionId,
-                            false,
+                            info.EmailNotify,
                             file);
                     }
                     else
@@ -569,7 +573,8 @@ namespace TORRIVAN
 
             // Entries without LocalPath had no local file. A sent file with AutoDelete has its
             // TempPath removed, and a download has its '.part' file renamed to the final path. A
-            // failure of either is ignored, and the transfer stays Completed.
+            // failed removal is ignored; a failed rename leaves the '.part' file and the download
+            // Failed.
             if (file.FileInformation.LocalPath != null)
             {
                 if (file.Sending && file.FileInformation.AutoDelete)
@@ -586,9 +591,16 @@ namespace TORRIVAN
                     {
                         File.Move(file.FileInformation.TempPath, file.FileInformation.LocalPath);
                     }
-                    catch { }
+                    catch
+                    {
+                        file.State = TransferState.Failed;
+                    }
                 }
             }
+
+            // A file paused at shutdown may end here instead of in ContinueProcessing.
+            if (shuttingDown && CanShutdown)
+                waitForm.Close();
 
             ProccessQueuedTransfers();
         }
@@ -620,14 +632,14 @@ namespace TORRIVAN
             double total;
             // The rate is measured over a window of at least one second, after which the window
             // restarts. Before the first full window, a provisional rate is taken from the partial
-            // one; the total >= 0 test skips this if the clock went backwards. Example: 196608
-            // bytes in 1.5 s gives 131072 bytes per second.
+            // one; the total > 0 test skips this if no time has passed or the clock went backwards.
+            // Example: 196608 bytes in 1.5 s gives 131072 bytes per second.
             if ((total = (DateTime.Now - file.SpeedDate).TotalSeconds) >= 1)
             {
                 file.BytesPerSecond = (int)(file.SpeedSize / (DateTime.Now - file.SpeedDate).TotalSeconds);
                 file.SpeedSize = 0;
             }
-            else if (file.BytesPerSecond == 0 && total >= 0)
+            else if (file.BytesPerSecond == 0 && total > 0)
                 file.BytesPerSecond = (int)(file.SpeedSize / (DateTime.Now - file.SpeedDate).TotalSeconds);
 
             if (file.TransferedSize == file.TotalSize)
@@ -636,7 +648,7 @@ namespace TORRIVAN
                 // opens the final path.
                 FinishTransfer(file);
 
-                if (file.OpenAfterDownload)
+                if (file.OpenAfterDownload && file.State == TransferState.Completed)
                 {
                     try
                     {
@@ -687,7 +699,7 @@ namespace TORRIVAN
                 file.BytesPerSecond = (int)(file.SpeedSize / (DateTime.Now - file.SpeedDate).TotalSeconds);
                 file.SpeedSize = 0;
             }
-            else if (file.BytesPerSecond == 0 && total >= 0)
+            else if (file.BytesPerSecond == 0 && total > 0)
                 file.BytesPerSecond = (int)(file.SpeedSize / (DateTime.Now - file.SpeedDate).TotalSeconds);
 
             ContinueProcessing(file);
@@ -1395,7 +1407,7 @@ namespace TORRIVAN
             {
                 TORRIVAN.DocumentManagerService.FieldWithValue oldValue = merged.Find(fwv => fwv.FieldId == newValue.FieldId);
                 if (oldValue != null)
-                    oldValue.FieldValue = newValue.FieldValue;
+                    merged[merged.IndexOf(oldValue)] = newValue;
                 else
                     merged.Add(newValue);
             }
@@ -1906,6 +1918,10 @@ namespace TORRIVAN
                 catch { }
             }    
 
+            // A file paused at shutdown may end here instead of in ContinueProcessing.
+            if (shuttingDown && CanShutdown)
+                waitForm.Close();
+
             ProccessQueuedTransfers();
         }
 
@@ -2135,8 +2151,8 @@ namespace TORRIVAN
 
         /// <summary>
         /// Pauses every Active transfer and blocks in a modal wait dialog until their in-flight
-        /// chunks complete. ContinueProcessing closes the dialog when no file is Pausing. When
-        /// nothing is in flight, no dialog is shown.
+        /// requests complete. ContinueProcessing, FinishTransfer or CancelFile closes the dialog
+        /// when no file is Pausing. When nothing is in flight, no dialog is shown.
         /// </summary>
         public void ShutdownTransfers()
         {
@@ -2165,10 +2181,11 @@ namespace TORRIVAN
             }
 
             // Marked Active again so the saved state and ResumeTransfers restart these transfers
-            // rather than leave them paused.
+            // rather than leave them paused. One that completed or failed meanwhile keeps its state.
             foreach (TransferedFile file in activeFiles)
             {
-                file.State = TransferState.Active;
+                if (file.State == TransferState.Paused)
+                    file.State = TransferState.Active;
             }
 
             // Every handle is released so the temp files can be reopened by ResumeTransfers.

@@ -257,7 +257,7 @@ namespace Tests.Client
 			}
 		}
 
-		// A5: files put into a watched folder enter the Outbox, excluded extensions (case-sensitive) aside; deleted ones leave it.
+		// A5: files put into a watched folder enter the Outbox, excluded extensions (in any case) aside; deleted ones leave it.
 		[Fact]
 		public void WatchedFolderFeedsTheOutbox()
 		{
@@ -280,7 +280,7 @@ namespace Tests.Client
 				foreach (string name in new[] { "g.exe", "H.EXE", "i.txt" })
 					File.WriteAllText(Path.Combine(dir, name), name);
 				File.Delete(Path.Combine(dir, "f.pdf"));
-				Assert.Equal("|H,i", Until(client, static (string l) => "|" + string.Join(",", Outboxed.Select(f => f.DocumentName).OrderBy(n => n)), null, "|H,i"));
+				Assert.Equal("|i", Until(client, static (string l) => "|" + string.Join(",", Outboxed.Select(f => f.DocumentName).OrderBy(n => n)), null, "|i"));
 			}
 		}
 
@@ -331,6 +331,24 @@ namespace Tests.Client
 					return placed + "|" + string.Join(",", Outboxed.Select(f => f.DocumentName));
 				}, dir));
 				Assert.Contains("|Sent|", Until(client, static (string l) => Folder(l), General, "|Sent|"));
+			}
+		}
+
+		// A9: Outbox entries dragged onto the Outbox node are sent.
+		[Fact]
+		public void OutboxEntriesDroppedOnTheOutboxNodeAreSent()
+		{
+			string dir = Local("Dragged.pdf");
+			using (ClientApp client = Start())
+			{
+				Assert.Equal("Move|0", client.Call(static (string d) =>
+				{
+					Confirm();
+					DropOnTree(General, new[] { d });
+					Describe(Outboxed[0]);
+					return DropOnTree(Outbox, new DataObject(Outboxed), 0) + "|" + Outboxed.Length;
+				}, dir));
+				Assert.Contains("|Dragged|", Until(client, static (string l) => Folder(l), General, "|Dragged|"));
 			}
 		}
 
@@ -455,6 +473,30 @@ namespace Tests.Client
 					Docs.RefreshTransfered();
 					return State("Kept");
 				}, null, "Completed"));
+			}
+		}
+
+		// A17: an upload whose last call is in flight at logoff ends the wait when it finishes, and stays finished at the next logon.
+		[Fact]
+		public void UploadFinishingWhileLogoffWaitsStaysCompleted()
+		{
+			using (ClientApp client = Start())
+			{
+				client.Call(static () =>
+				{
+					Go(Outbox);
+					Ui.Click(Ui.Main, "itemAddOffline");
+					Outboxed[0].FolderId = 3;
+					Outboxed[0].CabinetId = 1;
+					Outboxed[0].HasLocation = true;
+					Describe(Outboxed[0]);
+					Select(0);
+					Ui.Click(Ui.Main, "toolSend");
+					Ui.Click(Ui.Main, "itemLogoff");
+					return 0;
+				});
+				server.SignIn(client, "admin", "admin1");
+				Assert.Equal("Completed", client.Call(static () => States()));
 			}
 		}
 
