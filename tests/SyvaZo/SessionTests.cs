@@ -82,7 +82,7 @@ namespace Tests.SyvaZo
 		}
 
 		[Fact]
-		public void SessionCacheSweepsWhileSessionsComeAndGo()
+		public async Task SessionCacheSweepsWhileSessionsComeAndGo()
 		{
 			MethodInfo sweep = typeof( SessionCache ).GetMethod( "CleanExpiredSessions", BindingFlags.NonPublic | BindingFlags.Instance );
 			string[] ids = Enumerable.Range( 0, 1000 ).Select( i => Guid.NewGuid().ToString() ).ToArray();
@@ -105,7 +105,7 @@ namespace Tests.SyvaZo
 			finally
 			{
 				done = true;
-				requests.Wait();
+				await requests;
 				foreach ( string id in ids )
 					SessionCache.Instance.RemoveSession( id );
 			}
