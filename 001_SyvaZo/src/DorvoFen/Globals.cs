@@ -27,7 +27,7 @@ namespace DorvoFen
         {
             HttpApplication application = ( HttpApplication )sender;
             Exception exception = application.Server.GetLastError();
-            // HtpException is thrown when a call to soap client fails
+            // HttpException is thrown when a call to soap client fails
             if ( exception is HttpException && exception.InnerException != null )
             {
                 exception = exception.InnerException;
@@ -43,7 +43,7 @@ namespace DorvoFen
     }
 
     /// <summary>
-    /// Summary description for ErrorHandlingSoapExtension.
+    /// Summary description for ExceptionHandlingSoapExtension.
     /// </summary>
     internal class ExceptionHandlingSoapExtension : System.Web.Services.Protocols.SoapExtension
     {
@@ -132,9 +132,9 @@ namespace DorvoFen
 
             if ( exception is TelneTiaException )
             {
-                TelneTiaException fhException = ( TelneTiaException )exception;
+                TelneTiaException telneTiaException = ( TelneTiaException )exception;
                 XmlNode errorCodeNode = document.CreateNode( XmlNodeType.Element, "ErrorCode", System.Web.Services.Protocols.SoapException.DetailElementName.Namespace );
-                errorCodeNode.InnerText = fhException.ErrorCode.ToString();
+                errorCodeNode.InnerText = telneTiaException.ErrorCode.ToString();
                 detailNode.AppendChild( errorCodeNode );
             }
 
@@ -161,11 +161,7 @@ namespace DorvoFen
             XmlNode errorCodeNode = detailNode.SelectSingleNode( "ErrorCode" );
             if ( errorCodeNode != null )
             {
-                object tmpResult = Enum.Parse( typeof( ErrorCode ), errorCodeNode.InnerText );
-                if ( tmpResult != null )
-                {
-                    code = ( ErrorCode )tmpResult;
-                }
+                code = ( ErrorCode )Enum.Parse( typeof( ErrorCode ), errorCodeNode.InnerText );
             }
 
             Type exType = Type.GetType( exceptionType );
