@@ -34,10 +34,10 @@ namespace SyvaZo.TelneTia.DataObjects
         /// <param name="prefix">Prefix constant (always printed)</param>
         /// <param name="constants">Array of constants that should come before the corresponding field name, or empty.</param>
         /// <param name="fieldNames">Array of field names corresponding to the list of supplied constants.</param>
-        /// <param name="sufix">Sufix constants (always printed)</param>
+        /// <param name="suffix">Suffix constants (always printed)</param>
         /// <returns>Generated pattern</returns>
         public static string GeneratePattern( string prefix, string[] constants, string[] fieldNames, string[] fieldMasks,
-            string sufix )
+            string suffix )
         {
             StringBuilder pattern = new StringBuilder();
 
@@ -62,8 +62,8 @@ namespace SyvaZo.TelneTia.DataObjects
                     );
                 }
             }
-            // Append the sufix
-            pattern.Append( sufix );
+            // Append the suffix
+            pattern.Append( suffix );
             return pattern.ToString();
         }
 
@@ -91,7 +91,7 @@ namespace SyvaZo.TelneTia.DataObjects
                 string fVal = fieldValue as string;
                 if ( string.IsNullOrEmpty( mask ) ) return fVal;
 
-                int stringLength = ( ( string )fieldValue ).Length;
+                int stringLength = fVal.Length;
                 if ( mask.Length > stringLength )
                 {
                     mask = mask.Substring( 0, stringLength );
