@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 namespace SyvaZo.TelneTia.DataObjects
 {
-    using System.Collections.Generic;
     using DorvoFen.TelneTia.DataObjects;
     using SyvaZo.TelneTia.DatabaseTools;
 
@@ -177,7 +176,7 @@ namespace SyvaZo.TelneTia.DataObjects
             }
             else
             {       
-                return ((FieldTypes)fieldType).ToString();
+                return type.ToString();
             }
         }
         
@@ -226,9 +225,9 @@ namespace SyvaZo.TelneTia.DataObjects
         /// The field id is ignored; editing depends only on the schema type, and only offline
         /// documents allow it.
         /// </summary>
-        public static bool GetAllowEdit(int id,DocumentSchemaType schmaType)
+        public static bool GetAllowEdit(int id,DocumentSchemaType schemaType)
         {
-            switch (schmaType)
+            switch (schemaType)
             {
                 case DocumentSchemaType.OfflineDocument:
                         return true;
