@@ -134,12 +134,12 @@ namespace FOC
             Bitmap result = new Bitmap(width, height);
             // Pixels are compared as full ARGB values, so a magenta pixel with a different alpha
             // does not count as transparent.
-            int alpha = transparent.ToArgb();
+            int transparentArgb = transparent.ToArgb();
             for (int i = 0; i < width; i++)
             {
                 for (int j = 0; j < height; j++)
                 {
-                    result.SetPixel(i, j, picture.GetPixel(i, j).ToArgb() == alpha ? Color.White : Color.Black);
+                    result.SetPixel(i, j, picture.GetPixel(i, j).ToArgb() == transparentArgb ? Color.White : Color.Black);
                 }
             }
             return result;

@@ -219,18 +219,18 @@ namespace FOC
                 if (this.appName == "Microsoft Word")
                 {
                     CommandBars commandBars = (CommandBars)ReadProperty(this.application, "CommandBars");
-                    CommandBar envelopCommandBar = null;
+                    CommandBar envelopeCommandBar = null;
                     try
                     {
-                        envelopCommandBar = commandBars["Envelope"];
+                        envelopeCommandBar = commandBars["Envelope"];
                     }
                     catch { }
-                    if (envelopCommandBar != null && envelopCommandBar.Visible)
+                    if (envelopeCommandBar != null && envelopeCommandBar.Visible)
                     {
-                        object mailEnvelop = ReadProperty(document, "MailEnvelope");
-                        if (mailEnvelop != null)
+                        object mailEnvelope = ReadProperty(document, "MailEnvelope");
+                        if (mailEnvelope != null)
                         {
-                            mailItem = ReadProperty(mailEnvelop, "Item");
+                            mailItem = ReadProperty(mailEnvelope, "Item");
                         }
                     }
                 }
@@ -360,11 +360,11 @@ namespace FOC
         private void timer_Tick(object sender, EventArgs e)
         {
             // Load the service if it wasn't loaded yet
-            System.Threading.Mutex EventMutex = new System.Threading.Mutex(false, MutexName);
-            if (EventMutex.WaitOne(0, false))
+            System.Threading.Mutex mutex = new System.Threading.Mutex(false, MutexName);
+            if (mutex.WaitOne(0, false))
             {
-                EventMutex.ReleaseMutex();
-                EventMutex.Close();
+                mutex.ReleaseMutex();
+                mutex.Close();
 
                 if (this.service != null)
                 {
@@ -389,7 +389,7 @@ namespace FOC
                     }
                 }
             }
-            EventMutex.Close();
+            mutex.Close();
 
             if (this.service != null)
             {
@@ -488,7 +488,7 @@ namespace FOC
             return null;
         }
 
-        // Read a propert of an object
+        // Read a property of an object
         private static object ReadProperty(object o, string name)
         {
             Type type = o.GetType();
