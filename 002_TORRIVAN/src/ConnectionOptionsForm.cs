@@ -291,13 +291,13 @@ namespace TORRIVAN
                     || !string.IsNullOrEmpty(textPassword.Text) || !string.IsNullOrEmpty(textConfirmPassword.Text))))
                 {
                     // is there any text for username?
-                    if (!ValidateTexBox(textUserName))
+                    if (!ValidateTextBox(textUserName))
                     {
                         return false;
                     }
 
                     // is there any text for password?
-                    if (!ValidateTexBox(textPassword))
+                    if (!ValidateTextBox(textPassword))
                     {
                         return false;
                     }
@@ -306,7 +306,7 @@ namespace TORRIVAN
                     if (textConfirmPassword.Text != textPassword.Text)
                     {
                         // This is an exact, case-sensitive comparison. An empty password never
-                        // reaches it, because ValidateTexBox rejects it first.
+                        // reaches it, because ValidateTextBox rejects it first.
                         errorProvider.SetError(textConfirmPassword, "Password confirmation failed");
                         textConfirmPassword.Focus();
                         return false;
@@ -332,7 +332,7 @@ namespace TORRIVAN
         private bool ValidateServerUrl()
         {
             // is there any text for server URL?
-            if (!ValidateTexBox(textSeverUrl))
+            if (!ValidateTextBox(textSeverUrl))
             {
                 // The URL was trimmed before this, so a value of only spaces counts as empty here.
                 return false;
@@ -366,7 +366,7 @@ namespace TORRIVAN
         /// true - the text box has text
         /// false - the text box is empty
         /// </returns>
-        private bool ValidateTexBox(TextBox textBox)
+        private bool ValidateTextBox(TextBox textBox)
         {
             // see if the textbox has a value
             if (string.IsNullOrEmpty(textBox.Text))
