@@ -90,7 +90,7 @@ namespace TORRIVAN
             // credentials passes the confirmation check in ValidateForm.
             textConfirmPassword.Text = options.LoginPassword;
             // display server url
-            textSeverUrl.Text = options.ServerUrl;
+            textServerUrl.Text = options.ServerUrl;
 
             // display the chosen maximum threads
             numericMaxTransfers.Value = options.MaxTransfers;
@@ -217,19 +217,19 @@ namespace TORRIVAN
                 if (string.IsNullOrEmpty(textUserName.Text))
                 {
                     // use Telnetia server
-                    Connection.TestConnection(textSeverUrl.Text);
+                    Connection.TestConnection(textServerUrl.Text);
                 }
                 else
                 {
                     // use Telnetia server with username and password
-                    Connection.TestConnectionAndLogin(textSeverUrl.Text, textUserName.Text, textPassword.Text);
+                    Connection.TestConnectionAndLogin(textServerUrl.Text, textUserName.Text, textPassword.Text);
                 }
 
             }
             else
             {
                 // use Telnetia server with windows security
-                Connection.TestConnectionAndLoginForWindowsUser(textSeverUrl.Text);
+                Connection.TestConnectionAndLoginForWindowsUser(textServerUrl.Text);
             }
 
             // switch back to normal cursor
@@ -274,7 +274,7 @@ namespace TORRIVAN
         private bool ValidateForm(bool testMode)
         {
             // clean and correct what has been entered
-            textSeverUrl.Text = textSeverUrl.Text.Replace('\\', '/').Trim();
+            textServerUrl.Text = textServerUrl.Text.Replace('\\', '/').Trim();
 
             // The URL box was already rewritten above, so the trimmed, forward-slash form is what
             // gets validated, tested and saved. Error marks from the previous attempt are cleared
@@ -332,27 +332,27 @@ namespace TORRIVAN
         private bool ValidateServerUrl()
         {
             // is there any text for server URL?
-            if (!ValidateTextBox(textSeverUrl))
+            if (!ValidateTextBox(textServerUrl))
             {
                 // The URL was trimmed before this, so a value of only spaces counts as empty here.
                 return false;
             }
 
             // is it well formed URL?
-            if (!Uri.IsWellFormedUriString(textSeverUrl.Text, UriKind.Absolute))
+            if (!Uri.IsWellFormedUriString(textServerUrl.Text, UriKind.Absolute))
             {
                 // Only absolute URIs pass, so a bare host such as "server/path" is rejected here.
-                errorProvider.SetError(textSeverUrl, "Incorrect URL");
-                textSeverUrl.Focus();
+                errorProvider.SetError(textServerUrl, "Incorrect URL");
+                textServerUrl.Focus();
                 return false;
             }
 
             // is it a web URL?
-            Uri serverUri = new Uri(textSeverUrl.Text);
+            Uri serverUri = new Uri(textServerUrl.Text);
             if ((serverUri.Scheme != Uri.UriSchemeHttp) && (serverUri.Scheme != Uri.UriSchemeHttps))
             {
-                errorProvider.SetError(textSeverUrl, "Incorrect URL");
-                textSeverUrl.Focus();
+                errorProvider.SetError(textServerUrl, "Incorrect URL");
+                textServerUrl.Focus();
                 return false;
             }
             return true;
@@ -401,7 +401,7 @@ namespace TORRIVAN
             options.LoginPassword = textPassword.Text;
             options.LoginPassword = textConfirmPassword.Text;
             // apply the server settings
-            options.ServerUrl = textSeverUrl.Text;
+            options.ServerUrl = textServerUrl.Text;
             // apply the maximum transfers setting
             options.MaxTransfers = (int)numericMaxTransfers.Value;
         }
@@ -441,7 +441,7 @@ namespace TORRIVAN
         private TextBox textConfirmPassword;
         private Label label7;
         private Label label8;
-        private TextBox textSeverUrl;
+        private TextBox textServerUrl;
         private Button buttonTest;
         private Label label9;
         private Button buttonOK;
@@ -479,7 +479,7 @@ namespace TORRIVAN
             this.textConfirmPassword = new TextBox();
             this.label7 = new Label();
             this.label8 = new Label();
-            this.textSeverUrl = new TextBox();
+            this.textServerUrl = new TextBox();
             this.buttonTest = new Button();
             this.label9 = new Label();
             this.buttonOK = new Button();
@@ -671,14 +671,14 @@ namespace TORRIVAN
             this.label8.TabIndex = 16;
             this.label8.Text = "TelneTia Server URL";
             // 
-            // textSeverUrl
+            // textServerUrl
             // 
-            this.textSeverUrl.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            this.textSeverUrl.ForeColor = Color.FromArgb(76, 76, 76);
-            this.textSeverUrl.Location = new Point(115, 340);
-            this.textSeverUrl.Name = "textSeverUrl";
-            this.textSeverUrl.Size = new Size(276, 21);
-            this.textSeverUrl.TabIndex = 17;
+            this.textServerUrl.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            this.textServerUrl.ForeColor = Color.FromArgb(76, 76, 76);
+            this.textServerUrl.Location = new Point(115, 340);
+            this.textServerUrl.Name = "textServerUrl";
+            this.textServerUrl.Size = new Size(276, 21);
+            this.textServerUrl.TabIndex = 17;
             // 
             // buttonTest
             // 
@@ -762,7 +762,7 @@ namespace TORRIVAN
             this.Controls.Add(this.buttonOK);
             this.Controls.Add(this.label9);
             this.Controls.Add(this.buttonTest);
-            this.Controls.Add(this.textSeverUrl);
+            this.Controls.Add(this.textServerUrl);
             this.Controls.Add(this.label8);
             this.Controls.Add(this.label7);
             this.Controls.Add(this.textConfirmPassword);

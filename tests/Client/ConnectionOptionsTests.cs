@@ -26,7 +26,7 @@ namespace Tests.Client
 
 		static void Fill(Form f, string url, string user, string password, string confirm)
 		{
-			Get<TextBox>(f, "textSeverUrl").Text = url;
+			Get<TextBox>(f, "textServerUrl").Text = url;
 			Get<TextBox>(f, "textUserName").Text = user;
 			Get<TextBox>(f, "textPassword").Text = password;
 			Get<TextBox>(f, "textConfirmPassword").Text = confirm;
@@ -39,7 +39,7 @@ namespace Tests.Client
 		{
 			using (ClientApp client = ClientApp.Start())
 			{
-				Assert.Equal("Connection Options for " + Environment.UserName + "|textSeverUrl No value entered|textSeverUrl Incorrect URL|textSeverUrl Incorrect URL"
+				Assert.Equal("Connection Options for " + Environment.UserName + "|textServerUrl No value entered|textServerUrl Incorrect URL|textServerUrl Incorrect URL"
 					+ "|textUserName No value entered|textPassword No value entered|textConfirmPassword Password confirmation failed|False|Logon to TelneTia Server as anna",
 					client.Call(static () =>
 					{
@@ -53,7 +53,7 @@ namespace Tests.Client
 							{
 								Fill(f, values[0], values[1], values[2], values[3]);
 								Ui.Click(f, "buttonOK");
-								foreach (string box in new[] { "textSeverUrl", "textUserName", "textPassword", "textConfirmPassword" })
+								foreach (string box in new[] { "textServerUrl", "textUserName", "textPassword", "textConfirmPassword" })
 									if (Get<ErrorProvider>(f, "errorProvider").GetError(Get<Control>(f, box)) != "")
 										seen.Add(box + " " + Get<ErrorProvider>(f, "errorProvider").GetError(Get<Control>(f, box)));
 							}

@@ -298,7 +298,7 @@ namespace Tests.Client
 						Ui.Get<RadioButton>(f, "radioLocal").Checked = true;
 						foreach (string[] logon in new[] { new[] { "admin", "admin1" }, new[] { "admin", "wrong" }, new[] { "disabled", "disabled1" }, new[] { "newpass", "newpass1" } })
 						{
-							Ui.Get<TextBox>(f, "textSeverUrl").Text = url;
+							Ui.Get<TextBox>(f, "textServerUrl").Text = url;
 							Ui.Get<TextBox>(f, "textUserName").Text = logon[0];
 							Ui.Get<TextBox>(f, "textPassword").Text = Ui.Get<TextBox>(f, "textConfirmPassword").Text = logon[1];
 							Reply reply = Ui.AnswerMessageBox();
