@@ -293,7 +293,7 @@ namespace Tests.Client
 			}
 		}
 
-		// D12: the date, multi-choice, check box and drop-down cells open their editors on the cell's value and store what they hold.
+		// The date, multi-choice, check box and drop-down cells open their editors on the cell's value and store what they hold.
 		[Fact]
 		public void MetadataCellEditorsKeepUntouchedValuesAndStoreNewOnes()
 		{

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests.Client
 {
-	// Jobs G1-G23 on the stand-in's library as admin: General (folder 3) holds Project Plan.txt and the paper
+	// The documents grid on the stand-in's library as admin: General (folder 3) holds Project Plan.txt and the paper
 	// Archive Box 12, Agreements (1) Supply Agreement.txt with two versions, Drafts (4) a shortcut to Project Plan.
 	public class DocumentsGridTests : IClassFixture<Support.Server>
 	{
@@ -109,7 +109,7 @@ namespace Tests.Client
 			Ui.Click(f, "buttonOK");
 		});
 
-		// G1, G21: the folder's rows by name; the header click sorts and a second click reverses; a double-click shows details.
+		// The folder's rows by name; the header click sorts and a second click reverses; a double-click shows details.
 		[Fact]
 		public void FolderShowsRowsSortsByHeaderAndShowsDetails()
 		{
@@ -127,7 +127,7 @@ namespace Tests.Client
 			}));
 		}
 
-		// G7, G8: links from the toolbar, the linked pane from the row menu, removal from the pane.
+		// Links from the toolbar, the linked pane from the row menu, removal from the pane.
 		[Fact]
 		public void LinkDocumentsThenViewAndRemoveTheLink()
 		{
@@ -149,7 +149,7 @@ namespace Tests.Client
 			}));
 		}
 
-		// G13: TransferForm copies to a folder picked in the library; the views refresh (G23).
+		// TransferForm copies to a folder picked in the library; the views refresh.
 		[Fact]
 		public void CopyToAnotherFolder()
 		{
@@ -170,7 +170,7 @@ namespace Tests.Client
 			}));
 		}
 
-		// G10: a shortcut alone is deleted in Shortcuts mode, without the all-versions choice.
+		// A shortcut alone is deleted in Shortcuts mode, without the all-versions choice.
 		[Fact]
 		public void DeleteAShortcut()
 		{
@@ -188,7 +188,7 @@ namespace Tests.Client
 			}));
 		}
 
-		// G14: the row menu's shortcut goes to a picked folder, and the tree follows it.
+		// The row menu's shortcut goes to a picked folder, and the tree follows it.
 		[Fact]
 		public void ShortcutInAnotherFolder()
 		{
@@ -200,7 +200,7 @@ namespace Tests.Client
 			}));
 		}
 
-		// G11: add to the tray, then remove the tray's own selection.
+		// Add to the tray, then remove the tray's own selection.
 		[Fact]
 		public void TrayAddAndRemove()
 		{
@@ -216,7 +216,7 @@ namespace Tests.Client
 			}));
 		}
 
-		// G12: a new virtual folder made from the selection appears in the tree and holds it.
+		// A new virtual folder made from the selection appears in the tree and holds it.
 		[Fact]
 		public void AddToNewVirtualFolder()
 		{
@@ -237,7 +237,7 @@ namespace Tests.Client
 			}));
 		}
 
-		// G15, G16: alert on and off, and a reminder, from the row menu.
+		// Alert on and off, and a reminder, from the row menu.
 		[Fact]
 		public void AlertAndReminderFromTheRowMenu()
 		{
@@ -260,7 +260,7 @@ namespace Tests.Client
 			}));
 		}
 
-		// G17: the star cell flips and the document joins Favourites.
+		// The star cell flips and the document joins Favourites.
 		[Fact]
 		public void StarMarksAFavourite()
 		{
@@ -276,7 +276,7 @@ namespace Tests.Client
 			}));
 		}
 
-		// G18, G19, G20: version history, its metadata edits (a row's changes in the panel) and usage log (a refresh keeps its columns), and back to the folder.
+		// Version history, its metadata edits (a row's changes in the panel) and usage log (a refresh keeps its columns), and back to the folder.
 		[Fact]
 		public void HistoryMetadataEditsUsageLogAndBack()
 		{
@@ -302,7 +302,7 @@ namespace Tests.Client
 			}));
 		}
 
-		// G6: the Edit link opens the row, a press on a cell edits it, Save sends and shows the values; an illegal sequence keeps the row in edit.
+		// The Edit link opens the row, a press on a cell edits it, Save sends and shows the values; an illegal sequence keeps the row in edit.
 		[Fact]
 		public void EditARowInPlace()
 		{
@@ -336,7 +336,7 @@ namespace Tests.Client
 			}));
 		}
 
-		// G9: e-mail through EmailForm; an offline document stops it.
+		// E-mail through EmailForm; an offline document stops it.
 		[Fact]
 		public void EmailDocuments()
 		{
@@ -363,7 +363,7 @@ namespace Tests.Client
 			Assert.Contains("filename=\"Project Plan.txt\"", mail);
 		}
 
-		// G5: multi-edit opens the panel; a checked-out document in the selection stops it.
+		// Multi-edit opens the panel; a checked-out document in the selection stops it.
 		[Fact]
 		public void EditMetadataOfTheSelection()
 		{
@@ -380,7 +380,7 @@ namespace Tests.Client
 			}));
 		}
 
-		// G22: the header menu opens the column editor on this view.
+		// The header menu opens the column editor on this view.
 		[Fact]
 		public void EditColumnsOfTheView()
 		{
@@ -415,7 +415,7 @@ namespace Tests.Client
 			return File.Exists(path) ? File.ReadAllText(path) : null;
 		}
 
-		// G2: a copy of the electronic document lands in the chosen folder; the paper one is listed and skipped.
+		// A copy of the electronic document lands in the chosen folder; the paper one is listed and skipped.
 		[Fact]
 		public void GetCopySkipsOfflineDocuments()
 		{
@@ -432,7 +432,7 @@ namespace Tests.Client
 			Assert.Single(Directory.GetFiles(dir));
 		}
 
-		// G3, G4: check out to a folder, then undo the check-out from the row menu's Check In (MultiCheckInForm).
+		// Check out to a folder, then undo the check-out from the row menu's Check In (MultiCheckInForm).
 		[Fact]
 		public void CheckOutThenUndoFromTheRowMenu()
 		{
@@ -457,7 +457,7 @@ namespace Tests.Client
 			}, dir));
 		}
 	}
-	// G4 (c), G23: a real check-in uploads the changed local file as a new version and the folder refreshes.
+	// A real check-in uploads the changed local file as a new version and the folder refreshes.
 	// A server of its own, as it changes Project Plan.txt.
 	public class DocumentsGridCheckInTests : IClassFixture<Support.Server>
 	{

@@ -9,7 +9,7 @@ using G = Tests.Client.DocumentsGridTests;
 
 namespace Tests.Client
 {
-	// D3 (Outbox route), D4, D5, G4's "edit metadata first", G13 by drag and G21's refused sorts, as admin.
+	// The Outbox route of the details panel, check-in's "edit metadata first", moves by drag and refused sorts, as admin.
 	// A server of its own: the drag moves Archive Box 12 out of General and Project Plan.txt stays checked out.
 	public class MoreJobsTests : IClassFixture<Support.Server>
 	{
@@ -41,7 +41,7 @@ namespace Tests.Client
 			Ui.Click(Ui.Main, "toolEditOutbox");
 		}
 
-		// D3 from the Outbox, D4: an entry without metadata opens in add mode; "or Request New Number" brings the new number
+		// From the Outbox, an entry without metadata opens in add mode; "or Request New Number" brings the new number
 		// into the panel, selected; Save keeps the metadata with the entry, which is then ready and stays in the Outbox.
 		[Fact]
 		public void OutboxEntryTakesARequestedNumberAndItsMetadata()
@@ -73,7 +73,7 @@ namespace Tests.Client
 				+ @"\|(GEN-\d{4})=\1\|\|\1 1\|Set Metadata=Projects / Alpha / General=Minutes=Ready To Send=.*=General Document=pdf===$", seen);
 		}
 
-		// D3: with no number assigned to choose from (windows has no paper-record number), Save is refused.
+		// With no number assigned to choose from (windows has no paper-record number), Save is refused.
 		[Fact]
 		public void EntryWithoutANumberToChooseCannotBeSaved()
 		{
@@ -86,7 +86,7 @@ namespace Tests.Client
 			}, null, "windows"));
 		}
 
-		// G4 "edit metadata first", D5: the checked-out document goes to the Outbox with its metadata instead of
+		// Check-in's "edit metadata first": the checked-out document goes to the Outbox with its metadata instead of
 		// being uploaded; the entry's Edit opens it in the panel and Save changes the entry (locally, nothing is sent).
 		[Fact]
 		public void CheckInWithMetadataFirstGoesToTheOutboxWhereEditChangesTheEntry()
@@ -122,7 +122,7 @@ namespace Tests.Client
 			return TransferTests.DropOnTree(target, new DataObject(DetailsTests.Documents.GetSnapshotSelection()), keys);
 		}
 
-		// G13 by drag: rows dropped on a tree folder move there, with Ctrl they are copied; a drawer refuses them.
+		// By drag: rows dropped on a tree folder move there, with Ctrl they are copied; a drawer refuses them.
 		[Fact]
 		public void DraggedRowsMoveToATreeFolderOrCopyWithCtrl()
 		{
@@ -148,7 +148,7 @@ namespace Tests.Client
 				+ (rows == DetailsTests.Rows(Grid) ? "" : " resorted");
 		}
 
-		// G21: the Path (Location) column does not sort, nor do the Outbox, transfer and usage-log views.
+		// The Path (Location) column does not sort, nor do the Outbox, transfer and usage-log views.
 		[Fact]
 		public void PathColumnAndOutboxTransferAndUsageLogViewsDoNotSort()
 		{

@@ -128,7 +128,7 @@ namespace Tests.Client
 			return View();
 		}
 
-		// A1, A6, A11: several files go to the Outbox after a confirmation; removing asks first and Cancel keeps them.
+		// Several files go to the Outbox after a confirmation; removing asks first and Cancel keeps them.
 		[Fact]
 		public void AddFilesGoToTheOutboxAfterConfirmationAndRemoveAsksFirst()
 		{
@@ -157,7 +157,7 @@ namespace Tests.Client
 			}
 		}
 
-		// A1 (one file in a writable folder), L4, A12, L24: the details panel opens in add mode; Save uploads the file into the folder.
+		// One file in a writable folder: the details panel opens in add mode; Save uploads the file into the folder.
 		[Fact]
 		public void SingleFileInWritableFolderOpensDetailsAndSavingUploadsIt()
 		{
@@ -180,7 +180,7 @@ namespace Tests.Client
 			}
 		}
 
-		// A2: an empty folder is refused and the picker reopens; a folder's files come in from every level below it.
+		// An empty folder is refused and the picker reopens; a folder's files come in from every level below it.
 		[Fact]
 		public void AddFolderTakesEveryFileBelowItAndRefusesAnEmptyOne()
 		{
@@ -204,7 +204,7 @@ namespace Tests.Client
 				}, new[] { empty, full }));
 		}
 
-		// A3: elsewhere an offline entry enters the Outbox with no file; in a folder the details panel offers offline numbers.
+		// Elsewhere an offline entry enters the Outbox with no file; in a folder the details panel offers offline numbers.
 		[Fact]
 		public void OfflineDocumentEntersTheOutboxWithoutAFile()
 		{
@@ -221,7 +221,7 @@ namespace Tests.Client
 				}));
 		}
 
-		// A4, L4: drops on the Outbox node need no confirmation; on a folder they take its location and schema;
+		// Drops on the Outbox node need no confirmation; on a folder they take its location and schema;
 		// an empty folder dropped on the grid warns and adds nothing.
 		[Fact]
 		public void DroppedFilesGoToTheOutboxWithTheFolderAsDestination()
@@ -245,7 +245,7 @@ namespace Tests.Client
 			}
 		}
 
-		// A4, L4: without the right to add documents a folder offers no Add File and refuses dropped files.
+		// Without the right to add documents a folder offers no Add File and refuses dropped files.
 		[Fact]
 		public void ReaderCannotAddToAFolder()
 		{
@@ -257,7 +257,7 @@ namespace Tests.Client
 			}
 		}
 
-		// A5: files put into a watched folder enter the Outbox, excluded extensions (in any case) aside; deleted ones leave it.
+		// Files put into a watched folder enter the Outbox, excluded extensions (in any case) aside; deleted ones leave it.
 		[Fact]
 		public void WatchedFolderFeedsTheOutbox()
 		{
@@ -284,7 +284,7 @@ namespace Tests.Client
 			}
 		}
 
-		// A7: several new entries, or a mix with and without metadata, are refused; one entry opens the details panel.
+		// Several new entries, or a mix with and without metadata, are refused; one entry opens the details panel.
 		[Fact]
 		public void EditMetadataRefusesSeveralNewOrMixedEntries()
 		{
@@ -306,7 +306,7 @@ namespace Tests.Client
 				}, dir));
 		}
 
-		// A8, A9, A12: the destination picked for entries without metadata brings the cabinet's schema; Send uploads
+		// The destination picked for entries without metadata brings the cabinet's schema; Send uploads
 		// the selected entries that have metadata and a destination, the others stay.
 		[Fact]
 		public void DestinationThenSendUploadsReadyEntriesOnly()
@@ -334,7 +334,7 @@ namespace Tests.Client
 			}
 		}
 
-		// A9: Outbox entries dragged onto the Outbox node are sent.
+		// Outbox entries dragged onto the Outbox node are sent.
 		[Fact]
 		public void OutboxEntriesDroppedOnTheOutboxNodeAreSent()
 		{
@@ -354,7 +354,7 @@ namespace Tests.Client
 
 		static Reply warned, failed;
 
-		// A10, A12: Send All asks first; a file that can't be read once its upload starts is reported and goes back to the Outbox.
+		// Send All asks first; a file that can't be read once its upload starts is reported and goes back to the Outbox.
 		[Fact]
 		public void SendAllAsksFirstAndAnUnreadableFileComesBack()
 		{
@@ -413,7 +413,7 @@ namespace Tests.Client
 		static string State(string name) => Grid.Rows.Cast<DataGridViewRow>().Where(r => name.Equals(r.Cells[0].FormattedValue)).Select(r => r.Cells[1].FormattedValue).FirstOrDefault() as string;
 		static void SelectNamed(string name) => Select(Grid.Rows.Cast<DataGridViewRow>().First(r => name.Equals(r.Cells[0].FormattedValue)).Index);
 
-		// A14, A15, A16: transfers paused before their first chunk, then cancelled or resumed from the transfers view.
+		// Transfers paused before their first chunk, then cancelled or resumed from the transfers view.
 		[Fact]
 		public void TransfersViewPausesResumesCancelsAndClears()
 		{
@@ -445,7 +445,7 @@ namespace Tests.Client
 			}
 		}
 
-		// A17: paused transfers are saved at logoff and come back at logon; one whose file is gone fails.
+		// Paused transfers are saved at logoff and come back at logon; one whose file is gone fails.
 		[Fact]
 		public void TransfersComeBackAfterLogoffAndLogon()
 		{
@@ -476,7 +476,7 @@ namespace Tests.Client
 			}
 		}
 
-		// A17: an upload whose last call is in flight at logoff ends the wait when it finishes, and stays finished at the next logon.
+		// An upload whose last call is in flight at logoff ends the wait when it finishes, and stays finished at the next logon.
 		[Fact]
 		public void UploadFinishingWhileLogoffWaitsStaysCompleted()
 		{
@@ -500,7 +500,7 @@ namespace Tests.Client
 			}
 		}
 
-		// A13, L23: Get Copy downloads into the chosen folder, a second copy beside the first; the download is logged.
+		// Get Copy downloads into the chosen folder, a second copy beside the first; the download is logged.
 		[Fact]
 		public void GetCopyDownloadsIntoTheChosenFolderWithoutOverwriting()
 		{
@@ -524,7 +524,7 @@ namespace Tests.Client
 			}
 		}
 
-		// L21, L22: My Favorites and My Checked Out Documents list the user's own documents.
+		// My Favorites and My Checked Out Documents list the user's own documents.
 		[Theory]
 		[InlineData("admin", "MyTelneTia,0/Favourites,0", "My Favorites", "Project Plan.txt")]
 		[InlineData("windows", "MyTelneTia,0/CheckedOut,0", "My Checked Out Documents", "Welcome Letter.txt")]
@@ -540,7 +540,7 @@ namespace Tests.Client
 			}
 		}
 
-		// L20: a smart folder (saved as Save Search does) runs its search again.
+		// A smart folder (saved as Save Search does) runs its search again.
 		[Fact]
 		public void SmartFolderRunsItsSavedSearch()
 		{
@@ -563,7 +563,7 @@ namespace Tests.Client
 				}));
 		}
 
-		// L27: Request a Document ID offers the schemas and tells the new number.
+		// Request a Document ID offers the schemas and tells the new number.
 		[Fact]
 		public void RequestDocumentIdAssignsANewNumber()
 		{

@@ -21,7 +21,7 @@ namespace Tests.Client
 		[Fact]
 		public void LogoffSavesTheOutboxBackupsMarkItLogonRestoresItAndACorruptFileFails()
 		{
-			// P1-P3: saved at logoff, with backupMode by the backup timer, read back at logon.
+			// Saved at logoff, with backupMode by the backup timer, read back at logon.
 			using (ClientApp client = ClientApp.Start())
 			{
 				string file = Path.Combine(Path.GetDirectoryName(ClientApp.OptionsFile), "10000000-0000-0000-0000-000000000001", "user.dat");

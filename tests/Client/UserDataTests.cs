@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests.Client
 {
-	// Jobs L13-L19, L25, L26, L28, L29: virtual and smart folders, the tray, alerts and reminders, reload.
+	// Virtual and smart folders, the tray, alerts and reminders, reload.
 	public class UserDataTests : IClassFixture<Support.Server>
 	{
 		readonly Support.Server server;
@@ -125,7 +125,7 @@ namespace Tests.Client
 					Menu(Node("My Virtual Folders", "Ours"), "itemVirtualFolderDelete");
 					seen.Add(cancel.ToString());
 					seen.Add(Children("My Virtual Folders"));
-					// L19: folders made elsewhere show after Reload.
+					// Folders made elsewhere show after Reload.
 					Service<VirtualFolderManager>().AddVirtualFolder(new VirtualFolder { Name = "Others" });
 					Ui.AnswerMessageBox(DialogResult.OK);
 					Menu(Node("My Virtual Folders", "Ours"), "itemVirtualFolderDelete");
@@ -308,7 +308,7 @@ namespace Tests.Client
 						Ui.Click(f, "buttonClose");
 					});
 					Ui.Click(Ui.Main, "buttonAction1");
-					// L29: Refresh re-runs the grid, Reload rebuilds the tree.
+					// Refresh re-runs the grid, Reload rebuilds the tree.
 					Service<UserPreferences>().SetReminder(new ReminderInfo { ReminderId = -1, DocumentId = 2, ReminderDate = DateTime.Today, Note = "" });
 					seen.Add(View());
 					Ui.Click(Ui.Main, "itemRefresh");

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests.Client
 {
-	// Jobs V1-V5 (the global view form) and U1-U3 (the user preferences form).
+	// The global view form and the user preferences form.
 	public class ViewsAndPreferencesTests : IClassFixture<Support.Server>
 	{
 		readonly Support.Server server;
