@@ -1405,7 +1405,7 @@ namespace TORRIVAN
             }
             else if (viewCommands == ViewCommands.ShowMetadataEdits && e.ColumnIndex == fields.Length) //metadata edits
             {
-                OnMetadataEditsCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[e.RowIndex]));
+                OnMetadataEditsCommand(this, new CommandEventArgs(documents[e.RowIndex]));
             }
             else if (e.RowIndex >= 0)
             {
@@ -1423,10 +1423,10 @@ namespace TORRIVAN
                             // but from the outbox menu they carry EventArgs.Empty, so handlers
                             // must check the type.
                             case SystemFieldType.GoingTo:
-                                OnSetDestinationCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[e.RowIndex]));
+                                OnSetDestinationCommand(this, new CommandEventArgs(documents[e.RowIndex]));
                                 break;
                             case SystemFieldType.Metadata:
-                                OnSetMetadataCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[e.RowIndex]));
+                                OnSetMetadataCommand(this, new CommandEventArgs(documents[e.RowIndex]));
                                 break;
                         }
                     }
@@ -1450,7 +1450,7 @@ namespace TORRIVAN
                     }
                     else if (field.IsSystem && field.SystemFieldId == (int)SystemFieldType.Linked)
                     {
-                        OnViewLinkedCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[e.RowIndex]));
+                        OnViewLinkedCommand(this, new CommandEventArgs(documents[e.RowIndex]));
                         grid.Cursor = Cursors.Default;
                     }
                 }
@@ -1549,11 +1549,11 @@ namespace TORRIVAN
             {
                 if (contextMenu == ContextMenu.Standard || contextMenu == ContextMenu.Outbox)
                 {
-                    OnDetailsCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[e.RowIndex]));
+                    OnDetailsCommand(this, new CommandEventArgs(documents[e.RowIndex]));
                 }
                 else if (viewCommands == ViewCommands.ShowMetadataEdits)
                 {
-                    OnMetadataEditsCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[e.RowIndex]));
+                    OnMetadataEditsCommand(this, new CommandEventArgs(documents[e.RowIndex]));
                 }
             }
         }
@@ -1587,11 +1587,11 @@ namespace TORRIVAN
                         grid.Rows[newIndex].Selected = true;
                         if (contextMenu == ContextMenu.Standard || contextMenu == ContextMenu.Outbox)
                         {
-                            OnDetailsCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[newIndex]));
+                            OnDetailsCommand(this, new CommandEventArgs(documents[newIndex]));
                         }
                         else if (viewCommands == ViewCommands.ShowMetadataEdits)
                         {
-                            OnMetadataEditsCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[newIndex]));
+                            OnMetadataEditsCommand(this, new CommandEventArgs(documents[newIndex]));
                         }
                     }
                     break;
