@@ -740,7 +740,7 @@ namespace TORRIVAN
         {
             int count = 0;
             int totalWidth = 0;
-            int commandWidth = 0;
+            int fixedWidth = 0;
             for (int i = 0; i < fields.Length; ++i)
             {
                 if (grid.Columns[i].Width > 250)
@@ -758,22 +758,22 @@ namespace TORRIVAN
                 }
                 else
                 {
-                    // commandWidth sums the non-auto-fit data columns plus 5 pixels each; the two
+                    // fixedWidth sums the non-auto-fit data columns plus 5 pixels each; the two
                     // command link columns are not among them.
-                    commandWidth += grid.Columns[i].Width + 5;
+                    fixedWidth += grid.Columns[i].Width + 5;
                 }
             }
             // With count > 0, totalWidth is positive because a column is never narrower than its
-            // MinimumWidth, so the division below never divides by zero. A negative saveWidth
+            // MinimumWidth, so the division below never divides by zero. A negative availableWidth
             // simply drops every auto-fit column to 150.
             if (count > 0)
             {
-                int saveWidth = grid.Width - commandWidth - 20;
+                int availableWidth = grid.Width - fixedWidth - 20;
                 for (int i = 0; i < fields.Length; ++i)
                 {
                     if (IsAutoFitField(fields[i]))
                     {
-                        int width = grid.Columns[i].Width * saveWidth / totalWidth;
+                        int width = grid.Columns[i].Width * availableWidth / totalWidth;
                         if (width < 150)
                         {
                             width = 150;
@@ -1888,7 +1888,7 @@ namespace TORRIVAN
         /// </summary>
         private void outboxMenu_Opening(object sender, CancelEventArgs e)
         {
-            bool allFilesHaveLocationAndMetadata = false;
+            bool anyFileHasLocationAndMetadata = false;
             foreach (DataGridViewRow row in grid.SelectedRows)
             {
                 DocumentFinderService.DocumentData data = documents[row.Index];
@@ -1896,11 +1896,11 @@ namespace TORRIVAN
                 FileInformation info = TransferManager.Instance.FindFileInOutbox(metadataVersionId);
                 if (info != null && info.HasLocation && info.HasMetadata)
                 {
-                    allFilesHaveLocationAndMetadata = true;
+                    anyFileHasLocationAndMetadata = true;
                     break;
                 }
             }
-            itemSend.Enabled = allFilesHaveLocationAndMetadata;
+            itemSend.Enabled = anyFileHasLocationAndMetadata;
         }
 
         #region Transfered Docs Auto Refresh
