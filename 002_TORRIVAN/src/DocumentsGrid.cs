@@ -1892,8 +1892,7 @@ namespace TORRIVAN
             foreach (DataGridViewRow row in grid.SelectedRows)
             {
                 DocumentFinderService.DocumentData data = documents[row.Index];
-                int metadataVersionId = data.MetadataVersionId;
-                FileInformation info = TransferManager.Instance.FindFileInOutbox(metadataVersionId);
+                FileInformation info = TransferManager.Instance.FindFileInOutbox(data.MetadataVersionId);
                 if (info != null && info.HasLocation && info.HasMetadata)
                 {
                     anyFileHasLocationAndMetadata = true;

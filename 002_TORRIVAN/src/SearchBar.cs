@@ -515,8 +515,7 @@ namespace TORRIVAN
             // Fields.
             foreach (DocumentSchemaManagerService.DocumentSchemaItem item in schemaListItems)
             {
-                DocumentSchemaManagerService.DocumentSchema schema = schemaManager.GetDocumentSchema(item.Id);
-                list.Add(schema);
+                list.Add(schemaManager.GetDocumentSchema(item.Id));
             }
             schemas = list.ToArray();
 
@@ -524,8 +523,7 @@ namespace TORRIVAN
             List<DocumentSchemaManagerService.GlobalFieldDefinition> fieldsList = new List<DocumentSchemaManagerService.GlobalFieldDefinition>();
             foreach (DocumentSchemaManagerService.FieldOverview fieldItem in globalFieldOverview)
             {
-                DocumentSchemaManagerService.GlobalFieldDefinition field = schemaManager.GetGlobalField(fieldItem.Id);
-                fieldsList.Add(field);
+                fieldsList.Add(schemaManager.GetGlobalField(fieldItem.Id));
             }
             fields = fieldsList.ToArray();
 
@@ -1649,8 +1647,7 @@ namespace TORRIVAN
                 // The control is placed in the grid before SetOperand. Setting a schema combo can
                 // fire comboSchemaId_SelectedIndexChanged, which looks up the control's row.
                 panelCriteria.Controls.Add(control, 2, row);
-                object[] ops = GetOperandsFromCondition(condition);
-                SetOperand(control, f, condition.operatorType, ops);
+                SetOperand(control, f, condition.operatorType, GetOperandsFromCondition(condition));
             }
         }
 
@@ -2425,8 +2422,7 @@ namespace TORRIVAN
         private void buttonOperator_Click(object sender, System.EventArgs e)
         {
             menuRow = panelCriteria.GetPositionFromControl((Control)sender).Row;
-            DocumentFinderService.SearchCondition condition = conditions[menuRow];
-            Field field = GetFieldFromCondition(condition);
+            Field field = GetFieldFromCondition(conditions[menuRow]);
             
             UpdateOperatorMenu(field);
 
