@@ -528,10 +528,10 @@ namespace TORRIVAN
             fields = fieldsList.ToArray();
 
             //get users
-            var group = new UserGroupManagerService.UserGroupManager();
-            Connection.AuthenticateService(group);
+            var userGroupManager = new UserGroupManagerService.UserGroupManager();
+            Connection.AuthenticateService(userGroupManager);
             // The result fills the owner combo and the owner check list.
-            users = group.GetUserObjects(string.Empty, string.Empty, string.Empty);
+            users = userGroupManager.GetUserObjects(string.Empty, string.Empty, string.Empty);
 
             //file extensions
             var manager = new DocumentManagerService.DocumentManager();
@@ -660,29 +660,29 @@ namespace TORRIVAN
                 // back into checkbox states instead of rows, so both sides must change together.
                 // Example: historical checked and all versions unchecked give {true, false} and
                 // {true}.
-                DocumentFinderService.SearchCondition condition1 = new DocumentFinderService.SearchCondition();
-                condition1.searchType = DocumentFinderService.SearchType.OnlyLastVersion;
-                condition1.operatorType = DocumentFinderService.Operator.Equal;
-                condition1.operands = new object[] { onlyLastVersion, onlyLastHistorical };
-                list.Add(condition1);
+                DocumentFinderService.SearchCondition lastVersionCondition = new DocumentFinderService.SearchCondition();
+                lastVersionCondition.searchType = DocumentFinderService.SearchType.OnlyLastVersion;
+                lastVersionCondition.operatorType = DocumentFinderService.Operator.Equal;
+                lastVersionCondition.operands = new object[] { onlyLastVersion, onlyLastHistorical };
+                list.Add(lastVersionCondition);
 
-                DocumentFinderService.SearchCondition condition2 = new DocumentFinderService.SearchCondition();
-                condition2.searchType = DocumentFinderService.SearchType.ReturnLastForBinaryVersion;
-                condition2.operatorType = DocumentFinderService.Operator.Equal;
-                condition2.operands = new object[] { returnLastForBinary };
-                list.Add(condition2);
+                DocumentFinderService.SearchCondition binaryVersionCondition = new DocumentFinderService.SearchCondition();
+                binaryVersionCondition.searchType = DocumentFinderService.SearchType.ReturnLastForBinaryVersion;
+                binaryVersionCondition.operatorType = DocumentFinderService.Operator.Equal;
+                binaryVersionCondition.operands = new object[] { returnLastForBinary };
+                list.Add(binaryVersionCondition);
 
-                DocumentFinderService.SearchCondition condition3 = new DocumentFinderService.SearchCondition();
-                condition3.searchType = DocumentFinderService.SearchType.IncludeShortcuts;
-                condition3.operatorType = DocumentFinderService.Operator.Equal;
-                condition3.operands = new object[] { false }; //shortcuts
-                list.Add(condition3);
+                DocumentFinderService.SearchCondition shortcutsCondition = new DocumentFinderService.SearchCondition();
+                shortcutsCondition.searchType = DocumentFinderService.SearchType.IncludeShortcuts;
+                shortcutsCondition.operatorType = DocumentFinderService.Operator.Equal;
+                shortcutsCondition.operands = new object[] { false }; //shortcuts
+                list.Add(shortcutsCondition);
 
-                DocumentFinderService.SearchCondition condition4 = new DocumentFinderService.SearchCondition();
-                condition4.searchType = DocumentFinderService.SearchType.IncludeArchive;
-                condition4.operatorType = DocumentFinderService.Operator.Equal;
-                condition4.operands = new object[] { includeArchive };
-                list.Add(condition4);
+                DocumentFinderService.SearchCondition archiveCondition = new DocumentFinderService.SearchCondition();
+                archiveCondition.searchType = DocumentFinderService.SearchType.IncludeArchive;
+                archiveCondition.operatorType = DocumentFinderService.Operator.Equal;
+                archiveCondition.operands = new object[] { includeArchive };
+                list.Add(archiveCondition);
 
                 return new DocumentFinderService.SearchCriteria()
                 {
@@ -946,9 +946,9 @@ namespace TORRIVAN
                 panel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
                 panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
 
-                Control control1 = CreateControlFromDefinition(definition, DocumentFinderService.Operator.Equal);
-                control1.Margin = textOperand.Margin;	
-                control1.Dock = DockStyle.Fill;
+                Control lowerControl = CreateControlFromDefinition(definition, DocumentFinderService.Operator.Equal);
+                lowerControl.Margin = textOperand.Margin;	
+                lowerControl.Dock = DockStyle.Fill;
 
                 Label label = new Label();
                 label.Text = "&";
@@ -958,13 +958,13 @@ namespace TORRIVAN
                 label.AutoSize = true;
                 label.Dock = DockStyle.Fill;
 
-                Control control2 = CreateControlFromDefinition(definition, DocumentFinderService.Operator.Equal);
-                control2.Margin = textOperand.Margin;			
-                control2.Dock = DockStyle.Fill;
+                Control upperControl = CreateControlFromDefinition(definition, DocumentFinderService.Operator.Equal);
+                upperControl.Margin = textOperand.Margin;			
+                upperControl.Dock = DockStyle.Fill;
 
-                panel.Controls.Add(control1, 0, 0);
+                panel.Controls.Add(lowerControl, 0, 0);
                 panel.Controls.Add(label, 1, 0);
-                panel.Controls.Add(control2, 2, 0);
+                panel.Controls.Add(upperControl, 2, 0);
                 return panel;
             }
 
@@ -1365,15 +1365,15 @@ namespace TORRIVAN
         {
             if (oper == DocumentFinderService.Operator.Between)
             {
-                object[] getter1 = GetOperandForDefinition(control.Controls[0], definition,
+                object[] lower = GetOperandForDefinition(control.Controls[0], definition,
                                                            DocumentFinderService.Operator.Equal);
-                object[] getter2 = GetOperandForDefinition(control.Controls[2], definition,
+                object[] upper = GetOperandForDefinition(control.Controls[2], definition,
                                                            DocumentFinderService.Operator.Equal);
                 // If either bound is blank or unparsable, the whole range fails rather than
                 // sending a one-sided range.
-                if (getter1 == null || getter2 == null)
+                if (lower == null || upper == null)
                     return null;
-                return new object[] { getter1[0], getter2[0] };
+                return new object[] { lower[0], upper[0] };
             }
 
             if (oper == DocumentFinderService.Operator.InList)
@@ -1425,41 +1425,41 @@ namespace TORRIVAN
                 }
             }
 
-            object operand2 = null;
+            object singleOperand = null;
             switch (definition.Type)
             {
                 case DocumentSchemaManagerService.FieldTypes.Date:
-                    operand2 = ((DateTimePicker)control).Value;
+                    singleOperand = ((DateTimePicker)control).Value;
                     break;
                 // The placeholder choice has Id -1. Returning null fails the row, and with it the
                 // whole SearchCriteria, until a real choice is made.
                 case DocumentSchemaManagerService.FieldTypes.DropdownMenu:
-                    operand2 = ((ComboBox)control).SelectedValue;
+                    singleOperand = ((ComboBox)control).SelectedValue;
                     // if the placeholder item is selected then return blank
-                    if ((int)operand2 == -1)
+                    if ((int)singleOperand == -1)
                         return null;
                     break;
                 case DocumentSchemaManagerService.FieldTypes.Checkbox:
-                    operand2 = ((CheckBox)control).Checked;
+                    singleOperand = ((CheckBox)control).Checked;
                     break;
                 case DocumentSchemaManagerService.FieldTypes.Number:
                 case DocumentSchemaManagerService.FieldTypes.Currency:
-                    operand2 = ((MaskedTextBoxEditingControl)control).DecimalValue;
+                    singleOperand = ((MaskedTextBoxEditingControl)control).DecimalValue;
                     // An empty number box gives null and fails the row.
-                    if (operand2 == null)
+                    if (singleOperand == null)
                         return null;
                     else
-                        operand2 = (decimal)operand2;
+                        singleOperand = (decimal)singleOperand;
                     break;
                 case DocumentSchemaManagerService.FieldTypes.Text:
                     // An empty text box fails the row. A new "File or Metadata" row starts with ""
                     // and must be filled before SearchCriteria returns anything.
                     if (string.IsNullOrEmpty(control.Text))
                         return null;
-                    operand2 = control.Text;
+                    singleOperand = control.Text;
                     break;
             }
-            return new object[] { operand2 };
+            return new object[] { singleOperand };
         }
 
         /// <summary>
@@ -1519,58 +1519,58 @@ namespace TORRIVAN
             panelCriteria.RowCount = row + 1;
             panelCriteria.RowStyles.Add(new RowStyle(SizeType.Absolute, 25));
 
-            Button button1 = new Button();
-            button1.BackColor = buttonField.BackColor;		
-            button1.UseVisualStyleBackColor = buttonField.UseVisualStyleBackColor;		
-            button1.ForeColor = buttonField.ForeColor;		
-            button1.FlatAppearance.BorderColor = buttonField.FlatAppearance.BorderColor;		
-            button1.FlatAppearance.BorderSize = buttonField.FlatAppearance.BorderSize;		
-            button1.FlatAppearance.MouseDownBackColor = buttonField.FlatAppearance.MouseDownBackColor;		
-            button1.FlatAppearance.MouseOverBackColor = buttonField.FlatAppearance.MouseOverBackColor;		
-            button1.FlatStyle = buttonField.FlatStyle;		
-            button1.Image = buttonField.Image;		
-            button1.ImageAlign = buttonField.ImageAlign;		
-            button1.TextAlign = buttonField.TextAlign;		
-            button1.TextImageRelation = buttonField.TextImageRelation;		
-            button1.Margin = buttonField.Margin;		
-            button1.Dock = DockStyle.Fill;
+            Button fieldButton = new Button();
+            fieldButton.BackColor = buttonField.BackColor;		
+            fieldButton.UseVisualStyleBackColor = buttonField.UseVisualStyleBackColor;		
+            fieldButton.ForeColor = buttonField.ForeColor;		
+            fieldButton.FlatAppearance.BorderColor = buttonField.FlatAppearance.BorderColor;		
+            fieldButton.FlatAppearance.BorderSize = buttonField.FlatAppearance.BorderSize;		
+            fieldButton.FlatAppearance.MouseDownBackColor = buttonField.FlatAppearance.MouseDownBackColor;		
+            fieldButton.FlatAppearance.MouseOverBackColor = buttonField.FlatAppearance.MouseOverBackColor;		
+            fieldButton.FlatStyle = buttonField.FlatStyle;		
+            fieldButton.Image = buttonField.Image;		
+            fieldButton.ImageAlign = buttonField.ImageAlign;		
+            fieldButton.TextAlign = buttonField.TextAlign;		
+            fieldButton.TextImageRelation = buttonField.TextImageRelation;		
+            fieldButton.Margin = buttonField.Margin;		
+            fieldButton.Dock = DockStyle.Fill;
 
-            Button button2 = new Button();
-            button2.BackColor = buttonOperator.BackColor;		
-            button2.UseVisualStyleBackColor = buttonOperator.UseVisualStyleBackColor;		
-            button2.ForeColor = buttonOperator.ForeColor;		
-            button2.FlatAppearance.BorderColor = buttonOperator.FlatAppearance.BorderColor;		
-            button2.FlatAppearance.BorderSize = buttonOperator.FlatAppearance.BorderSize;		
-            button2.FlatAppearance.MouseDownBackColor = buttonOperator.FlatAppearance.MouseDownBackColor;		
-            button2.FlatAppearance.MouseOverBackColor = buttonOperator.FlatAppearance.MouseOverBackColor;		
-            button2.FlatStyle = buttonOperator.FlatStyle;		
-            button2.Image = buttonOperator.Image;		
-            button2.ImageAlign = buttonOperator.ImageAlign;		
-            button2.TextAlign = buttonOperator.TextAlign;		
-            button2.TextImageRelation = buttonOperator.TextImageRelation;		
-            button2.Margin = buttonOperator.Margin;		
-            button2.Dock = DockStyle.Fill;
+            Button operatorButton = new Button();
+            operatorButton.BackColor = buttonOperator.BackColor;		
+            operatorButton.UseVisualStyleBackColor = buttonOperator.UseVisualStyleBackColor;		
+            operatorButton.ForeColor = buttonOperator.ForeColor;		
+            operatorButton.FlatAppearance.BorderColor = buttonOperator.FlatAppearance.BorderColor;		
+            operatorButton.FlatAppearance.BorderSize = buttonOperator.FlatAppearance.BorderSize;		
+            operatorButton.FlatAppearance.MouseDownBackColor = buttonOperator.FlatAppearance.MouseDownBackColor;		
+            operatorButton.FlatAppearance.MouseOverBackColor = buttonOperator.FlatAppearance.MouseOverBackColor;		
+            operatorButton.FlatStyle = buttonOperator.FlatStyle;		
+            operatorButton.Image = buttonOperator.Image;		
+            operatorButton.ImageAlign = buttonOperator.ImageAlign;		
+            operatorButton.TextAlign = buttonOperator.TextAlign;		
+            operatorButton.TextImageRelation = buttonOperator.TextImageRelation;		
+            operatorButton.Margin = buttonOperator.Margin;		
+            operatorButton.Dock = DockStyle.Fill;
             
-            Button button3 = new Button();
-            button3.BackColor = buttonRemove.BackColor;                        
-            button3.UseVisualStyleBackColor = buttonRemove.UseVisualStyleBackColor;		
-            button3.BackgroundImage = buttonRemove.BackgroundImage;		
-            button3.BackgroundImageLayout = buttonRemove.BackgroundImageLayout;		
-            button3.FlatAppearance.BorderColor = buttonRemove.FlatAppearance.BorderColor;		
-            button3.FlatAppearance.BorderSize = buttonRemove.FlatAppearance.BorderSize;		
-            button3.FlatAppearance.MouseDownBackColor = buttonRemove.FlatAppearance.MouseDownBackColor;		
-            button3.FlatAppearance.MouseOverBackColor = buttonRemove.FlatAppearance.MouseOverBackColor;		
-            button3.FlatStyle = buttonRemove.FlatStyle;		
-            button3.Margin = buttonRemove.Margin;		
-            button3.Dock = DockStyle.Fill;
+            Button removeButton = new Button();
+            removeButton.BackColor = buttonRemove.BackColor;                        
+            removeButton.UseVisualStyleBackColor = buttonRemove.UseVisualStyleBackColor;		
+            removeButton.BackgroundImage = buttonRemove.BackgroundImage;		
+            removeButton.BackgroundImageLayout = buttonRemove.BackgroundImageLayout;		
+            removeButton.FlatAppearance.BorderColor = buttonRemove.FlatAppearance.BorderColor;		
+            removeButton.FlatAppearance.BorderSize = buttonRemove.FlatAppearance.BorderSize;		
+            removeButton.FlatAppearance.MouseDownBackColor = buttonRemove.FlatAppearance.MouseDownBackColor;		
+            removeButton.FlatAppearance.MouseOverBackColor = buttonRemove.FlatAppearance.MouseOverBackColor;		
+            removeButton.FlatStyle = buttonRemove.FlatStyle;		
+            removeButton.Margin = buttonRemove.Margin;		
+            removeButton.Dock = DockStyle.Fill;
 
-            panelCriteria.Controls.Add(button1, 0, row);
-            panelCriteria.Controls.Add(button2, 1, row);
-            panelCriteria.Controls.Add(button3, 3, row);
+            panelCriteria.Controls.Add(fieldButton, 0, row);
+            panelCriteria.Controls.Add(operatorButton, 1, row);
+            panelCriteria.Controls.Add(removeButton, 3, row);
 
-            button1.Click += new EventHandler(buttonField_Click);
-            button2.Click += new EventHandler(buttonOperator_Click);
-            button3.Click += new EventHandler(buttonRemove_Click);
+            fieldButton.Click += new EventHandler(buttonField_Click);
+            operatorButton.Click += new EventHandler(buttonOperator_Click);
+            removeButton.Click += new EventHandler(buttonRemove_Click);
 
             return row;
         }
@@ -1620,14 +1620,14 @@ namespace TORRIVAN
         /// </summary>
         private void InitializeRow(int row, DocumentFinderService.SearchCondition condition)
         {
-            Control field = panelCriteria.GetControlFromPosition(0, row);		
-            Control oper = panelCriteria.GetControlFromPosition(1, row);		
+            Control fieldButton = panelCriteria.GetControlFromPosition(0, row);		
+            Control operatorButton = panelCriteria.GetControlFromPosition(1, row);		
             Control operand = panelCriteria.GetControlFromPosition(2, row);			
 
             Field f = GetFieldFromCondition(condition);
 
-            field.Text = GetFieldCaption(f);
-            oper.Text = GetOperatorCaption(condition.searchType, condition.operatorType);
+            fieldButton.Text = GetFieldCaption(f);
+            operatorButton.Text = GetOperatorCaption(condition.searchType, condition.operatorType);
 
             // The operand control is replaced on every field or operator change, since its kind
             // depends on both.
@@ -2062,10 +2062,10 @@ namespace TORRIVAN
             switch (field.Type)
             {
                 case DocumentFinderService.SearchType.SchemaFieldValue:
-                    foreach (DocumentSchemaManagerService.GlobalFieldDefinition definition1 in fields)
+                    foreach (DocumentSchemaManagerService.GlobalFieldDefinition global in fields)
                     {
-                        if (definition1.Id == field.MetadataFieldId)
-                            return definition1.Name;
+                        if (global.Id == field.MetadataFieldId)
+                            return global.Name;
                     }
                     break;
                 case DocumentFinderService.SearchType.SchemaWithField:
@@ -2073,10 +2073,10 @@ namespace TORRIVAN
                     {
                         if (schema.Id == field.SchemaId)
                         {
-                            foreach (DocumentSchemaManagerService.FieldInfo definition2 in schema.Fields)
+                            foreach (DocumentSchemaManagerService.FieldInfo schemaField in schema.Fields)
                             {
-                                if (definition2.Id == field.MetadataFieldId)
-                                    return schema.Name + " \\ " + definition2.Name;
+                                if (schemaField.Id == field.MetadataFieldId)
+                                    return schema.Name + " \\ " + schemaField.Name;
                             }
                         }
                     }
@@ -2407,14 +2407,14 @@ namespace TORRIVAN
             menuRow = panelCriteria.GetPositionFromControl((Control)sender).Row;
 
             //fill the field menu
-            List<Field> fields = new List<Field>();
+            List<Field> usedFields = new List<Field>();
             foreach (DocumentFinderService.SearchCondition condition in conditions)
             {
-                fields.Add(GetFieldFromCondition(condition));
+                usedFields.Add(GetFieldFromCondition(condition));
             }
             // Fields used in any row, this one included, are hidden from the menu. checkHistorical
             // decides whether hidden or no-longer-common metadata fields are offered.
-            UpdateFieldMenu(fields.ToArray(), this.checkHistorical.Checked);
+            UpdateFieldMenu(usedFields.ToArray(), this.checkHistorical.Checked);
 
             stripField.Show((Control)sender, 0, ((Control)sender).Height);
         }
