@@ -740,7 +740,7 @@ namespace TORRIVAN
         {
             int count = 0;
             int totalWidth = 0;
-            int commandWidth = 0;
+            int fixedWidth = 0;
             for (int i = 0; i < fields.Length; ++i)
             {
                 if (grid.Columns[i].Width > 250)
@@ -758,22 +758,22 @@ namespace TORRIVAN
                 }
                 else
                 {
-                    // commandWidth sums the non-auto-fit data columns plus 5 pixels each; the two
+                    // fixedWidth sums the non-auto-fit data columns plus 5 pixels each; the two
                     // command link columns are not among them.
-                    commandWidth += grid.Columns[i].Width + 5;
+                    fixedWidth += grid.Columns[i].Width + 5;
                 }
             }
             // With count > 0, totalWidth is positive because a column is never narrower than its
-            // MinimumWidth, so the division below never divides by zero. A negative saveWidth
+            // MinimumWidth, so the division below never divides by zero. A negative availableWidth
             // simply drops every auto-fit column to 150.
             if (count > 0)
             {
-                int saveWidth = grid.Width - commandWidth - 20;
+                int availableWidth = grid.Width - fixedWidth - 20;
                 for (int i = 0; i < fields.Length; ++i)
                 {
                     if (IsAutoFitField(fields[i]))
                     {
-                        int width = grid.Columns[i].Width * saveWidth / totalWidth;
+                        int width = grid.Columns[i].Width * availableWidth / totalWidth;
                         if (width < 150)
                         {
                             width = 150;
@@ -1405,7 +1405,7 @@ namespace TORRIVAN
             }
             else if (viewCommands == ViewCommands.ShowMetadataEdits && e.ColumnIndex == fields.Length) //metadata edits
             {
-                OnMetadataEditsCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[e.RowIndex]));
+                OnMetadataEditsCommand(this, new CommandEventArgs(documents[e.RowIndex]));
             }
             else if (e.RowIndex >= 0)
             {
@@ -1423,10 +1423,10 @@ namespace TORRIVAN
                             // but from the outbox menu they carry EventArgs.Empty, so handlers
                             // must check the type.
                             case SystemFieldType.GoingTo:
-                                OnSetDestinationCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[e.RowIndex]));
+                                OnSetDestinationCommand(this, new CommandEventArgs(documents[e.RowIndex]));
                                 break;
                             case SystemFieldType.Metadata:
-                                OnSetMetadataCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[e.RowIndex]));
+                                OnSetMetadataCommand(this, new CommandEventArgs(documents[e.RowIndex]));
                                 break;
                         }
                     }
@@ -1450,7 +1450,7 @@ namespace TORRIVAN
                     }
                     else if (field.IsSystem && field.SystemFieldId == (int)SystemFieldType.Linked)
                     {
-                        OnViewLinkedCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[e.RowIndex]));
+                        OnViewLinkedCommand(this, new CommandEventArgs(documents[e.RowIndex]));
                         grid.Cursor = Cursors.Default;
                     }
                 }
@@ -1549,11 +1549,11 @@ namespace TORRIVAN
             {
                 if (contextMenu == ContextMenu.Standard || contextMenu == ContextMenu.Outbox)
                 {
-                    OnDetailsCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[e.RowIndex]));
+                    OnDetailsCommand(this, new CommandEventArgs(documents[e.RowIndex]));
                 }
                 else if (viewCommands == ViewCommands.ShowMetadataEdits)
                 {
-                    OnMetadataEditsCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[e.RowIndex]));
+                    OnMetadataEditsCommand(this, new CommandEventArgs(documents[e.RowIndex]));
                 }
             }
         }
@@ -1587,11 +1587,11 @@ namespace TORRIVAN
                         grid.Rows[newIndex].Selected = true;
                         if (contextMenu == ContextMenu.Standard || contextMenu == ContextMenu.Outbox)
                         {
-                            OnDetailsCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[newIndex]));
+                            OnDetailsCommand(this, new CommandEventArgs(documents[newIndex]));
                         }
                         else if (viewCommands == ViewCommands.ShowMetadataEdits)
                         {
-                            OnMetadataEditsCommand(this, new CommandEventArgs((DocumentFinderService.DocumentData)documents[newIndex]));
+                            OnMetadataEditsCommand(this, new CommandEventArgs(documents[newIndex]));
                         }
                     }
                     break;
@@ -1888,19 +1888,18 @@ namespace TORRIVAN
         /// </summary>
         private void outboxMenu_Opening(object sender, CancelEventArgs e)
         {
-            bool allFilesHaveLocationAndMetadata = false;
+            bool anyFileHasLocationAndMetadata = false;
             foreach (DataGridViewRow row in grid.SelectedRows)
             {
                 DocumentFinderService.DocumentData data = documents[row.Index];
-                int metadataVersionId = data.MetadataVersionId;
-                FileInformation info = TransferManager.Instance.FindFileInOutbox(metadataVersionId);
+                FileInformation info = TransferManager.Instance.FindFileInOutbox(data.MetadataVersionId);
                 if (info != null && info.HasLocation && info.HasMetadata)
                 {
-                    allFilesHaveLocationAndMetadata = true;
+                    anyFileHasLocationAndMetadata = true;
                     break;
                 }
             }
-            itemSend.Enabled = allFilesHaveLocationAndMetadata;
+            itemSend.Enabled = anyFileHasLocationAndMetadata;
         }
 
         #region Transfered Docs Auto Refresh
