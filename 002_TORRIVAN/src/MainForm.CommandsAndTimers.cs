@@ -337,7 +337,7 @@ namespace TORRIVAN
 			// folders are special
 			if (folderType == NodeType.Folder && files.Length == 1) 
 			{
-				AddSingleFileWeirdly(files[0]);
+				AddSingleFile(files[0]);
 				return;
 			}
 
@@ -378,7 +378,7 @@ namespace TORRIVAN
 			// folders are special
 			if (folderType == NodeType.Folder) 
 			{
-				AddSingleFileWeirdly(null);
+				AddSingleFile(null);
 				return;
 			}
 

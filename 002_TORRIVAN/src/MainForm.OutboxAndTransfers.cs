@@ -152,7 +152,7 @@ namespace TORRIVAN
 				// for metadata. Everything else goes through the outbox.
 				if( folderType == NodeType.Folder && libraryTree.CanAddEditDocument && openFileDialog.FileNames.Length == 1 )
 				{
-					AddSingleFileWeirdly( openFileDialog.FileName );
+					AddSingleFile( openFileDialog.FileName );
 				}
 				else
 				{
@@ -166,7 +166,7 @@ namespace TORRIVAN
 		/// the relevant metadata before committing that file onto the TelneTia Server.
 		/// </summary>
 		/// <param name="file">The full or relative <value>string</value> path of the file to add</param>
-		private void AddSingleFileWeirdly( string file )
+		private void AddSingleFile( string file )
 		{
 			Busy = true;
 			// A null path still opens the details panel, with no document name and with the
