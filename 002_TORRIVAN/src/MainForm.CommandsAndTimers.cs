@@ -36,9 +36,9 @@ namespace TORRIVAN
 				isOfflineList = new bool[files.Length];
 				canMarkCriticalList = new bool[files.Length];
 
-				DocumentSchemaManagerService.DocumentSchemaManager k = new TORRIVAN.DocumentSchemaManagerService.DocumentSchemaManager();
-				Connection.AuthenticateService(k);
-				TORRIVAN.DocumentSchemaManagerService.DocumentSchemaItem[] schemaList = k.GetAllFileTypesSchemaList();
+				DocumentSchemaManagerService.DocumentSchemaManager schemaManager = new TORRIVAN.DocumentSchemaManagerService.DocumentSchemaManager();
+				Connection.AuthenticateService(schemaManager);
+				TORRIVAN.DocumentSchemaManagerService.DocumentSchemaItem[] schemaList = schemaManager.GetAllFileTypesSchemaList();
 
 				Predicate<TORRIVAN.DocumentSchemaManagerService.DocumentSchemaItem> notAllowPredicate = null;
 				for (int i = 0; i < files.Length; i++) 

@@ -170,12 +170,12 @@ namespace TORRIVAN
 		{
 			Busy = true;
 			// A null path still opens the details panel, with no document name and with the
-			// nothing flag passed on.
-			bool nothing = (file == null);
+			// offlineMode flag passed on.
+			bool offlineMode = (file == null);
 
 			int fileId = TransferManager.Instance.GetNextFileId();
 			FileInformation info = new FileInformation( fileId );
-			if( !nothing )
+			if( !offlineMode )
 			{
 				info.DocumentName = Path.GetFileNameWithoutExtension( file );
 			}
@@ -206,7 +206,7 @@ namespace TORRIVAN
 			itemViewDetails.Checked = true;
 			detailsPanel.NextFileEnabled = false;
 			detailsPanel.PreviousFileEnabled = false;
-			detailsPanel.AddFiles( new FileInformation[]{info}, nothing, true, true );
+			detailsPanel.AddFiles( new FileInformation[]{info}, offlineMode, true, true );
 			Busy = false;
 		}
 
@@ -305,7 +305,7 @@ namespace TORRIVAN
 					bool anyWithVersion = false;
 					bool anyWithoutVersion = false;
 					List<int> documentSchemaIds = new List<int>();
-					int newVersionSetId = -1;
+					int firstVersionId = -1;
 					List<FileInformation> infos = new List<FileInformation>();
 					foreach (int fileInfoId in sel.MetadataVersionIdList)
 					{
@@ -321,7 +321,7 @@ namespace TORRIVAN
 							if (info.MetadataVersionId != 0)
 							{
 								anyWithVersion = true;
-								if (newVersionSetId < 0) { newVersionSetId = info.MetadataVersionId; }
+								if (firstVersionId < 0) { firstVersionId = info.MetadataVersionId; }
 							}
 							else { anyWithoutVersion = true; }
 							// Schema id 0 means no schema is set, so it is left out of the
@@ -372,7 +372,7 @@ namespace TORRIVAN
 							// When the schemas are compatible, the first version id found is
 							// passed on. Otherwise -1 is passed.
 							if (schemaManager.AreDocumentTypesCompatible( documentSchemaIds.ToArray() ))
-								oldVersion = newVersionSetId;
+								oldVersion = firstVersionId;
 
 							Busy = false;
 							multiEditPanel.OpenFiles(infos.ToArray(), oldVersion);
@@ -736,7 +736,7 @@ namespace TORRIVAN
 
 		private Selection MakeUniqueSelection(Selection selection)
 		{
-			List<int> checkDocumentIds = new List<int>();
+			List<int> seenVersionIds = new List<int>();
 			List<SnapshotSelection> snapshotSelections = new List<SnapshotSelection>();
 
 			foreach (SnapshotSelection sel in selection.SnapshotSelection)
@@ -749,11 +749,11 @@ namespace TORRIVAN
 					// first occurrence wins and later ones are dropped, together with their paired
 					// DocumentIdList entry. With snapshots {5,7} and {7,9}, the result is {5,7}
 					// and {9}.
-					int documentId = sel.MetadataVersionIdList[i];
-					if (!checkDocumentIds.Contains(documentId))
+					int versionId = sel.MetadataVersionIdList[i];
+					if (!seenVersionIds.Contains(versionId))
 					{
-						checkDocumentIds.Add(documentId);
-						uniqueVersionIds.Add(documentId);
+						seenVersionIds.Add(versionId);
+						uniqueVersionIds.Add(versionId);
 						uniqueDocumentIds.Add(sel.DocumentIdList[i]);
 					}
 				}

@@ -167,9 +167,9 @@ namespace TORRIVAN
           }
           else
           {
-            // A file with no local path is treated as new when it is added to the panel.
-            bool newFile = (file.LocalPath == null);
-            detailsPanel.AddFiles(new FileInformation[]{file}, newFile, editMode, false);
+            // A file with no local path is treated as offline when it is added to the panel.
+            bool offlineMode = (file.LocalPath == null);
+            detailsPanel.AddFiles(new FileInformation[]{file}, offlineMode, editMode, false);
           }
         }
       }

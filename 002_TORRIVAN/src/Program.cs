@@ -65,7 +65,7 @@ namespace TORRIVAN
             else
             {
                 // force form into creating handle
-                IntPtr s = form.Handle;
+                IntPtr handle = form.Handle;
             }
 
             RunFocService();
