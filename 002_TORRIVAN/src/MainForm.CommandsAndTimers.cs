@@ -40,7 +40,6 @@ namespace TORRIVAN
 				Connection.AuthenticateService(schemaManager);
 				TORRIVAN.DocumentSchemaManagerService.DocumentSchemaItem[] schemaList = schemaManager.GetAllFileTypesSchemaList();
 
-				Predicate<TORRIVAN.DocumentSchemaManagerService.DocumentSchemaItem> notAllowPredicate = null;
 				for (int i = 0; i < files.Length; i++) 
 				{
 					int metadataVersionId = files[i].MetadataVersionId;
@@ -60,7 +59,7 @@ namespace TORRIVAN
 
 					// True only when some schema with this file's schema id allows marking
 					// critical; both flag arrays are indexed in step with files.
-					canMarkCriticalList[i] = Array.Exists(schemaList, notAllowPredicate = delegate(TORRIVAN.DocumentSchemaManagerService.DocumentSchemaItem schema) 
+					canMarkCriticalList[i] = Array.Exists(schemaList, delegate(TORRIVAN.DocumentSchemaManagerService.DocumentSchemaItem schema) 
 					{
 						return schema.DocumentSchemaId == files[i].DocumentSchemaId && schema.CanMarkCritical;
 					});
