@@ -36,11 +36,10 @@ namespace TORRIVAN
 				isOfflineList = new bool[files.Length];
 				canMarkCriticalList = new bool[files.Length];
 
-				DocumentSchemaManagerService.DocumentSchemaManager k = new TORRIVAN.DocumentSchemaManagerService.DocumentSchemaManager();
-				Connection.AuthenticateService(k);
-				TORRIVAN.DocumentSchemaManagerService.DocumentSchemaItem[] schemaList = k.GetAllFileTypesSchemaList();
+				DocumentSchemaManagerService.DocumentSchemaManager schemaManager = new TORRIVAN.DocumentSchemaManagerService.DocumentSchemaManager();
+				Connection.AuthenticateService(schemaManager);
+				TORRIVAN.DocumentSchemaManagerService.DocumentSchemaItem[] schemaList = schemaManager.GetAllFileTypesSchemaList();
 
-				Predicate<TORRIVAN.DocumentSchemaManagerService.DocumentSchemaItem> notAllowPredicate = null;
 				for (int i = 0; i < files.Length; i++) 
 				{
 					int metadataVersionId = files[i].MetadataVersionId;
@@ -60,7 +59,7 @@ namespace TORRIVAN
 
 					// True only when some schema with this file's schema id allows marking
 					// critical; both flag arrays are indexed in step with files.
-					canMarkCriticalList[i] = Array.Exists(schemaList, notAllowPredicate = delegate(TORRIVAN.DocumentSchemaManagerService.DocumentSchemaItem schema) 
+					canMarkCriticalList[i] = Array.Exists(schemaList, delegate(TORRIVAN.DocumentSchemaManagerService.DocumentSchemaItem schema) 
 					{
 						return schema.DocumentSchemaId == files[i].DocumentSchemaId && schema.CanMarkCritical;
 					});
@@ -337,7 +336,7 @@ namespace TORRIVAN
 			// folders are special
 			if (folderType == NodeType.Folder && files.Length == 1) 
 			{
-				AddSingleFileWeirdly(files[0]);
+				AddSingleFile(files[0]);
 				return;
 			}
 
@@ -378,7 +377,7 @@ namespace TORRIVAN
 			// folders are special
 			if (folderType == NodeType.Folder) 
 			{
-				AddSingleFileWeirdly(null);
+				AddSingleFile(null);
 				return;
 			}
 
