@@ -1287,33 +1287,33 @@ namespace TORRIVAN
         /// by element and in order, because array Equals compares references: { 3, 5 } and { 5, 3 }
         /// differ.
         /// </summary>
-        private object MergeValues(object value1, object value2)
+        private object MergeValues(object sharedValue, object fileValue)
         {
-            if (value1 == null || value2 == null) // at least one is null
+            if (sharedValue == null || fileValue == null) // at least one is null
                 return null;
 
-            if (value1.GetType() != value2.GetType()) // values are of different types
+            if (sharedValue.GetType() != fileValue.GetType()) // values are of different types
                 return null;
 
-            if (value1 is int[] && value2 is int[]) // handle dropdown lists
+            if (sharedValue is int[] && fileValue is int[]) // handle dropdown lists
             {
-                int[] ids1 = (int[])value1;
-                int[] ids2 = (int[])value2;
+                int[] sharedIds = (int[])sharedValue;
+                int[] fileIds = (int[])fileValue;
 
-                if (ids1.Length != ids2.Length)
+                if (sharedIds.Length != fileIds.Length)
                     return null;
 
-                for (int i = 0; i < ids1.Length; i++)
-                    if (ids1[i] != ids2[i])
+                for (int i = 0; i < sharedIds.Length; i++)
+                    if (sharedIds[i] != fileIds[i])
                         return null;
 
-                return value1;
+                return sharedValue;
             }
 
-            if (value1.Equals(value2) == false)
+            if (sharedValue.Equals(fileValue) == false)
                 return null;
 
-            return value1;
+            return sharedValue;
         }
 
         /// <summary>
