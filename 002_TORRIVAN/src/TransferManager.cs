@@ -99,9 +99,9 @@ namespace TORRIVAN
         private static TransferManager instance;
         private bool shuttingDown;
         private WaitForm waitForm;
-        private bool supressAccessMessage;
-        private bool supressOpenMessage;
-        private bool supressUploadMessage;
+        private bool suppressAccessMessage;
+        private bool suppressOpenMessage;
+        private bool suppressUploadMessage;
         /// <summary>
         /// Local ids for outbox and transfer entries, separate from server ids. SaveConfig stores
         /// the counter so ids stay unique across sessions, and Clear resets it to 1.
@@ -316,16 +316,16 @@ namespace TORRIVAN
             }
             catch (System.Exception)
             {
-                if (!supressAccessMessage)
+                if (!suppressAccessMessage)
                 {
-                    supressAccessMessage = true;
+                    suppressAccessMessage = true;
                     MessageBox.Show(
                         MainForm.Instance,
                         string.Format("The document '{0}' cannot be read. Make sure it's not opened for editing and try sending it again.", file.FileInformation.DocumentName),
                         "Error",
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Warning);
-                    supressAccessMessage = false;
+                    suppressAccessMessage = false;
                 }
 
                 // Setting the count to 2 makes the increment in CancelFile reach 3, so an
@@ -658,9 +658,9 @@ namespace TORRIVAN
                     }
                     catch
                     {
-                        if (!supressOpenMessage)
+                        if (!suppressOpenMessage)
                         {
-                            supressOpenMessage = true;
+                            suppressOpenMessage = true;
                             DontShowMessageBox.Show(
                                 MainForm.Instance, 
                                 "OpenAfterDownload", 
@@ -668,7 +668,7 @@ namespace TORRIVAN
                                 "Warning",
                                 MessageBoxButtons.OK,
                                 MessageBoxIcon.Warning);
-                            supressOpenMessage = false;
+                            suppressOpenMessage = false;
                         }
                     }
                 }
@@ -1891,9 +1891,9 @@ namespace TORRIVAN
                 }
                 else
                 {
-                    if (!supressUploadMessage)
+                    if (!suppressUploadMessage)
                     {
-                        supressUploadMessage = true;
+                        suppressUploadMessage = true;
                         DontShowMessageBox.Show(
                             MainForm.Instance,
                             "UploadFailed",
@@ -1901,7 +1901,7 @@ namespace TORRIVAN
                             "Error",
                             MessageBoxButtons.OK,
                             MessageBoxIcon.Warning);
-                        supressUploadMessage = false;
+                        suppressUploadMessage = false;
                     }
 
                     file.FileInformation.Failed = true;
