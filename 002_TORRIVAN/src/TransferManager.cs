@@ -201,7 +201,7 @@ namespace TORRIVAN
 
             transferedFiles.Add(file);
 
-            ProccessQueuedTransfers();
+            ProcessQueuedTransfers();
         }
 
         /// <summary>
@@ -602,7 +602,7 @@ namespace TORRIVAN
             if (shuttingDown && CanShutdown)
                 waitForm.Close();
 
-            ProccessQueuedTransfers();
+            ProcessQueuedTransfers();
         }
 
         private void controller_GetFileDataChunkCompleted(object sender, GetFileDataChunkCompletedEventArgs e)
@@ -1785,7 +1785,7 @@ namespace TORRIVAN
                 transferedFile.OpenAfterDownload = openAfterDownload;
             }
 
-            ProccessQueuedTransfers();            
+            ProcessQueuedTransfers();            
         }
 
         /// <summary>
@@ -1922,7 +1922,7 @@ namespace TORRIVAN
             if (shuttingDown && CanShutdown)
                 waitForm.Close();
 
-            ProccessQueuedTransfers();
+            ProcessQueuedTransfers();
         }
 
         /// <summary>
@@ -1961,7 +1961,7 @@ namespace TORRIVAN
 
             transferedFiles.Add(file);
 
-            ProccessQueuedTransfers();
+            ProcessQueuedTransfers();
         }
 
         /// <summary>
@@ -2348,7 +2348,7 @@ namespace TORRIVAN
         /// transfers keep their slot. Example: with a limit of 3, one Active and one Paused, one
         /// more is started.
         /// </summary>
-        public void ProccessQueuedTransfers()
+        public void ProcessQueuedTransfers()
         {
             int activeTransfers = 0;
 
