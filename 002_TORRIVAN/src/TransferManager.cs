@@ -2087,9 +2087,9 @@ namespace TORRIVAN
                 serializer.AddOutboxFile(info);
             }
 
-            foreach (TransferedFile info in transferedFiles)
+            foreach (TransferedFile file in transferedFiles)
             {
-                serializer.AddTransferedFile(info);
+                serializer.AddTransferedFile(file);
             }
 
             foreach (var pair in checkedOutFiles)
