@@ -691,22 +691,22 @@ public class LibraryTree : UserControl
 		// folder groups from the Expanded flags the service returns.
 		SaveExpandedState();
 
-		foreach (TreeNode node0 in tree.Nodes)
+		foreach (TreeNode rootNode in tree.Nodes)
 		{
-			NodeTag tag0 = node0.Tag as NodeTag;
-			if (tag0 != null)
+			NodeTag rootTag = rootNode.Tag as NodeTag;
+			if (rootTag != null)
 			{
-				if (tag0.Type == NodeType.Library || tag0.Type == NodeType.Archive)
+				if (rootTag.Type == NodeType.Library || rootTag.Type == NodeType.Archive)
 				{
-					foreach (TreeNode node1 in node0.Nodes)
+					foreach (TreeNode cabinetNode in rootNode.Nodes)
 					{
-						NodeTag tag1 = node1.Tag as NodeTag;
-						if (tag1 != null && tag1.Type == NodeType.Cabinet && tag1.Id == cabinetId)
+						NodeTag cabinetTag = cabinetNode.Tag as NodeTag;
+						if (cabinetTag != null && cabinetTag.Type == NodeType.Cabinet && cabinetTag.Id == cabinetId)
 						{
-							foreach (TreeNode node2 in node1.Nodes)
+							foreach (TreeNode drawerNode in cabinetNode.Nodes)
 							{
-								NodeTag tag2 = node2.Tag as NodeTag;
-								if (tag2 != null && tag2.Type == NodeType.Drawer && tag2.Id == drawerId)
+								NodeTag drawerTag = drawerNode.Tag as NodeTag;
+								if (drawerTag != null && drawerTag.Type == NodeType.Drawer && drawerTag.Id == drawerId)
 								{
 									// Read before clearing, because clearing removes the selected
 									// node.
@@ -720,12 +720,12 @@ public class LibraryTree : UserControl
 										location = newLocation;
 									}
 
-									node2.Nodes.Clear();
+									drawerNode.Nodes.Clear();
 
 									LibraryStructureManager service = new LibraryStructureManager();
 									Connection.AuthenticateService(service);
 									Drawer drawerFilled = service.GetDrawerStructure(drawerId);
-									FillDrawer(node2, drawerFilled);
+									FillDrawer(drawerNode, drawerFilled);
 
 									GotoLocation(location);
 									return;
@@ -1046,15 +1046,15 @@ public class LibraryTree : UserControl
 		TreeNode firstNode = e.Node.FirstNode;
 		if (firstNode != null)
 		{
-			NodeTag tag0 = firstNode.Tag as NodeTag;
-			if (tag0 != null)
+			NodeTag firstTag = firstNode.Tag as NodeTag;
+			if (firstTag != null)
 			{
-				if (tag0.Type == NodeType.Expanding)
+				if (firstTag.Type == NodeType.Expanding)
 				{
-					NodeTag tag1 = e.Node.Tag as NodeTag;
-					if (tag1 != null)
+					NodeTag expandedTag = e.Node.Tag as NodeTag;
+					if (expandedTag != null)
 					{
-						if (tag1.Type == NodeType.Drawer)
+						if (expandedTag.Type == NodeType.Drawer)
 						{
 							TreeNode drawerNode = e.Node;
 							// The placeholder is removed first so it does not stay among the
@@ -1065,7 +1065,7 @@ public class LibraryTree : UserControl
 							Connection.AuthenticateService(service);
 
 							Cursor.Current = Cursors.WaitCursor;
-							Drawer drawerFilled = service.GetDrawerStructure(tag1.Id);
+							Drawer drawerFilled = service.GetDrawerStructure(expandedTag.Id);
 							FillDrawer(drawerNode, drawerFilled);
 							Cursor.Current = Cursors.Default;
 						}
@@ -1793,22 +1793,22 @@ public class LibraryTree : UserControl
 				itemNode.ImageKey = itemNode.SelectedImageKey = "folder_alert";
 			}
 
-			string message1, message2;
+			string messageKey, message;
 
 			// When none of the three alert kinds is enabled in the settings, the subscription
 			// yields no notifications, so a different message is shown under its own key.
 			if (!settings.AddedToFolder && !settings.TransferedToFolder && !settings.DeletedFromFolder)
 			{
-				message1 = "SetFolderNoAlert";
-				message2 = "You have subscribed to be alerted about changes in this folder but you won't receive any notification until you set Alert Preferences in My TelneTia menu.";
+				messageKey = "SetFolderNoAlert";
+				message = "You have subscribed to be alerted about changes in this folder but you won't receive any notification until you set Alert Preferences in My TelneTia menu.";
 			}
 			else
 			{
-				message1 = "SetFolderAlert";
-				message2 = "You have subscribed to be alerted when actions chosen in Alert Preferences occur. This might be when files are added to, moved to or deleted from this folder. You can remove this folder alert from the My TelneTia > Document alerts page OR by selecting the 'Disable' this Alert option from the folder menu.";
+				messageKey = "SetFolderAlert";
+				message = "You have subscribed to be alerted when actions chosen in Alert Preferences occur. This might be when files are added to, moved to or deleted from this folder. You can remove this folder alert from the My TelneTia > Document alerts page OR by selecting the 'Disable' this Alert option from the folder menu.";
 			}
 
-			DontShowMessageBox.Show(this.TopLevelControl, message1, message2, string.Format("You have set the alert for {0} folder", this.itemNode.Text), MessageBoxButtons.OK, MessageBoxIcon.Information);
+			DontShowMessageBox.Show(this.TopLevelControl, messageKey, message, string.Format("You have set the alert for {0} folder", this.itemNode.Text), MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 	}
 
@@ -2056,7 +2056,7 @@ public class LibraryTree : UserControl
 	/// </summary>
 	private TreeNode FindLocation(string location)
 	{
-		bool flag = false;
+		bool found = false;
 		TreeNode node = null;
 
 		if (!String.IsNullOrEmpty(location))
@@ -2074,7 +2074,7 @@ public class LibraryTree : UserControl
 				NodeType type = (NodeType)Enum.Parse(typeof(NodeType), subchunks[0]);
 				int nodeId = int.Parse(subchunks[1]);
 
-				flag = false;
+				found = false;
 
 				foreach (TreeNode child in nodes)
 				{
@@ -2088,12 +2088,12 @@ public class LibraryTree : UserControl
 						// groups and folders, so the next chunk has children to match.
 						node.Expand();
 
-						flag = true;
+						found = true;
 						break;
 					}
 				}
 
-				if (!flag)
+				if (!found)
 				{
 					return null;
 				}
