@@ -96,7 +96,7 @@ public class LibraryTree : UserControl
 	private ToolStripMenuItem itemCategoryMove;
 	private ToolStripMenuItem itemFolderMove;
 	private ToolStripMenuItem itemVirtualReload;
-	private ToolStripMenuItem menuLibraryReload;
+	private ToolStripMenuItem itemLibraryReload;
 	private ContextMenuStrip menuSearch;
 	private ToolStripMenuItem itemSearchOpen;
 	private ToolStripMenuItem itemSearchReload;
@@ -2784,7 +2784,7 @@ public class LibraryTree : UserControl
 		ReloadSmartFolders();
 	}
 
-	private void menuLibraryReload_Click(object sender, EventArgs e)
+	private void itemLibraryReload_Click(object sender, EventArgs e)
 	{
 		// Only Library and Archive roots open this menu, so the tag's type is always one of the
 		// two.
@@ -2887,7 +2887,7 @@ public class LibraryTree : UserControl
 		this.itemLibraryOpen = new ToolStripMenuItem();
 		this.itemLibraryAddCabinet = new ToolStripMenuItem();
 		this.itemLibrarySearch = new ToolStripMenuItem();
-		this.menuLibraryReload = new ToolStripMenuItem();
+		this.itemLibraryReload = new ToolStripMenuItem();
 		this.menuCabinet = new ContextMenuStrip(this.components);
 		this.itemCabinetOpen = new ToolStripMenuItem();
 		this.itemCabinetSearch = new ToolStripMenuItem();
@@ -3042,7 +3042,7 @@ public class LibraryTree : UserControl
 			this.itemLibraryOpen,
 			this.itemLibraryAddCabinet,
 			this.itemLibrarySearch,
-			this.menuLibraryReload});
+			this.itemLibraryReload});
 		this.menuLibrary.Name = "menuLibrary";
 		this.menuLibrary.Size = new Size(145, 92);
 		this.menuLibrary.Closed += new ToolStripDropDownClosedEventHandler(this.strip_Closed);
@@ -3069,12 +3069,12 @@ public class LibraryTree : UserControl
 		this.itemLibrarySearch.Text = "Search";
 		this.itemLibrarySearch.Click += new EventHandler(this.itemLibrarySearch_Click);
 		// 
-		// menuLibraryReload
+		// itemLibraryReload
 		// 
-		this.menuLibraryReload.Name = "menuLibraryReload";
-		this.menuLibraryReload.Size = new Size(144, 22);
-		this.menuLibraryReload.Text = "Reload";
-		this.menuLibraryReload.Click += new EventHandler(this.menuLibraryReload_Click);
+		this.itemLibraryReload.Name = "itemLibraryReload";
+		this.itemLibraryReload.Size = new Size(144, 22);
+		this.itemLibraryReload.Text = "Reload";
+		this.itemLibraryReload.Click += new EventHandler(this.itemLibraryReload_Click);
 		// 
 		// menuCabinet
 		// 

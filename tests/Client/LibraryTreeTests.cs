@@ -197,8 +197,8 @@ namespace Tests.Client
 					Node("Library").Collapse();
 					Menu("Library", "itemLibraryOpen");
 					List<string> seen = new List<string> { Node("Library").IsExpanded.ToString() };
-					Menu("Library", "menuLibraryReload");
-					Menu("Library Archive", "menuLibraryReload");
+					Menu("Library", "itemLibraryReload");
+					Menu("Library Archive", "itemLibraryReload");
 					seen.Add(Children("Library").EndsWith(name).ToString());
 					seen.Add(Children("Library Archive").EndsWith(name).ToString());
 					Node("Library/Administration").Collapse();
