@@ -605,10 +605,10 @@ namespace TORRIVAN
             XmlNodeList fileNodes = element.SelectNodes("files/file");
             foreach (XmlNode node in fileNodes)
             {
-                string path = node.InnerText;
+                string fileName = node.InnerText;
                 int fileId = int.Parse(((XmlElement)node).GetAttribute("id"));
-                // Dictionary.Add throws if the same path appears twice in the saved file.
-                folder.Files.Add(path, fileId);
+                // Dictionary.Add throws if the same name appears twice in the saved file.
+                folder.Files.Add(fileName, fileId);
             }
 
             return folder;
@@ -689,11 +689,11 @@ namespace TORRIVAN
             reader.XmlResolver = null;
             // ReadNode creates the nodes under the main document but does not attach them, so the
             // state file is not altered.
-            XmlNode document = this.document.ReadNode(reader);
+            XmlNode fieldsNode = this.document.ReadNode(reader);
             reader.Close();
 
             List<FieldWithValue> fields = new List<FieldWithValue>();
-            foreach (XmlNode node in document.ChildNodes)
+            foreach (XmlNode node in fieldsNode.ChildNodes)
             {
                 FieldWithValue field = new FieldWithValue();
                 string text = ((XmlElement)node).GetAttribute("id");
