@@ -240,15 +240,15 @@ namespace TORRIVAN
             // Add new files
             foreach (string addedFile in added)
             {
-                string fileName = Path.Combine(path, addedFile);
+                string filePath = Path.Combine(path, addedFile);
                 // Excluded files are skipped without being recorded, so they are checked again on
                 // the next rescan.
-                if (!IsExcludedFile(fileName))
+                if (!IsExcludedFile(filePath))
                 {
                     int fileId = TransferManager.Instance.GetNextFileId();
                     FileInformation fileInfo = new FileInformation(fileId);
-                    fileInfo.DocumentName = Path.GetFileNameWithoutExtension(fileName);
-                    fileInfo.LocalPath = fileName;
+                    fileInfo.DocumentName = Path.GetFileNameWithoutExtension(filePath);
+                    fileInfo.LocalPath = filePath;
                     fileInfo.AutoDelete = AutoDelete;
                     fileInfo.Application = "TORRIVAN";
                     TransferManager.Instance.AddToOutbox(fileInfo);
