@@ -84,14 +84,12 @@ namespace TORRIVAN
 
         public void AddOutboxFile(FileInformation info)
         {
-            XmlElement element = SerializeFileInformation(info);
-            outbox.AppendChild(element);
+            outbox.AppendChild(SerializeFileInformation(info));
         }
 
         public void AddTransferedFile(TransferedFile file)
         {
-            XmlElement element = SerializeTransferedFile(file);
-            transferedFiles.AppendChild(element);
+            transferedFiles.AppendChild(SerializeTransferedFile(file));
         }
 
         public void AddCheckedOutLocation(int documentId, string location)
@@ -104,8 +102,7 @@ namespace TORRIVAN
 
         public void AddWatchedFolder(WatchedFolder folder)
         {
-            XmlElement element = SerializeWatchedFolder(folder);
-            watchedFolders.AppendChild(element);
+            watchedFolders.AppendChild(SerializeWatchedFolder(folder));
         }
 
         /// <summary>
@@ -128,9 +125,7 @@ namespace TORRIVAN
             List<FileInformation> files = new List<FileInformation>();
             foreach (XmlNode node in outbox.ChildNodes)
             {
-                FileInformation info = 
-                    DeserializeFileInformation((XmlElement)node);
-                files.Add(info);
+                files.Add(DeserializeFileInformation((XmlElement)node));
             }
             return files;
         }
@@ -140,9 +135,7 @@ namespace TORRIVAN
             List<TransferedFile> files = new List<TransferedFile>();
             foreach (XmlNode node in transferedFiles.ChildNodes)
             {
-                TransferedFile file = 
-                    DeserializeTransferedFile((XmlElement)node);
-                files.Add(file);
+                files.Add(DeserializeTransferedFile((XmlElement)node));
             }
             return files;
         }
@@ -156,8 +149,7 @@ namespace TORRIVAN
             Dictionary<int, string> locations = new Dictionary<int, string>();
             foreach (XmlNode node in checkedOut.ChildNodes)
             {
-                string attribute = ((XmlElement) node).GetAttribute("documentId");
-                int documentId = int.Parse(attribute);
+                int documentId = int.Parse(((XmlElement) node).GetAttribute("documentId"));
                 locations[documentId] = node.InnerText;
             }
             return locations;
@@ -168,8 +160,7 @@ namespace TORRIVAN
             List<WatchedFolder> folders = new List<WatchedFolder>();
             foreach (XmlNode node in watchedFolders.ChildNodes)
             {
-                WatchedFolder folder = DeserializeWatchedFolder((XmlElement)node);
-                folders.Add(folder);
+                folders.Add(DeserializeWatchedFolder((XmlElement)node));
             }
             return folders;
         }
@@ -231,8 +222,7 @@ namespace TORRIVAN
                 fileEl.AppendChild(sizeEl);
             }
 
-            XmlElement infoEl = SerializeFileInformation(file.FileInformation);
-            fileEl.AppendChild(infoEl);
+            fileEl.AppendChild(SerializeFileInformation(file.FileInformation));
             return fileEl;
         }
 
@@ -300,8 +290,7 @@ namespace TORRIVAN
             XmlElement dateEl = (XmlElement)element.SelectSingleNode("completed");
             if (dateEl != null)
             {
-                long dateVal = long.Parse(dateEl.InnerText);
-                transfered.CompletedDate = DateTime.FromBinary(dateVal);
+                transfered.CompletedDate = DateTime.FromBinary(long.Parse(dateEl.InnerText));
             }
 
             // Load the file size
@@ -314,8 +303,7 @@ namespace TORRIVAN
                 transfered.TransferedSize = long.Parse(text);
             }
 
-            XmlElement infoEl = (XmlElement)element.SelectSingleNode("info");
-            transfered.FileInformation = DeserializeFileInformation(infoEl);
+            transfered.FileInformation = DeserializeFileInformation((XmlElement)element.SelectSingleNode("info"));
             return transfered;
         }
 
@@ -560,8 +548,7 @@ namespace TORRIVAN
             node = element.SelectSingleNode("date");
             if (node != null)
             {
-                long dateVal = long.Parse(node.InnerText);
-                info.DocumentDate = DateTime.FromBinary(dateVal);
+                info.DocumentDate = DateTime.FromBinary(long.Parse(node.InnerText));
             }
 
             return info;
@@ -648,8 +635,7 @@ namespace TORRIVAN
                         // GetBits gives four ints: the low, middle and high words, then the sign
                         // and scale. The decimal(int[]) constructor rebuilds the exact value from
                         // them, including trailing zeros.
-                        int[] parts = decimal.GetBits((decimal)field.FieldValue);
-                        element.InnerText = SerializeArray(parts);
+                        element.InnerText = SerializeArray(decimal.GetBits((decimal)field.FieldValue));
                     }
                     else if (field.FieldValue is DateTime)
                     {

@@ -194,8 +194,7 @@ public class LibraryTree : UserControl
 		LibraryStructureManager service = new LibraryStructureManager();
 		Connection.AuthenticateService(service);
 
-		int[] rootIds = service.GetExpandedRoots();
-		List<int> idList = new List<int>(rootIds);
+		List<int> idList = new List<int>(service.GetExpandedRoots());
 
 		foreach (TreeNode node in tree.Nodes)
 		{
@@ -648,8 +647,7 @@ public class LibraryTree : UserControl
 									// Drawers flagged Expanded are filled now and expanded. Their
 									// first child is not the placeholder, so AfterExpand leaves
 									// them as they are.
-									Drawer drawerFilled = service.GetDrawerStructure(drawer.DrawerId);
-									FillDrawer(drawerNode, drawerFilled);
+									FillDrawer(drawerNode, service.GetDrawerStructure(drawer.DrawerId));
 									drawerNode.Expand();
 								}
 								else
@@ -724,8 +722,7 @@ public class LibraryTree : UserControl
 
 									LibraryStructureManager service = new LibraryStructureManager();
 									Connection.AuthenticateService(service);
-									Drawer drawerFilled = service.GetDrawerStructure(drawerId);
-									FillDrawer(drawerNode, drawerFilled);
+									FillDrawer(drawerNode, service.GetDrawerStructure(drawerId));
 
 									GotoLocation(location);
 									return;
@@ -1065,8 +1062,7 @@ public class LibraryTree : UserControl
 							Connection.AuthenticateService(service);
 
 							Cursor.Current = Cursors.WaitCursor;
-							Drawer drawerFilled = service.GetDrawerStructure(expandedTag.Id);
-							FillDrawer(drawerNode, drawerFilled);
+							FillDrawer(drawerNode, service.GetDrawerStructure(expandedTag.Id));
 							Cursor.Current = Cursors.Default;
 						}
 					}
@@ -1957,8 +1953,7 @@ public class LibraryTree : UserControl
 				return null;
 			}
 
-			string s = tag.Type.ToString() + ',' + tag.Id.ToString();
-			stack.Insert(0, s);
+			stack.Insert(0, tag.Type.ToString() + ',' + tag.Id.ToString());
 
 			node = node.Parent;
 		}
@@ -2493,8 +2488,7 @@ public class LibraryTree : UserControl
 
 	private void tree_DragOver(object sender, DragEventArgs e)
 	{
-		TreeNode node = ProcessDragDrop(e);
-		HighlightDropNode(node);
+		HighlightDropNode(ProcessDragDrop(e));
 	}
 
 	/// <summary>

@@ -311,8 +311,7 @@ namespace TORRIVAN
 
             try
             {
-                FileStream fs = File.OpenRead(file.FileInformation.TempPath);
-                file.Stream = fs;
+                file.Stream = File.OpenRead(file.FileInformation.TempPath);
             }
             catch (System.Exception)
             {
@@ -871,8 +870,7 @@ namespace TORRIVAN
                 {
                     if (field.IsSystem)
                     {
-                        TORRIVAN.DocumentFinderService.FieldDefinition column = StructureConverter.ConvertFieldDefinition(field);   
-                        columnList.Add(column);
+                        columnList.Add(StructureConverter.ConvertFieldDefinition(field));
                     }
                 }
 
@@ -923,8 +921,7 @@ namespace TORRIVAN
                 {
                     if (!field.IsSystem)
                     {
-                        TORRIVAN.DocumentFinderService.FieldDefinition column = StructureConverter.ConvertFieldDefinition(field);
-                        columnList.Add(column);
+                        columnList.Add(StructureConverter.ConvertFieldDefinition(field));
                     }
                 }
 
@@ -1845,8 +1842,7 @@ namespace TORRIVAN
 
             // Data goes to '<path>.part' and is renamed by FinishTransfer only after the last
             // chunk.
-            FileStream stream = File.Create(info.TempPath);
-            file.Stream = stream;
+            file.Stream = File.Create(info.TempPath);
             file.Buffer = new byte[ChunkSize];
 
             ContinueProcessing(file);
@@ -1985,8 +1981,7 @@ namespace TORRIVAN
                     if (!column.IsSystem)
                     {
                         object value = docData.DataColumns[column.ColumnIndex];
-                        TORRIVAN.DocumentManagerService.FieldWithValue field = FieldFromValue(column, value);
-                        fields.Add(field);
+                        fields.Add(FieldFromValue(column, value));
                     }
                 }
 
