@@ -99,9 +99,9 @@ namespace TORRIVAN
         private static TransferManager instance;
         private bool shuttingDown;
         private WaitForm waitForm;
-        private bool supressAccessMessage;
-        private bool supressOpenMessage;
-        private bool supressUploadMessage;
+        private bool suppressAccessMessage;
+        private bool suppressOpenMessage;
+        private bool suppressUploadMessage;
         /// <summary>
         /// Local ids for outbox and transfer entries, separate from server ids. SaveConfig stores
         /// the counter so ids stay unique across sessions, and Clear resets it to 1.
@@ -201,7 +201,7 @@ namespace TORRIVAN
 
             transferedFiles.Add(file);
 
-            ProccessQueuedTransfers();
+            ProcessQueuedTransfers();
         }
 
         /// <summary>
@@ -311,21 +311,20 @@ namespace TORRIVAN
 
             try
             {
-                FileStream fs = File.OpenRead(file.FileInformation.TempPath);
-                file.Stream = fs;
+                file.Stream = File.OpenRead(file.FileInformation.TempPath);
             }
             catch (System.Exception)
             {
-                if (!supressAccessMessage)
+                if (!suppressAccessMessage)
                 {
-                    supressAccessMessage = true;
+                    suppressAccessMessage = true;
                     MessageBox.Show(
                         MainForm.Instance,
                         string.Format("The document '{0}' cannot be read. Make sure it's not opened for editing and try sending it again.", file.FileInformation.DocumentName),
                         "Error",
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Warning);
-                    supressAccessMessage = false;
+                    suppressAccessMessage = false;
                 }
 
                 // Setting the count to 2 makes the increment in CancelFile reach 3, so an
@@ -602,7 +601,7 @@ namespace TORRIVAN
             if (shuttingDown && CanShutdown)
                 waitForm.Close();
 
-            ProccessQueuedTransfers();
+            ProcessQueuedTransfers();
         }
 
         private void controller_GetFileDataChunkCompleted(object sender, GetFileDataChunkCompletedEventArgs e)
@@ -658,9 +657,9 @@ namespace TORRIVAN
                     }
                     catch
                     {
-                        if (!supressOpenMessage)
+                        if (!suppressOpenMessage)
                         {
-                            supressOpenMessage = true;
+                            suppressOpenMessage = true;
                             DontShowMessageBox.Show(
                                 MainForm.Instance, 
                                 "OpenAfterDownload", 
@@ -668,7 +667,7 @@ namespace TORRIVAN
                                 "Warning",
                                 MessageBoxButtons.OK,
                                 MessageBoxIcon.Warning);
-                            supressOpenMessage = false;
+                            suppressOpenMessage = false;
                         }
                     }
                 }
@@ -871,8 +870,7 @@ namespace TORRIVAN
                 {
                     if (field.IsSystem)
                     {
-                        TORRIVAN.DocumentFinderService.FieldDefinition column = StructureConverter.ConvertFieldDefinition(field);   
-                        columnList.Add(column);
+                        columnList.Add(StructureConverter.ConvertFieldDefinition(field));
                     }
                 }
 
@@ -923,8 +921,7 @@ namespace TORRIVAN
                 {
                     if (!field.IsSystem)
                     {
-                        TORRIVAN.DocumentFinderService.FieldDefinition column = StructureConverter.ConvertFieldDefinition(field);
-                        columnList.Add(column);
+                        columnList.Add(StructureConverter.ConvertFieldDefinition(field));
                     }
                 }
 
@@ -1287,33 +1284,33 @@ namespace TORRIVAN
         /// by element and in order, because array Equals compares references: { 3, 5 } and { 5, 3 }
         /// differ.
         /// </summary>
-        private object MergeValues(object value1, object value2)
+        private object MergeValues(object sharedValue, object fileValue)
         {
-            if (value1 == null || value2 == null) // at least one is null
+            if (sharedValue == null || fileValue == null) // at least one is null
                 return null;
 
-            if (value1.GetType() != value2.GetType()) // values are of different types
+            if (sharedValue.GetType() != fileValue.GetType()) // values are of different types
                 return null;
 
-            if (value1 is int[] && value2 is int[]) // handle dropdown lists
+            if (sharedValue is int[] && fileValue is int[]) // handle dropdown lists
             {
-                int[] ids1 = (int[])value1;
-                int[] ids2 = (int[])value2;
+                int[] sharedIds = (int[])sharedValue;
+                int[] fileIds = (int[])fileValue;
 
-                if (ids1.Length != ids2.Length)
+                if (sharedIds.Length != fileIds.Length)
                     return null;
 
-                for (int i = 0; i < ids1.Length; i++)
-                    if (ids1[i] != ids2[i])
+                for (int i = 0; i < sharedIds.Length; i++)
+                    if (sharedIds[i] != fileIds[i])
                         return null;
 
-                return value1;
+                return sharedValue;
             }
 
-            if (value1.Equals(value2) == false)
+            if (sharedValue.Equals(fileValue) == false)
                 return null;
 
-            return value1;
+            return sharedValue;
         }
 
         /// <summary>
@@ -1785,7 +1782,7 @@ namespace TORRIVAN
                 transferedFile.OpenAfterDownload = openAfterDownload;
             }
 
-            ProccessQueuedTransfers();            
+            ProcessQueuedTransfers();            
         }
 
         /// <summary>
@@ -1845,8 +1842,7 @@ namespace TORRIVAN
 
             // Data goes to '<path>.part' and is renamed by FinishTransfer only after the last
             // chunk.
-            FileStream stream = File.Create(info.TempPath);
-            file.Stream = stream;
+            file.Stream = File.Create(info.TempPath);
             file.Buffer = new byte[ChunkSize];
 
             ContinueProcessing(file);
@@ -1891,9 +1887,9 @@ namespace TORRIVAN
                 }
                 else
                 {
-                    if (!supressUploadMessage)
+                    if (!suppressUploadMessage)
                     {
-                        supressUploadMessage = true;
+                        suppressUploadMessage = true;
                         DontShowMessageBox.Show(
                             MainForm.Instance,
                             "UploadFailed",
@@ -1901,7 +1897,7 @@ namespace TORRIVAN
                             "Error",
                             MessageBoxButtons.OK,
                             MessageBoxIcon.Warning);
-                        supressUploadMessage = false;
+                        suppressUploadMessage = false;
                     }
 
                     file.FileInformation.Failed = true;
@@ -1922,7 +1918,7 @@ namespace TORRIVAN
             if (shuttingDown && CanShutdown)
                 waitForm.Close();
 
-            ProccessQueuedTransfers();
+            ProcessQueuedTransfers();
         }
 
         /// <summary>
@@ -1961,7 +1957,7 @@ namespace TORRIVAN
 
             transferedFiles.Add(file);
 
-            ProccessQueuedTransfers();
+            ProcessQueuedTransfers();
         }
 
         /// <summary>
@@ -1985,8 +1981,7 @@ namespace TORRIVAN
                     if (!column.IsSystem)
                     {
                         object value = docData.DataColumns[column.ColumnIndex];
-                        TORRIVAN.DocumentManagerService.FieldWithValue field = FieldFromValue(column, value);
-                        fields.Add(field);
+                        fields.Add(FieldFromValue(column, value));
                     }
                 }
 
@@ -2087,9 +2082,9 @@ namespace TORRIVAN
                 serializer.AddOutboxFile(info);
             }
 
-            foreach (TransferedFile info in transferedFiles)
+            foreach (TransferedFile file in transferedFiles)
             {
-                serializer.AddTransferedFile(info);
+                serializer.AddTransferedFile(file);
             }
 
             foreach (var pair in checkedOutFiles)
@@ -2348,7 +2343,7 @@ namespace TORRIVAN
         /// transfers keep their slot. Example: with a limit of 3, one Active and one Paused, one
         /// more is started.
         /// </summary>
-        public void ProccessQueuedTransfers()
+        public void ProcessQueuedTransfers()
         {
             int activeTransfers = 0;
 
