@@ -388,7 +388,7 @@ namespace TORRIVAN
         /// <returns>A well formed absolute URL to the resource.</returns>
         public static string MakeAbsoluteUrl(string relativePath)
         {
-            // This is null until LoadOptions has run, and EndSection throws on a null url.
+            // This is null until LoadOptions has run, and EndsWith throws on a null url.
             string url = currentServerUrl;
             if(!url.EndsWith("/"))
                 url += "/";
