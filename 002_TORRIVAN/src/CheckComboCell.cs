@@ -36,7 +36,7 @@ namespace TORRIVAN
             {
                 var array = (DropdownFieldChoice[])value;
 
-                var temp = string.Empty;
+                var text = string.Empty;
 
                 // For example, choices "A" and "B" display as "A, B". An empty array displays as
                 // blank.
@@ -44,13 +44,13 @@ namespace TORRIVAN
                 {
                     if (i > 0)
                     {
-                        temp += ", ";
+                        text += ", ";
                     }
 
-                    temp += array[i].Value;
+                    text += array[i].Value;
                 }
 
-                result = temp;
+                result = text;
             }
             else
             {
@@ -68,15 +68,15 @@ namespace TORRIVAN
 
             var list = new List<DropdownFieldChoice>();
 
-            foreach (var a in items)
+            foreach (var token in items)
             {
-                foreach (var b in Items)
+                foreach (var entry in Items)
                 {
-                    var item = (DropdownFieldChoice)b;
+                    var item = (DropdownFieldChoice)entry;
 
                     // Each token takes the first item with an equal value. Order follows the text,
                     // and repeated tokens add that choice again.
-                    if (item.Value == a)
+                    if (item.Value == token)
                     {
                         list.Add(item);
                         break;
@@ -121,9 +121,9 @@ namespace TORRIVAN
                 treeView.Nodes.Clear();
                 ctl.UnCheckAll();
 
-                foreach (var a in Items)
+                foreach (var entry in Items)
                 {
-                    var choice = (DropdownFieldChoice) a;
+                    var choice = (DropdownFieldChoice) entry;
                     // The node key is the choice value. Find below looks items up by this key, so
                     // duplicate values match only the first node.
                     var node = new TreeNode(choice.Value) {Name = choice.Value};

@@ -113,16 +113,16 @@ namespace TORRIVAN
                 base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ContentForeground);
 
                 //Paint your own way
-                string ShortText = (String)formattedValue;
+                string path = (String)formattedValue;
 
                 // BorderWidths returns the border thicknesses packed into a Rectangle, so X/Y are
                 // the left/top widths and Right/Bottom are left+right and top+bottom. With 1-pixel
                 // borders a 100x20 cell becomes a 98x18 text area starting 1 pixel in.
-                Rectangle PaintBounds = BorderWidths(advancedBorderStyle);
+                Rectangle borderWidths = BorderWidths(advancedBorderStyle);
                 Rectangle TextBounds = cellBounds;
-                TextBounds.Offset(PaintBounds.X, PaintBounds.Y);
-                TextBounds.Width -= PaintBounds.Right;
-                TextBounds.Height -= PaintBounds.Bottom;
+                TextBounds.Offset(borderWidths.X, borderWidths.Y);
+                TextBounds.Width -= borderWidths.Right;
+                TextBounds.Height -= borderWidths.Bottom;
 
                 bool Selected = (cellState & DataGridViewElementStates.Selected) != 0;
 
@@ -131,7 +131,7 @@ namespace TORRIVAN
                 // visible. NoPrefix keeps an ampersand in a folder name from being taken as a
                 // mnemonic.
                 TextFormatFlags Flags = TextFormatFlags.NoPrefix | TextFormatFlags.PathEllipsis | TextFormatFlags.VerticalCenter;
-                TextRenderer.DrawText(graphics, ShortText, cellStyle.Font, TextBounds, ForeColor, Flags);
+                TextRenderer.DrawText(graphics, path, cellStyle.Font, TextBounds, ForeColor, Flags);
             }
             else
             {

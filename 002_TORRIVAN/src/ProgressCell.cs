@@ -39,10 +39,10 @@ namespace TORRIVAN
         public override object Clone()
         {
             // The base clone copies only base state, so the field settings are copied by hand.
-            ProgressCell tb = (ProgressCell)base.Clone();
-            tb.fieldDefinition = fieldDefinition;
-            tb.highlightMissing = highlightMissing;
-            return tb;
+            ProgressCell cell = (ProgressCell)base.Clone();
+            cell.fieldDefinition = fieldDefinition;
+            cell.highlightMissing = highlightMissing;
+            return cell;
         }
 
         protected override object GetFormattedValue(object value, int rowIndex,
@@ -114,19 +114,19 @@ namespace TORRIVAN
                 status == TransferStatus.Receiving)
             {
                 // The bar fills the width left after the right-aligned text, plus a small margin.
-                Rectangle dateRect = GetContentBounds(graphics, cellStyle, rowIndex);
+                Rectangle textRect = GetContentBounds(graphics, cellStyle, rowIndex);
 
                 Rectangle rect = new Rectangle(cellBounds.Left + 2, cellBounds.Top + 3,
-                    cellBounds.Width - dateRect.Width - 7, cellBounds.Height - 7);
+                    cellBounds.Width - textRect.Width - 7, cellBounds.Height - 7);
 
-                Pen greenPen = new Pen(Color.Black);
-                Pen whitePen = new Pen(Color.Gray);
+                Pen blackPen = new Pen(Color.Black);
+                Pen grayPen = new Pen(Color.Gray);
                 Brush whiteBrush = new SolidBrush(Color.White);
-                Brush greenBrush = new SolidBrush(Color.Gray);
+                Brush grayBrush = new SolidBrush(Color.Gray);
 
-                graphics.DrawRectangle(greenPen, rect);
+                graphics.DrawRectangle(blackPen, rect);
                 rect.Inflate(-1, -1);
-                graphics.DrawRectangle(whitePen, rect);
+                graphics.DrawRectangle(grayPen, rect);
                 rect.Offset(1, 1);
                 rect.Width -= 1;
                 rect.Height -= 1;
@@ -139,13 +139,13 @@ namespace TORRIVAN
                     // Rounds to the nearest pixel; e.g. 300 of 1000 over 97 pixels gives 29.6,
                     // drawn as 30.
                     rect.Width = (int)(transferred * rect.Width / (double)total + .5);
-                    graphics.FillRectangle(greenBrush, rect);
+                    graphics.FillRectangle(grayBrush, rect);
                 }
 
-                greenPen.Dispose();
-                whitePen.Dispose();
+                blackPen.Dispose();
+                grayPen.Dispose();
                 whiteBrush.Dispose();
-                greenBrush.Dispose();
+                grayBrush.Dispose();
             }
 
             // show additional info as tool tip, if there's enough room

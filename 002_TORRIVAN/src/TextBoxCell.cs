@@ -303,15 +303,15 @@ namespace TORRIVAN
 								// Sizes under 1 MB are shown in whole KB, for example 524288 bytes
 								// shows as "512 KB". Larger sizes are shown in MB with one
 								// decimal, for example 1572864 bytes shows as "1.5 MB".
-								double packetSizeInMB = ((long)value) / 1048576.0;
-								double packetSizeInKB = ((long)value) / 1024.0;
-								if (packetSizeInMB < 1.0)
+								double fileSizeInMB = ((long)value) / 1048576.0;
+								double fileSizeInKB = ((long)value) / 1024.0;
+								if (fileSizeInMB < 1.0)
 								{
-									formatted = packetSizeInKB.ToString("#,##0") + " KB";
+									formatted = fileSizeInKB.ToString("#,##0") + " KB";
 								}
 								else
 								{
-									formatted = packetSizeInMB.ToString("#,##0.#") + " MB";
+									formatted = fileSizeInMB.ToString("#,##0.#") + " MB";
 								}
 							}
 							else
