@@ -507,35 +507,35 @@ namespace TORRIVAN
 
             DocumentFinderService.DocumentFinder proxy = new TORRIVAN.DocumentFinderService.DocumentFinder();
             Connection.AuthenticateService(proxy);
-            DocumentFinderService.DocumentSystemFields details = proxy.GetDocumentSystemDetails(metadataVersionId);
-            this.summaryDCC.AddRow("DCC", details.DCC);
-            this.summaryDCC.AddRow("Document Title", details.DocumentTitle);
+            DocumentFinderService.DocumentSystemFields systemFields = proxy.GetDocumentSystemDetails(metadataVersionId);
+            this.summaryDCC.AddRow("DCC", systemFields.DCC);
+            this.summaryDCC.AddRow("Document Title", systemFields.DocumentTitle);
             // Invariant culture keeps the slashes in the date no matter what the user's locale is.
-            this.summaryDCC.AddRow("Document Date", details.DocumentDate.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture));
-            this.summaryDCC.AddRow("OLD-DCC", details.OldDCC);
+            this.summaryDCC.AddRow("Document Date", systemFields.DocumentDate.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture));
+            this.summaryDCC.AddRow("OLD-DCC", systemFields.OldDCC);
 
-            this.summary1.AddRow("Owner", details.Owner);
-            this.summary1.AddRow("Location", details.Location);
+            this.summary1.AddRow("Owner", systemFields.Owner);
+            this.summary1.AddRow("Location", systemFields.Location);
             // For example, "3 of 5" means version 3 of the 5 available.
-            this.summary1.AddRow("Version", string.Format("{0} of {1}", details.Version, details.LastAvailableVersion));
-            this.summary1.AddRow("Document Number", details.DocumentNumber);
-            this.summary1.AddRow("Type of File", details.Type);
-            this.summary2.AddRow("Format", details.Format);
+            this.summary1.AddRow("Version", string.Format("{0} of {1}", systemFields.Version, systemFields.LastAvailableVersion));
+            this.summary1.AddRow("Document Number", systemFields.DocumentNumber);
+            this.summary1.AddRow("Type of File", systemFields.Type);
+            this.summary2.AddRow("Format", systemFields.Format);
 
             // DateTime.MinValue means nothing is scheduled. An empty row is still added, so the
             // grid keeps the same rows.
-            if (details.ScheduledArchivization != DateTime.MinValue)
+            if (systemFields.ScheduledArchivization != DateTime.MinValue)
             {
-                this.summary2.AddRow("Scheduled to be auto-archived", details.ScheduledArchivization.ToString("D"));
+                this.summary2.AddRow("Scheduled to be auto-archived", systemFields.ScheduledArchivization.ToString("D"));
             }
             else
             {
                 this.summary2.AddRow("Scheduled to be auto-archived", string.Empty);
             }
 
-            if (details.ScheduledDestruction != DateTime.MinValue)
+            if (systemFields.ScheduledDestruction != DateTime.MinValue)
             {
-                this.summary2.AddRow("Scheduled to be destroyed", details.ScheduledDestruction.ToString("D"));
+                this.summary2.AddRow("Scheduled to be destroyed", systemFields.ScheduledDestruction.ToString("D"));
             }
             else
             {
@@ -545,8 +545,8 @@ namespace TORRIVAN
             // Sizes under 1 MB show as whole KB, for example 1000 bytes as "1 KB" and 0 bytes as
             // "0 KB". Larger sizes show in MB with at most one decimal, for example 1572864 bytes
             // as "1.5 MB" and 1048576 bytes as "1 MB".
-            double megaBytes = details.FileSize / (1024d * 1024d);
-            double kiloBytes = details.FileSize / 1024d;
+            double megaBytes = systemFields.FileSize / (1024d * 1024d);
+            double kiloBytes = systemFields.FileSize / 1024d;
             if (megaBytes < 1)
             {
                 this.summary2.AddRow("Size", kiloBytes.ToString("#,##0") + " KB");
@@ -558,17 +558,17 @@ namespace TORRIVAN
 
             // A null CheckOutBy means the document is not checked out, and CheckOutDate is then
             // ignored.
-            if (details.CheckOutBy == null)
+            if (systemFields.CheckOutBy == null)
             {
                 this.summary3.AddRow("Checked Out Date", "Document is not checked out.");
             }
             else
             {
-                this.summary3.AddRow("Checked Out Date", string.Format("{0} by {1}", details.CheckOutDate.ToString("F"), details.CheckOutBy));
+                this.summary3.AddRow("Checked Out Date", string.Format("{0} by {1}", systemFields.CheckOutDate.ToString("F"), systemFields.CheckOutBy));
             }
 
-            this.summary3.AddRow("Last Modified On", string.Format("{0} by {1}", details.LastModifiedOn.ToString("F"), details.LastModifiedBy));
-            this.summary3.AddRow("Created On", string.Format("{0} by {1}", details.CreatedOn.ToString("F"), details.CreatedBy));
+            this.summary3.AddRow("Last Modified On", string.Format("{0} by {1}", systemFields.LastModifiedOn.ToString("F"), systemFields.LastModifiedBy));
+            this.summary3.AddRow("Created On", string.Format("{0} by {1}", systemFields.CreatedOn.ToString("F"), systemFields.CreatedBy));
             this.labelSummary.Visible = true;
             this.summaryDCC.Visible = true;
             this.summary1.Visible = true;

@@ -163,12 +163,12 @@ public partial class DialogDetails : UserControl
                 if (initialValue is int[])
                 {
                     int[] ids = (int[])initialValue;
-                    TORRIVAN.DocumentSchemaManagerService.DropdownFieldChoice[] defaults = documentSchemaManager.GetDropDownMenuItems(destFields[i].MetadataFieldId);
+                    TORRIVAN.DocumentSchemaManagerService.DropdownFieldChoice[] menuItems = documentSchemaManager.GetDropDownMenuItems(destFields[i].MetadataFieldId);
                     List<TORRIVAN.DocumentFinderService.DropdownFieldChoice> chosen = new List<DropdownFieldChoice>();
 
                     for (int j = 0; j < ids.Length; j++)
                     {
-                        TORRIVAN.DocumentSchemaManagerService.DropdownFieldChoice dfc = Array.Find<TORRIVAN.DocumentSchemaManagerService.DropdownFieldChoice>(defaults, delegate (TORRIVAN.DocumentSchemaManagerService.DropdownFieldChoice ch)
+                        TORRIVAN.DocumentSchemaManagerService.DropdownFieldChoice dfc = Array.Find<TORRIVAN.DocumentSchemaManagerService.DropdownFieldChoice>(menuItems, delegate (TORRIVAN.DocumentSchemaManagerService.DropdownFieldChoice ch)
                         {
                             return ch.Id == ids[j];
                         });

@@ -184,14 +184,14 @@ namespace TORRIVAN {
 
             // Schema 0 means no schema: no fields, no rows, and a control height of 4.
             if (schemaTemplate != 0) {
-                DocumentSchemaManagerService.FieldDefinition[] fieldDefs = dsm.GetDocumentSchemaFields(schemaTemplate);
+                DocumentSchemaManagerService.FieldDefinition[] schemaFields = dsm.GetDocumentSchemaFields(schemaTemplate);
 
                 object[] titleAndDate = dm.GetTitleAndDate(dcc, 0);
                 if ((DateTime)titleAndDate[1] == DateTime.MinValue) {
                     titleAndDate[1] = null;
                 }
 
-                List<FieldDefinition> fieldDefs2 = new List<FieldDefinition>();
+                List<FieldDefinition> fieldDefs = new List<FieldDefinition>();
 
                 // Offline, the name is edited in the grid. The order then is name, title, date,
                 // and withTitleDate stays false so none of these rows is hidden.
@@ -206,7 +206,7 @@ namespace TORRIVAN {
                     nameField.RequiredInSchemas = new int[] { schemaTemplate };
                     nameField.SystemFieldId = (int)SystemFieldType.DocumentName;
                     nameField.Type = FieldTypes.Text;
-                    fieldDefs2.Add(nameField);
+                    fieldDefs.Add(nameField);
                 }
 
                 FieldDefinition titleField = new FieldDefinition();
@@ -219,7 +219,7 @@ namespace TORRIVAN {
                 titleField.RequiredInSchemas = new int[] { schemaTemplate };
                 titleField.SystemFieldId = (int)SystemFieldType.DocumentTitle;
                 titleField.Type = FieldTypes.Text;
-                fieldDefs2.Add(titleField);
+                fieldDefs.Add(titleField);
 
                 FieldDefinition dateField = new FieldDefinition();
                 dateField.AllowEdit = true;
@@ -232,7 +232,7 @@ namespace TORRIVAN {
                 dateField.RequiredInSchemas = new int[] { schemaTemplate };
                 dateField.SystemFieldId = (int)SystemFieldType.DocumentDate;
                 dateField.Type = FieldTypes.Date;
-                fieldDefs2.Add(dateField);
+                fieldDefs.Add(dateField);
 
                 // The reference DCC row only appears for users allowed to copy files. It is
                 // limited to 12 characters and is never required.
@@ -248,17 +248,17 @@ namespace TORRIVAN {
                     oldDCCField.RequiredInSchemas = new int[] { };
                     oldDCCField.SystemFieldId = (int)SystemFieldType.OLDDCC;
                     oldDCCField.Type = FieldTypes.Text;
-                    fieldDefs2.Add(oldDCCField);
+                    fieldDefs.Add(oldDCCField);
                 }
 
-                foreach (DocumentSchemaManagerService.FieldDefinition fieldDef in fieldDefs) {
-                    FieldDefinition fieldDef2 = StructureConverter.ConvertFieldDefinition(fieldDef);
-                    fieldDefs2.Add(fieldDef2);
+                foreach (DocumentSchemaManagerService.FieldDefinition schemaField in schemaFields) {
+                    FieldDefinition fieldDef = StructureConverter.ConvertFieldDefinition(schemaField);
+                    fieldDefs.Add(fieldDef);
                 }
-                for (int i = 0; i < fieldDefs2.Count; i++) {
-                    fieldDefs2[i].ColumnIndex = i;
+                for (int i = 0; i < fieldDefs.Count; i++) {
+                    fieldDefs[i].ColumnIndex = i;
                 }
-                this.fields = fieldDefs2.ToArray();
+                this.fields = fieldDefs.ToArray();
             } else {
                 this.fields = new FieldDefinition[] { };
             }
@@ -766,7 +766,7 @@ namespace TORRIVAN {
         }
 
         private FieldWithValue[] ExtractFields() {
-            List<FieldWithValue> fs = new List<FieldWithValue>();
+            List<FieldWithValue> fieldValues = new List<FieldWithValue>();
             foreach (FieldDefinition fieldDef in fields) {
                 // With check boxes, only checked fields are validated and saved. Unchecked fields
                 // are left out of the result.
@@ -791,11 +791,11 @@ namespace TORRIVAN {
                     // System fields are validated here but not sent as metadata. Title, date, name
                     // and reference DCC are passed separately by the callers.
                     if (!fieldDef.IsSystem) {
-                        fs.Add(fieldVal);
+                        fieldValues.Add(fieldVal);
                     }
                 }
             }
-            return fs.ToArray();
+            return fieldValues.ToArray();
         }
 
         /// <summary>

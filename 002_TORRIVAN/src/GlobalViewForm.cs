@@ -109,14 +109,14 @@ namespace TORRIVAN {
       string currentView = (string)comboView.SelectedValue;
       UserPreferences prefService = new UserPreferences();
       Connection.AuthenticateService(prefService);
-      ViewColumn[] cColumns = prefService.GetCustomView(currentView);
+      ViewColumn[] customColumns = prefService.GetCustomView(currentView);
       viewColumns = new List<ViewColumn>();
-      for(int i=0; i<cColumns.Length; i++) {
-        int fieldid = cColumns[i].FieldId;
+      for(int i=0; i<customColumns.Length; i++) {
+        int fieldid = customColumns[i].FieldId;
         // Ids -1, -2 and -3 are kept out of the editable list. SaveCurrentView writes them back
         // ahead of the user's columns.
         if(fieldid != -1 && fieldid != -2 && fieldid != -3) {
-          viewColumns.Add(cColumns[i]);
+          viewColumns.Add(customColumns[i]);
         }
       }
       systemColumns = prefService.GetSystemFields(currentView);
@@ -159,10 +159,10 @@ namespace TORRIVAN {
           }
         }
       }
-      bool exists2;
+      bool schemaColumnExists;
       foreach(ViewColumn column in schemaColumns) {
-        exists2 = viewColumns.Exists(delegate(ViewColumn vc) { return vc.FieldId == column.FieldId; });
-        if(!exists2) {
+        schemaColumnExists = viewColumns.Exists(delegate(ViewColumn vc) { return vc.FieldId == column.FieldId; });
+        if(!schemaColumnExists) {
           combo.Add(column);
         }
       }

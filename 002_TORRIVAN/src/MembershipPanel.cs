@@ -325,7 +325,7 @@ namespace TORRIVAN
 		/// <summary>
 		/// string.Compare here is culture-sensitive and treats a null name as lower than any other.
 		/// </summary>
-		private static Comparison<UserGroupManagerService.ADAMObject> dl = delegate( UserGroupManagerService.ADAMObject ao1, UserGroupManagerService.ADAMObject ao2 ) { return string.Compare( ao1.ObjectName, ao2.ObjectName ); };
+		private static Comparison<UserGroupManagerService.ADAMObject> compareByObjectName = delegate( UserGroupManagerService.ADAMObject ao1, UserGroupManagerService.ADAMObject ao2 ) { return string.Compare( ao1.ObjectName, ao2.ObjectName ); };
 
 		/// <summary>
 		/// Returns users unchanged when SetContainingCabinetMembers was never called. No duplicates
@@ -345,7 +345,7 @@ namespace TORRIVAN
 
 			// The two sources are concatenated, so this sort by ObjectName interleaves them into
 			// one alphabetical list.
-			distinctUsers.Sort( dl );
+			distinctUsers.Sort( compareByObjectName );
 			return distinctUsers.ToArray();
 		}
 
