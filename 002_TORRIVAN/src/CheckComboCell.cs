@@ -126,8 +126,7 @@ namespace TORRIVAN
                     var choice = (DropdownFieldChoice) entry;
                     // The node key is the choice value. Find below looks items up by this key, so
                     // duplicate values match only the first node.
-                    var node = new TreeNode(choice.Value) {Name = choice.Value};
-                    treeView.Nodes.Add(node);
+                    treeView.Nodes.Add(new TreeNode(choice.Value) {Name = choice.Value});
                 }
 
                 foreach (var item in items)

@@ -31,8 +31,7 @@ namespace TORRIVAN
             }
             if (value is DateTime)
             {
-                string format = GetEscapedFormat();
-                return ((DateTime)value).ToString(format);
+                return ((DateTime)value).ToString(GetEscapedFormat());
             }
             return string.Empty;
         }
@@ -83,9 +82,8 @@ namespace TORRIVAN
             {
                 return null;
             }
-            string format = GetEscapedFormat();
             // A null provider means the current culture is used for month and day names.
-            return DateTime.ParseExact((string)formattedValue, format, null);
+            return DateTime.ParseExact((string)formattedValue, GetEscapedFormat(), null);
         }
 
         public override System.Type EditType

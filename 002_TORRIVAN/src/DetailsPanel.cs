@@ -189,8 +189,7 @@ namespace TORRIVAN
         {
             DocumentSchemaManager service = new DocumentSchemaManager();
             Connection.AuthenticateService(service);
-            DocumentSchemaItem[] schemas = service.GetSchemaListOfDocumentType(metadataVersionId);
-            this.comboSchema.DataSource = schemas;
+            this.comboSchema.DataSource = service.GetSchemaListOfDocumentType(metadataVersionId);
         }
 
             /// <summary>Populate schema combo.</summary>

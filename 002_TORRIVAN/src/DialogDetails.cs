@@ -372,8 +372,7 @@ public partial class DialogDetails : UserControl
 
                 // The name cell stays empty here, because the grid is in virtual mode and asks
                 // grid_CellValueNeeded for its text.
-                DataGridViewTextBoxCell c1 = new DataGridViewTextBoxCell();
-                row.Cells.Add(c1);
+                row.Cells.Add(new DataGridViewTextBoxCell());
                 if (field != null)
                 {
                     DataGridViewCell cell = CellFactory.CreateCellForField(field);
@@ -398,8 +397,7 @@ public partial class DialogDetails : UserControl
                 }
                 else
                 {
-                    DataGridViewTextBoxCell c2 = new DataGridViewTextBoxCell();
-                    row.Cells.Add(c2);
+                    row.Cells.Add(new DataGridViewTextBoxCell());
                 }
             }
 
@@ -467,10 +465,9 @@ public partial class DialogDetails : UserControl
             // Entering the blank pair starts no editing.
             if (index < fields.Length)
             {
-                EditCellDelegate editCell = EditCell;
                 // Setting the lowest bit always targets the value column of the pair, so entering
                 // name column 0 or 2 edits column 1 or 3.
-                this.BeginInvoke(editCell, e.RowIndex, e.ColumnIndex | 1);
+                this.BeginInvoke(new EditCellDelegate(EditCell), e.RowIndex, e.ColumnIndex | 1);
             }
         }
     }

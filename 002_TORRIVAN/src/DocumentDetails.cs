@@ -252,8 +252,7 @@ namespace TORRIVAN {
                 }
 
                 foreach (DocumentSchemaManagerService.FieldDefinition schemaField in schemaFields) {
-                    FieldDefinition fieldDef = StructureConverter.ConvertFieldDefinition(schemaField);
-                    fieldDefs.Add(fieldDef);
+                    fieldDefs.Add(StructureConverter.ConvertFieldDefinition(schemaField));
                 }
                 for (int i = 0; i < fieldDefs.Count; i++) {
                     fieldDefs[i].ColumnIndex = i;
@@ -382,12 +381,10 @@ namespace TORRIVAN {
                 }
 
                 if (checkBoxes) {
-                    DataGridViewCheckBoxCell checkCell = new DataGridViewCheckBoxCell();
-                    dataRow.Cells.Add(checkCell);
+                    dataRow.Cells.Add(new DataGridViewCheckBoxCell());
                 }
 
-                DataGridViewTextBoxCell headerCell = new DataGridViewTextBoxCell();
-                dataRow.Cells.Add(headerCell);
+                dataRow.Cells.Add(new DataGridViewTextBoxCell());
                 dataRow.Cells.Add(dataCell);
 
                 grid.Rows.Add(dataRow);
@@ -454,11 +451,10 @@ namespace TORRIVAN {
                     // Only value cells made writable by StartEditMode open an editor, so nothing
                     // opens outside edit mode.
                     if (!this.grid.Rows[e.RowIndex].Cells[checkBoxes ? 2 : 1].ReadOnly) {
-                        EditCellDelegate del = new EditCellDelegate(EditCell);
                         // Editing is deferred with BeginInvoke until CellEnter has finished.
                         // EditCell changes CurrentCell, and the grid does not allow that from
                         // inside its own CellEnter handler.
-                        this.BeginInvoke(del, e.RowIndex);
+                        this.BeginInvoke(new EditCellDelegate(EditCell), e.RowIndex);
                     }
                 }
             }

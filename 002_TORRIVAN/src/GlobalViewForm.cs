@@ -59,8 +59,7 @@ namespace TORRIVAN {
     public static string[] EditableViews {
       get {
         List<string> views = new List<string>();
-        ViewItem[] viewItems = ViewItem.ViewItems;
-        foreach(ViewItem viewItem in viewItems) {
+        foreach(ViewItem viewItem in ViewItem.ViewItems) {
           if(!string.IsNullOrEmpty(viewItem.Id)) {
             views.Add(viewItem.Id);
           }
@@ -224,8 +223,7 @@ namespace TORRIVAN {
         MessageBox.Show(this, "You have reached the limit to the maximum number of columns that can be displayed for this view. Please remove an existing column before adding a new one.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
         return;
       }
-      ViewColumn column = (ViewColumn)comboField.SelectedItem;
-      viewColumns.Add(column);
+      viewColumns.Add((ViewColumn)comboField.SelectedItem);
       PopulateGrid();
       PopulateCombo();
     }

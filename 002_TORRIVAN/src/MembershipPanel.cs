@@ -198,8 +198,7 @@ namespace TORRIVAN
 					UserGroupManagerService.ADAMObject[] groups = manager.GetTelnetiaGroups();
 					UserGroupManagerService.ADAMObject[] availableGroups =
 						LimitToAvailableGroups( groups );
-					ListItem[] listItems = CreateItemsFromObjects( availableGroups );
-					listGroups.Items.AddRange( listItems );
+					listGroups.Items.AddRange( CreateItemsFromObjects( availableGroups ) );
 					break;
 				case 1:
 					listGroups.Items.Add( new ListItem( "All Departments" ) );
@@ -252,8 +251,7 @@ namespace TORRIVAN
 					if( listGroups.SelectedIndices.Contains( 0 ) ){
 						users = AddUsersBelongingDirectly( users );
 					}
-					ListItem[] listItems = CreateItemsFromObjects( users );
-					listUsers.Items.AddRange( listItems );
+					listUsers.Items.AddRange( CreateItemsFromObjects( users ) );
 					break;
 				case 1:
 				case 2:
@@ -280,8 +278,7 @@ namespace TORRIVAN
 						manager.GetUsersWithSpecifiedProperties( property, propertyValues.ToArray() );
 					UserGroupManagerService.ADAMObject[] availableUsers =
 						LimitToAvailableUsers( usersInGroup );
-					ListItem[] listItems2 = CreateItemsFromObjects( availableUsers );
-					listUsers.Items.AddRange( listItems2 );
+					listUsers.Items.AddRange( CreateItemsFromObjects( availableUsers ) );
 					break;
 			}
 			// Index 0 is the "All Users" placeholder with Guid.Empty, preselected so that Add

@@ -66,8 +66,7 @@ namespace TORRIVAN
                     // kilobyte / (kilobyte per second) = second
                     int seconds = (int)((double)(total - transferred) / (double)speed);
 
-                    TimeSpan span = new TimeSpan(0, 0, seconds);
-                    return string.Format("{0} remaining", span);
+                    return string.Format("{0} remaining", new TimeSpan(0, 0, seconds));
                 }
                 else
                     return "--:--:-- remaining";
