@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
+using SyvaZo.TelneTia.DataObjects;
 using TORRIVAN.UserPreferencesService;
 
 namespace TORRIVAN {
@@ -114,7 +115,7 @@ namespace TORRIVAN {
         int fieldid = customColumns[i].FieldId;
         // Ids -1, -2 and -3 are kept out of the editable list. SaveCurrentView writes them back
         // ahead of the user's columns.
-        if(fieldid != -1 && fieldid != -2 && fieldid != -3) {
+        if(fieldid != (int)SystemFieldType.Starred && fieldid != (int)SystemFieldType.Permission && fieldid != (int)SystemFieldType.DocumentIcon) {
           viewColumns.Add(customColumns[i]);
         }
       }
@@ -151,7 +152,7 @@ namespace TORRIVAN {
       List<ViewColumn> combo = new List<ViewColumn>();
       bool exists;
       foreach(ViewColumn column in systemColumns) {
-        if(column.FieldId != -1 && column.FieldId != -2 && column.FieldId != -3) {
+        if(column.FieldId != (int)SystemFieldType.Starred && column.FieldId != (int)SystemFieldType.Permission && column.FieldId != (int)SystemFieldType.DocumentIcon) {
           exists = viewColumns.Exists(delegate(ViewColumn vc) { return vc.FieldId == column.FieldId; });
           if(!exists) {
             combo.Add(column);
@@ -198,13 +199,13 @@ namespace TORRIVAN {
       ViewColumn column = new ViewColumn();
       // The three reserved ids always go first, in this order. Only FieldId is sent for every
       // column, so 10 user columns are saved as 13 entries.
-      column.FieldId = -1;
+      column.FieldId = (int)SystemFieldType.Starred;
       columns.Add(column);
       column = new ViewColumn();
-      column.FieldId = -2;
+      column.FieldId = (int)SystemFieldType.Permission;
       columns.Add(column);
       column = new ViewColumn();
-      column.FieldId = -3;
+      column.FieldId = (int)SystemFieldType.DocumentIcon;
       columns.Add(column);
       foreach(ViewColumn viewColumn in viewColumns) {
         column = new ViewColumn();

@@ -87,7 +87,7 @@ namespace TORRIVAN
 			{
                 var transferStatus = (TransferStatus)GetValue(rowIndex);
 				// A transfer status of 0 is highlighted the same way as Failed.
-				if (transferStatus == 0 || transferStatus == TransferStatus.Failed)
+				if (transferStatus == TransferStatus.InformationRequired || transferStatus == TransferStatus.Failed)
 				{
 					return true;
 				}
@@ -212,37 +212,37 @@ namespace TORRIVAN
 									case SystemFieldType.LogActionType:
 										switch (intValue)
 										{
-											case 0:
+											case (int)DocumentFinderService.ActionType.CheckedOut:
 												formatted = "Check Out";
 												break;
-											case 1:
+											case (int)DocumentFinderService.ActionType.Downloaded:
 												formatted = "Download";
 												break;
-											case 2:
+											case (int)DocumentFinderService.ActionType.EditMetadata:
 												formatted = "Edit Metadata";
 												break;
-											case 3:
+											case (int)DocumentFinderService.ActionType.CheckedIn:
 												formatted = "Check In";
 												break;
-											case 4:
+											case (int)DocumentFinderService.ActionType.CheckedInNoChanges:
 												formatted = "Check In With No Changes";
 												break;
-											case 5:
+											case (int)DocumentFinderService.ActionType.AddDocument:
 												formatted = "Add Document";
 												break;
-											case 6:
+											case (int)DocumentFinderService.ActionType.ScheduledForDeletion:
 												formatted = "Delete";
 												break;
-											case 7:
+											case (int)DocumentFinderService.ActionType.Linked:
 												formatted = "Link";
 												break;
-											case 8:
+											case (int)DocumentFinderService.ActionType.Moved:
 												formatted = "Move";
 												break;
-											case 9:
+											case (int)DocumentFinderService.ActionType.Copied:
 												formatted = "Copy";
 												break;
-											case 10:
+											case (int)DocumentFinderService.ActionType.Email:
 												formatted = "Email";
 												break;
 										}
