@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
+using SyvaZo.TelneTia.DataObjects;
 using TORRIVAN.UserPreferencesService;
 
 namespace TORRIVAN {
@@ -59,8 +60,7 @@ namespace TORRIVAN {
     public static string[] EditableViews {
       get {
         List<string> views = new List<string>();
-        ViewItem[] viewItems = ViewItem.ViewItems;
-        foreach(ViewItem viewItem in viewItems) {
+        foreach(ViewItem viewItem in ViewItem.ViewItems) {
           if(!string.IsNullOrEmpty(viewItem.Id)) {
             views.Add(viewItem.Id);
           }
@@ -109,14 +109,14 @@ namespace TORRIVAN {
       string currentView = (string)comboView.SelectedValue;
       UserPreferences prefService = new UserPreferences();
       Connection.AuthenticateService(prefService);
-      ViewColumn[] cColumns = prefService.GetCustomView(currentView);
+      ViewColumn[] customColumns = prefService.GetCustomView(currentView);
       viewColumns = new List<ViewColumn>();
-      for(int i=0; i<cColumns.Length; i++) {
-        int fieldid = cColumns[i].FieldId;
+      for(int i=0; i<customColumns.Length; i++) {
+        int fieldid = customColumns[i].FieldId;
         // Ids -1, -2 and -3 are kept out of the editable list. SaveCurrentView writes them back
         // ahead of the user's columns.
-        if(fieldid != -1 && fieldid != -2 && fieldid != -3) {
-          viewColumns.Add(cColumns[i]);
+        if(fieldid != (int)SystemFieldType.Starred && fieldid != (int)SystemFieldType.Permission && fieldid != (int)SystemFieldType.DocumentIcon) {
+          viewColumns.Add(customColumns[i]);
         }
       }
       systemColumns = prefService.GetSystemFields(currentView);
@@ -152,17 +152,17 @@ namespace TORRIVAN {
       List<ViewColumn> combo = new List<ViewColumn>();
       bool exists;
       foreach(ViewColumn column in systemColumns) {
-        if(column.FieldId != -1 && column.FieldId != -2 && column.FieldId != -3) {
+        if(column.FieldId != (int)SystemFieldType.Starred && column.FieldId != (int)SystemFieldType.Permission && column.FieldId != (int)SystemFieldType.DocumentIcon) {
           exists = viewColumns.Exists(delegate(ViewColumn vc) { return vc.FieldId == column.FieldId; });
           if(!exists) {
             combo.Add(column);
           }
         }
       }
-      bool exists2;
+      bool schemaColumnExists;
       foreach(ViewColumn column in schemaColumns) {
-        exists2 = viewColumns.Exists(delegate(ViewColumn vc) { return vc.FieldId == column.FieldId; });
-        if(!exists2) {
+        schemaColumnExists = viewColumns.Exists(delegate(ViewColumn vc) { return vc.FieldId == column.FieldId; });
+        if(!schemaColumnExists) {
           combo.Add(column);
         }
       }
@@ -199,13 +199,13 @@ namespace TORRIVAN {
       ViewColumn column = new ViewColumn();
       // The three reserved ids always go first, in this order. Only FieldId is sent for every
       // column, so 10 user columns are saved as 13 entries.
-      column.FieldId = -1;
+      column.FieldId = (int)SystemFieldType.Starred;
       columns.Add(column);
       column = new ViewColumn();
-      column.FieldId = -2;
+      column.FieldId = (int)SystemFieldType.Permission;
       columns.Add(column);
       column = new ViewColumn();
-      column.FieldId = -3;
+      column.FieldId = (int)SystemFieldType.DocumentIcon;
       columns.Add(column);
       foreach(ViewColumn viewColumn in viewColumns) {
         column = new ViewColumn();
@@ -224,8 +224,7 @@ namespace TORRIVAN {
         MessageBox.Show(this, "You have reached the limit to the maximum number of columns that can be displayed for this view. Please remove an existing column before adding a new one.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
         return;
       }
-      ViewColumn column = (ViewColumn)comboField.SelectedItem;
-      viewColumns.Add(column);
+      viewColumns.Add((ViewColumn)comboField.SelectedItem);
       PopulateGrid();
       PopulateCombo();
     }
