@@ -15,7 +15,7 @@ namespace Tests.Server
 			this.server = server;
 		}
 
-		// A server-side LoginException reaches the client as that type with its code, through 001's SOAP extension.
+		// A server-side LoginException reaches the client as that type with its code, through SyvaZo's SOAP extension.
 		[Theory]
 		[InlineData( "admin", "wrong", ErrorCode.LoginError )]
 		[InlineData( "nobody", "x", ErrorCode.LoginError )]
