@@ -86,7 +86,7 @@ namespace TORRIVAN
 			if (fieldDefinition.SystemFieldId == (int)SystemFieldType.TransferStatus)
 			{
                 var transferStatus = (TransferStatus)GetValue(rowIndex);
-				// A transfer status of 0 is highlighted the same way as Failed.
+				// InformationRequired is highlighted the same way as Failed.
 				if (transferStatus == TransferStatus.InformationRequired || transferStatus == TransferStatus.Failed)
 				{
 					return true;
